@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one selected avatar, whereas AvatarsDelegate receives a whole AvatarsModel.
+/// </summary>
+public delegate void AvatarSelectedDelegate(AvatarModel avatarModel);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one CustomMusicModel per call.
+/// </summary>
+public delegate void CustomMusicDelegate(CustomMusicModel customMusic);

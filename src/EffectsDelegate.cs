@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives a single EffectsEvent per call.
+/// </summary>
+public delegate void EffectsDelegate(EffectsEvent marketingAutomationEvent);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one FbSessionModel per call.
+/// </summary>
+public delegate void FbSessionDelegate(FbSessionModel fbSessionModel);

@@ -1,0 +1,33 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Converters;
+using UnityEngine;
+
+/// <summary>
+/// A successful rebuy clears this client's seat ownership so the seat is taken afresh.
+/// </summary>
+public class GameplayRebuyChipsHandler : MonoBehaviour {
+    public static SubRoomState fetchGameplayState(ChannelResponse response, SubRoomState state) {
+        if (state == null) {
+            return null;
+        }
+
+        JObject data = response.data;
+        bool success = (bool)(data["success"]);
+
+        if (success) {            
+            string stateString = JsonConvert.SerializeObject(state);
+            SubRoomState resetState = JsonConvert.DeserializeObject<SubRoomState>(stateString, new IsoDateTimeConverter());
+
+            // The acting highlight is dropped only if it pointed at this client's own seat.
+            if (resetState.myChairIndex.HasValue && resetState.playerActedChairIndex.HasValue && resetState.myChairIndex.Value == resetState.playerActedChairIndex.Value) {
+                resetState.playerActedChairIndex = null;
+            }
+
+            resetState.myChairIndex = null;            
+            return resetState;            
+        } else {
+            return null;
+        }
+    }
+}

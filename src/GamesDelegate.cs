@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the full games model in one call.
+/// </summary>
+public delegate void GamesDelegate(GamesModel gamesModel);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the full gifts model in one call.
+/// </summary>
+public delegate void GiftsDelegate(GiftsModel giftsModel);

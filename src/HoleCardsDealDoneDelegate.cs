@@ -1,0 +1,4 @@
+/// <summary>
+/// No arguments, so this delivers a single signal with no card data.
+/// </summary>
+public delegate void HoleCardsDealDoneDelegate();

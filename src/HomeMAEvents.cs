@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class HomeMAEvents 
+{
+
+	
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one InfoPopUpEvent per call.
+/// </summary>
+public delegate void InfoPopUpDelegate(InfoPopUpEvent marketingAutomationEvent);

@@ -1,0 +1,7 @@
+/// <summary>
+/// Carries only the header title.
+/// </summary>
+public class LobbyRoomsModel
+{
+    public string headerText;
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one MAImageMessageModel per call.
+/// </summary>
+public delegate void MAImageMessageDelegate(MAImageMessageModel maImageMessageModel);

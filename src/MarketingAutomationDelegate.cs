@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one MarketingAutomationEvent per call.
+/// </summary>
+public delegate void MarketingAutomationDelegate(MarketingAutomationEvent marketingAutomationEvent);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the full message centre model in one call.
+/// </summary>
+public delegate void MessageCentreDelegate(MessageCentreModel messageCentreModel);

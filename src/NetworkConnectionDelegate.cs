@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one NetworkConnectionModel per call.
+/// </summary>
+public delegate void NetworkConnectionDelegate(NetworkConnectionModel networkConnectionModel);

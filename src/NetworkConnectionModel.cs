@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds the current network connection state.
+/// </summary>
+public class NetworkConnectionModel
+{
+    public NetworkConnectionState connectionState;
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one PhoenixConnectionModel per call.
+/// </summary>
+public delegate void PhoenixConnectionDelegate(PhoenixConnectionModel phoenixConnectionModel);

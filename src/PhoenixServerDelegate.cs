@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one ServerChannelEvent per call.
+/// </summary>
+public delegate void PhoenixServerDelegate(ServerChannelEvent response);

@@ -1,0 +1,61 @@
+using System;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Asks the server for a guest account and stores the returned token; the result is applied in
+/// Update on the main loop.
+/// </summary>
+public class PhoenixSocketGuestUserCreator : MonoBehaviour {
+
+
+    private DeviceDetails deviceDetails;
+    private Action onGuestUserCreationSuccess;
+
+    private AuthToken authToken;
+    private bool guestUserCreationSuccess;
+
+    void Update() {
+        if (guestUserCreationSuccess) {
+            // The token is saved before the callback runs, because the callback reconnects and
+            // reads the saved token.
+            PersistantPlayerPref.instance.SaveAuthToken (authToken);
+            if (onGuestUserCreationSuccess != null) {
+                onGuestUserCreationSuccess.Invoke ();
+            }
+            guestUserCreationSuccess = false;
+        }
+    }
+
+
+    public void CreateGuestUser (DeviceDetails deviceDetails, Action onGuestUserCreationSuccess) {
+        this.deviceDetails = deviceDetails;
+        this.onGuestUserCreationSuccess = onGuestUserCreationSuccess;
+        new GuestChannelCreateUserApi().createUser (deviceDetails, onUserCreated, onGuestChannelError, onGuestChannelTimeout);
+    }
+
+    private void onUserCreated (ChannelResponse resp) {
+        JObject message = resp.data;
+        // The reply must hold a boolean "success"; when it is true, a "response.token" string is
+        // also read.
+        bool success = (bool)message ["success"];
+        if (success) {
+            string tokenString = message ["response"] ["token"].ToString ();
+            this.authToken = new AuthToken (tokenString, AuthTokenType.GUEST);
+            guestUserCreationSuccess = true;
+        } else {
+            Debug.LogError ("Guest Creation Failed: " + resp.data.ToString ());
+        }
+    }
+
+    private void onGuestChannelError (ChannelResponse resp) {
+    }
+
+    /// <summary>
+    /// A timeout calls CreateGuestUser again with the same details, with no retry limit.
+    /// </summary>
+    private void onGuestChannelTimeout (ChannelResponse resp) {
+        //Retry Because it should never timeout from backend
+        CreateGuestUser (deviceDetails, onGuestUserCreationSuccess);
+    }
+}

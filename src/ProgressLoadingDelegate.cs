@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives one ProgressLoadingEvent per call.
+/// </summary>
+public delegate void ProgressLoadingDelegate(ProgressLoadingEvent progressLoadingEvent);

@@ -1,0 +1,7 @@
+/// <summary>
+/// Carries only whether the loader is shown or hidden.
+/// </summary>
+public class ProgressLoadingEvent
+{
+    public ProgressLoadingEventType type;
+}

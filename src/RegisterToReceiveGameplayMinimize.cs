@@ -1,0 +1,4 @@
+/// <summary>
+/// No arguments, so handlers get the signal with no details.
+/// </summary>
+public delegate void RegisterToReceiveGameplayMinimize();

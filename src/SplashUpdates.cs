@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members beyond the empty constructor.
+/// </summary>
+public class SplashUpdates {
+
+
+	public SplashUpdates () {
+	}
+}

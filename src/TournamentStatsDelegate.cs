@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes a TournamentStatsModel to listeners when tournament stats arrive.
+/// </summary>
+public delegate void TournamentStatsDelegate(TournamentStatsModel tournamentStatsModel);

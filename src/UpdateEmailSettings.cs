@@ -1,0 +1,28 @@
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class UpdateEmailSettings : MonoBehaviour {
+    [SerializeField]Toggle emailToggle ;
+
+    /// <summary>
+    /// Re-reads the stored value on every enable so the toggle matches what is saved.
+    /// </summary>
+    void OnEnable () {
+        Init ();
+    }
+
+    void Init () {
+        emailToggle.isOn = EmailSettings.IsEmailPromotionsRequired();
+    }
+
+    /// <summary>
+    /// Saves locally first; the event passes no model and only asks for a settings update.
+    /// </summary>
+    public void updateEmailPromotionValue () {
+        EmailSettings.SaveEmailPromotionsRequired(emailToggle.isOn);
+        ServerChannelEvent serverChannelEvent = new ServerChannelEvent(ServerChannelEventType.UpdateSettings, null, null);
+        PubSub.Broadcast(PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEvent);
+    }
+}

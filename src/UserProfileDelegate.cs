@@ -1,0 +1,4 @@
+/// <summary>
+/// Notifies listeners with the UserProfile whenever a profile update arrives.
+/// </summary>
+public delegate void UserProfileDelegate(UserProfile userProfile);

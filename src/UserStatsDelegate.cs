@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes a UserStatsModel to listeners when user stats change.
+/// </summary>
+public delegate void UserStatsDelegate(UserStatsModel userStatsModel);

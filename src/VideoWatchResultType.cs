@@ -1,0 +1,4 @@
+/// <summary>
+/// Only the id of the watched video is passed back.
+/// </summary>
+public delegate void VideoWatchResultDelegate(string videoId);
