@@ -1,4 +1,3 @@
-using GameUpdates.Popups;
 using GameUpdates;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using GameUpdates.Popups;
 using UnityEngine;
 using UnityEngine.UI;
 using GameUpdates;

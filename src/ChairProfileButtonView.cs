@@ -1,5 +1,4 @@
 using GameUpdates;
-using GameUpdates.Popups;
 using UnityEngine;
 using UnityEngine.UI;
 

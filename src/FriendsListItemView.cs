@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using Newtonsoft.Json.Linq;
 using System;
-using Assets.Scripts.AlviLioMarketing;
-using CardGames.Utils;
 using EasyMobile;
 using Facebook.Unity;
 

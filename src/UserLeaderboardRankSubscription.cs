@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void LeaderboardRankDelegate (LeaderboardRankModel leaderboardRankModel);
 
 public class UserLeaderboardRankSubscription : Subscriber<LeaderboardRankDelegate, LeaderboardRankModel> {
 

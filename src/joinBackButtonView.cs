@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CustomEvents;
-using MazaaHoJao.network;
 using Facebook.Unity;
 
 

@@ -1,0 +1,95 @@
+// Stand-in for the Branch deep-link SDK (Branch, BranchUniversalObject, BranchLinkProperties): it reports no deep link and makes plain share links.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BranchSDK
+{
+    // Imported by the scripts; nothing from it is used. A namespace is only seen through a type in it.
+    internal static class BranchSDKNamespace { }
+}
+
+public delegate void BranchCallbackWithParams(Dictionary<string, object> parameters, string error);
+
+public delegate void BranchCallbackWithUrl(string url, string error);
+
+public delegate void BranchCallbackWithBranchUniversalObject(BranchUniversalObject universalObject, BranchLinkProperties linkProperties, string error);
+
+public class BranchUniversalObject
+{
+    public string canonicalIdentifier = "";
+    public string title = "";
+    public string contentDescription = "";
+    public string imageUrl = "";
+    public Dictionary<string, string> metadata = new Dictionary<string, string>();
+}
+
+public class BranchLinkProperties
+{
+    public List<string> tags = new List<string>();
+    public string feature = "";
+    public string channel = "";
+}
+
+public class Branch
+{
+    const string LinkBase = "https://link.invalid/";
+
+    /// <summary>Opens no share sheet: the callback gets, on the next frame, the link that would have been shared.</summary>
+    public static void shareLink(BranchUniversalObject universalObject, BranchLinkProperties linkProperties, string message,
+        BranchCallbackWithParams callback)
+    {
+        string url = MakeUrl(universalObject);
+        Debug.Log("[Branch stand-in] shareLink \"" + message + "\" -> " + url);
+        if (callback == null) return;
+        Dictionary<string, object> parameters = new Dictionary<string, object>
+        {
+            { "sharedLink", url },
+            { "sharedChannel", linkProperties == null ? "" : linkProperties.channel }
+        };
+        EngineLoop.Post(() => callback(parameters, null));
+    }
+
+    public static void getShortURL(BranchUniversalObject universalObject, BranchLinkProperties linkProperties, BranchCallbackWithUrl callback)
+    {
+        string url = MakeUrl(universalObject);
+        Debug.Log("[Branch stand-in] getShortURL -> " + url);
+        if (callback != null) EngineLoop.Post(() => callback(url, null));
+    }
+
+    /// <summary>No deep link opened the app: an empty object.</summary>
+    public static BranchUniversalObject getLatestReferringBranchUniversalObject()
+    {
+        return new BranchUniversalObject();
+    }
+
+    public static BranchLinkProperties getLatestReferringBranchLinkProperties()
+    {
+        return new BranchLinkProperties();
+    }
+
+    /// <summary>The session starts with no deep link; the callback comes on the next frame.</summary>
+    public static void initSession(BranchCallbackWithBranchUniversalObject callback)
+    {
+        Debug.Log("[Branch stand-in] initSession (no deep link)");
+        if (callback != null) EngineLoop.Post(() => callback(new BranchUniversalObject(), new BranchLinkProperties(), null));
+    }
+
+    public static void initSession(BranchCallbackWithParams callback)
+    {
+        Debug.Log("[Branch stand-in] initSession (no deep link)");
+        Dictionary<string, object> parameters = new Dictionary<string, object> { { "+clicked_branch_link", false } };
+        if (callback != null) EngineLoop.Post(() => callback(parameters, null));
+    }
+
+    public static void logout()
+    {
+        Debug.Log("[Branch stand-in] logout");
+    }
+
+    static string MakeUrl(BranchUniversalObject universalObject)
+    {
+        string id = universalObject == null ? "" : universalObject.canonicalIdentifier ?? "";
+        return LinkBase + Uri.EscapeDataString(id);
+    }
+}

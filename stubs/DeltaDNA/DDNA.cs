@@ -1,0 +1,77 @@
+// Stand-in for the DeltaDNA analytics SDK's DDNA singleton: records and logs the events it is sent; engagements answer empty parameters (no server).
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace DeltaDNA
+{
+    public class DDNA
+    {
+        static readonly DDNA instance = new DDNA();
+
+        public static DDNA Instance { get { return instance; } }
+
+        /// <summary>Every event recorded, as its AsDictionary() at the time (eventName, eventParams).</summary>
+        public readonly List<Dictionary<string, object>> recordedEvents = new List<Dictionary<string, object>>();
+
+        /// <summary>How many of recordedEvents an Upload has sent.</summary>
+        public int uploadedCount;
+
+        public bool HasStarted { get; private set; }
+
+        public string UserID { get; private set; }
+
+        public bool IsUploading { get { return false; } }
+
+        public void StartSDK(string envKey, string collectURL, string engageURL)
+        {
+            StartSDK(envKey, collectURL, engageURL, null);
+        }
+
+        public void StartSDK(string envKey, string collectURL, string engageURL, string userID)
+        {
+            HasStarted = true;
+            UserID = string.IsNullOrEmpty(userID) ? (UserID ?? Guid.NewGuid().ToString()) : userID;
+            Debug.Log("[DeltaDNA stand-in] StartSDK user " + UserID);
+        }
+
+        public void StopSDK()
+        {
+            HasStarted = false;
+            Debug.Log("[DeltaDNA stand-in] StopSDK");
+        }
+
+        public void RecordEvent<T>(T gameEvent) where T : GameEvent<T>
+        {
+            if (gameEvent == null) return;
+            Dictionary<string, object> d = gameEvent.AsDictionary();
+            recordedEvents.Add(d);
+            Debug.Log("[DeltaDNA stand-in] RecordEvent " + JsonConvert.SerializeObject(d));
+        }
+
+        public void Upload()
+        {
+            Debug.Log("[DeltaDNA stand-in] Upload " + (recordedEvents.Count - uploadedCount) + " event(s)");
+            uploadedCount = recordedEvents.Count;
+        }
+
+        /// <summary>No Engage server: the engagement is answered on the next frame with empty parameters.</summary>
+        public void RequestEngagement(Engagement engagement, Action<Engagement> onCompleted, Action<Exception> onError)
+        {
+            if (engagement == null)
+            {
+                if (onError != null) EngineLoop.Post(() => onError(new ArgumentNullException("engagement")));
+                return;
+            }
+            Debug.Log("[DeltaDNA stand-in] RequestEngagement " + engagement.DecisionPoint);
+            EngineLoop.Post(() =>
+            {
+                engagement.StatusCode = 200;
+                engagement.Raw = "{\"parameters\":{}}";
+                engagement.JSON = new Dictionary<string, object> { { "parameters", new Dictionary<string, object>() } };
+                if (onCompleted != null) onCompleted(engagement);
+            });
+        }
+    }
+}

@@ -1,0 +1,98 @@
+// Stand-in for Unity's prefab and scene files: builds objects from the plain JSON form the project ships
+// ({"components":[...], "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"}, "fields":{"Type.field":value}}).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+    public static class PrefabBuilder
+    {
+        static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
+
+        public static Type FindType(string name)
+        {
+            Type found;
+            if (typeCache.TryGetValue(name, out found)) return found;
+            foreach (Assembly a in Assemblies())
+            {
+                Type[] types;
+                try { types = a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                found = types.FirstOrDefault(t => (t.FullName == name || t.Name == name) && typeof(Component).IsAssignableFrom(t));
+                if (found != null) break;
+            }
+            if (found == null) throw new ArgumentException("No component type named " + name);
+            typeCache[name] = found;
+            return found;
+        }
+
+        /// <summary>The loaded assemblies and the others next to the program (the game's scripts may not be loaded yet).</summary>
+        static IEnumerable<Assembly> Assemblies()
+        {
+            List<Assembly> all = AppDomain.CurrentDomain.GetAssemblies().ToList();
+            foreach (string file in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                string name = System.IO.Path.GetFileNameWithoutExtension(file);
+                if (all.Any(x => x.GetName().Name == name)) continue;
+                try { all.Add(Assembly.Load(new AssemblyName(name))); }
+                catch (Exception) { }
+            }
+            return all;
+        }
+
+        /// <summary>A prefab held by a GameObject field: not in the scene, carrying one component.</summary>
+        internal static GameObject BuildAsset(string component)
+        {
+            JObject spec = new JObject();
+            spec["components"] = new JArray(component);
+            return Build(spec, component, true);
+        }
+
+        /// <summary>Builds an object from its spec. An asset wakes nothing; a scene object is left inactive for the caller to activate.</summary>
+        public static GameObject Build(JObject spec, string name, bool asAsset)
+        {
+            Register(spec);
+            GameObject go = new GameObject((string)spec["name"] ?? name);
+            go.isAsset = asAsset;
+            go.SetActive(asAsset);
+            foreach (JToken c in (JArray)spec["components"] ?? new JArray()) go.AddComponent(FindType((string)c));
+            JObject fields = spec["fields"] as JObject;
+            if (fields != null)
+            {
+                foreach (JProperty p in fields.Properties())
+                {
+                    string[] parts = p.Name.Split('.');
+                    Component target = go.GetComponent(FindType(parts[0]));
+                    FieldInfo f = target.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    f.SetValue(target, p.Value.ToObject(f.FieldType));
+                }
+            }
+            return go;
+        }
+
+        static void Register(JObject spec)
+        {
+            JObject counts = spec["counts"] as JObject;
+            if (counts != null) foreach (JProperty p in counts.Properties()) References.counts[p.Name] = (int)p.Value;
+            JObject prefabs = spec["prefabs"] as JObject;
+            if (prefabs != null) foreach (JProperty p in prefabs.Properties()) References.prefabs[p.Name] = (string)p.Value;
+        }
+
+        /// <summary>A scene: every object is made first, then each wakes in order, so that references find each other.</summary>
+        public static List<GameObject> BuildScene(JArray specs)
+        {
+            List<GameObject> built = new List<GameObject>();
+            foreach (JToken s in specs)
+            {
+                JObject spec = s.Type == JTokenType.String ? new JObject(new JProperty("components", new JArray((string)s))) : (JObject)s;
+                string name = (string)((JArray)spec["components"]).First;
+                built.Add(Build(spec, name, false));
+            }
+            foreach (GameObject go in built) go.SetActive(true);
+            return built;
+        }
+    }
+}

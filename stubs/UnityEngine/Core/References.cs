@@ -1,0 +1,129 @@
+// Stand-in for what a saved scene or prefab gives a script in Unity: its serialized references are set. A null field that
+// Unity would serialize gets the loaded scene's object of the script's type, or a new blank object; arrays and lists
+// get empty ones, or as many child views as a prefab file says.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class References
+    {
+        /// <summary>"Type.field" to how many child views the array or list holds (from prefab files).</summary>
+        public static readonly Dictionary<string, int> counts = new Dictionary<string, int>();
+
+        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries.</summary>
+        public static readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
+
+        static readonly Assembly engineAssembly = typeof(Object).Assembly;
+
+        internal static bool IsEngineType(Type t) { return t.Assembly == engineAssembly; }
+
+        public static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (Type t = type; t != null && !IsEngineType(t); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || f.IsLiteral) continue;
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) yield return f;
+                }
+            }
+        }
+
+        internal static void Fill(Component c)
+        {
+            foreach (FieldInfo f in SerializedFields(c.GetType()))
+            {
+                if (f.GetValue(c) != null || f.IsDefined(typeof(HideInInspector), true)) continue;
+                object value;
+                try { value = MakeValue(c, f); }
+                catch (Exception e)
+                {
+                    Debug.LogWarning("Could not fill " + c.GetType().Name + "." + f.Name + ": " + e.Message);
+                    continue;
+                }
+                if (value != null) f.SetValue(c, value);
+            }
+        }
+
+        static object MakeValue(Component owner, FieldInfo f)
+        {
+            Type t = f.FieldType;
+            string key = f.DeclaringType.Name + "." + f.Name;
+            int count;
+            counts.TryGetValue(key, out count);
+            if (t.IsArray && t.GetArrayRank() == 1)
+            {
+                Array array = Array.CreateInstance(t.GetElementType(), count);
+                for (int i = 0; i < count; i++) array.SetValue(NewElement(owner, t.GetElementType(), f.Name + i), i);
+                return array;
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList list = (IList)Activator.CreateInstance(t);
+                Type e = t.GetGenericArguments()[0];
+                for (int i = 0; i < count; i++) list.Add(NewElement(owner, e, f.Name + i));
+                return list;
+            }
+            if (t.FullName == "UnityEngine.Events.UnityEventBase" || IsUnityEvent(t)) return t.IsAbstract ? null : Activator.CreateInstance(t);
+            if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Object)) return null;
+            if (t == typeof(GameObject))
+            {
+                string carried;
+                if (prefabs.TryGetValue(key, out carried)) return PrefabBuilder.BuildAsset(carried);
+                return NewChild(owner, f.Name).gameObject;
+            }
+            if (typeof(Component).IsAssignableFrom(t))
+            {
+                if (!IsEngineType(t))
+                {
+                    Component existing = FindLoaded(t);
+                    if (existing != null) return existing;
+                }
+                if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
+                return NewElement(owner, t, f.Name);
+            }
+            return Activator.CreateInstance(t, true);
+        }
+
+        static bool IsUnityEvent(Type t)
+        {
+            for (Type b = t; b != null; b = b.BaseType) if (b.FullName == "UnityEngine.Events.UnityEventBase") return true;
+            return false;
+        }
+
+        static object NewElement(Component owner, Type t, string name)
+        {
+            if (t == typeof(GameObject)) return NewChild(owner, name).gameObject;
+            if (typeof(Component).IsAssignableFrom(t))
+            {
+                if (t.IsAbstract) return null;
+                Transform child = NewChild(owner, name);
+                return child.gameObject.AddComponent(t);
+            }
+            if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract) return Activator.CreateInstance(t, true);
+            return null;
+        }
+
+        static Transform NewChild(Component owner, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.isAsset = owner.gameObject.isAsset;
+            go.transform.SetParent(owner.transform, false);
+            return go.transform;
+        }
+
+        static Component FindLoaded(Type t)
+        {
+            foreach (GameObject go in EngineLoop.SceneObjects())
+            {
+                Component c = go.GetComponent(t);
+                if (c != null) return c;
+            }
+            return null;
+        }
+    }
+}
