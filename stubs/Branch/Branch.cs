@@ -82,6 +82,15 @@ public class Branch
         if (callback != null) EngineLoop.Post(() => callback(parameters, null));
     }
 
+    /// <summary>A custom event: recorded and logged.</summary>
+    public static readonly List<string> completedActions = new List<string>();
+
+    public static void userCompletedAction(string action)
+    {
+        completedActions.Add(action);
+        Debug.Log("[Branch stand-in] event " + action);
+    }
+
     public static void logout()
     {
         Debug.Log("[Branch stand-in] logout");
