@@ -47,7 +47,7 @@ public class FreeChipsController : MonoBehaviour
         // runs on the next frame.
         if (lastInAppOfferModel != null )
         {
-            if (lastInAppOfferModel.inGameOfferType == InGameOfferType.free_chip_xsell)
+            if (lastInAppOfferModel.inGameOfferType == InAppOfferType.free_chip_xsell)
             {
                 freeChipsServerVerifier.onSendCouponToVerifyToServer(lastInAppOfferModel);
             }

@@ -189,7 +189,7 @@ public class GameplayTutorialHandler : MonoBehaviour
 		SelectedRoomType selectedRoomType = SelectedRoomType.CASH_GAME;
 		if (subRoomState != null)
 		{
-			GameplayTutorialTableUpdates.instance.tableView.renderTable(subRoomState, selectedRoomType);
+			GameplayTutorialTableUpdates.instance.tableView.renderTable(subRoomState, selectedRoomType, subRoomState.chairs.Count);
 		}
 	}
 

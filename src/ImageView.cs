@@ -7,30 +7,30 @@ public class ImageView
 	public ImageView(){}
 
 	/// <summary>
-	/// With no src, the image is hidden unless disable is false and a default sprite exists.
+	/// With no sprite, the image is hidden unless disable is false and a default sprite exists.
 	/// </summary>
-	public static void Render(Image img, Sprite src, Sprite defaultSprite=null, bool disable=true)
+	public static void Render(Image image, Sprite sprite, Sprite defaultSprite=null, bool disable=true)
 	{
-		if(img==null){
+		if(image==null){
 			throw new NullImageViewException();
 		}
 
-		GameObject parentGameObject = img.gameObject;
+		GameObject parentGameObject = image.gameObject;
 
-		if(src == null && disable){
+		if(sprite == null && disable){
 			parentGameObject.SetActive(false);
-		} else if(src == null && !disable) {
+		} else if(sprite == null && !disable) {
 			if(defaultSprite==null)
 			{
 				parentGameObject.SetActive (false);
 				return;
 			}
 
-			img.sprite = defaultSprite;
+			image.sprite = defaultSprite;
 			parentGameObject.SetActive(true);
 		} else {
 			parentGameObject.SetActive(true);
-			img.sprite = src;
+			image.sprite = sprite;
 		}
 	}
 

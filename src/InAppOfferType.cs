@@ -11,5 +11,6 @@ public enum InAppOfferType {
     FESTIVE = 3,
     REGULAR_CHIPS_OFFER = 4,
     REGULAR_COMBO_OFFER = 5,
-    REGULAR_GOLD_OFFER = 6
+    REGULAR_GOLD_OFFER = 6,
+    free_chip_xsell = 7
 }

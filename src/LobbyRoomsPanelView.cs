@@ -85,6 +85,6 @@ public class LobbyRoomsPanelView : MonoBehaviour
         MainUpdates.instance.mainModel.isLobbyView = true;
         LobbyViewItemClickModel lobbyItemClickModel = new LobbyViewItemClickModel();
         lobbyItemClickModel.type = LobbyViewItemClickType.ROOMSBACKCLICKED;
-        PubSub.Broadcast<LobbyViewItemClickModel>(PubSubSubscriptionsType.LOBBY_ITEM_CLICK, lobbyItemClickModel);
+        PubSub.Broadcast(PubSubSubscriptionsType.LOBBY_ITEM_CLICK, lobbyItemClickModel);
     }
 }

@@ -31,7 +31,7 @@ public class LobbyRoomsSelectorView : MonoBehaviour
     void OnEnable()
     {
         iapServerPurchaseDelegate = onIAPResult;
-        PubSub.Subscribe<IAPServerPurchaseEvent>(PubSubSubscriptionsType.IAP_PURCHASE_SERVER_EVENT, iapServerPurchaseDelegate);
+        PubSub.Subscribe(PubSubSubscriptionsType.IAP_PURCHASE_SERVER_EVENT, iapServerPurchaseDelegate);
     }
 
     bool isServerPurchaseDone = false;
@@ -52,7 +52,7 @@ public class LobbyRoomsSelectorView : MonoBehaviour
 
     void OnDisable()
     {
-        PubSub.Unsubscribe<IAPServerPurchaseEvent>(PubSubSubscriptionsType.IAP_PURCHASE_SERVER_EVENT, iapServerPurchaseDelegate);
+        PubSub.Unsubscribe(PubSubSubscriptionsType.IAP_PURCHASE_SERVER_EVENT, iapServerPurchaseDelegate);
     }
 
     void onIAPResult(IAPServerPurchaseEvent result)
@@ -60,7 +60,7 @@ public class LobbyRoomsSelectorView : MonoBehaviour
         if (result == null)
             return;
 
-        if (result.type == IAPPurchaseType.COMPLETE)
+        if (result.type == IAPServerPurchaseEventType.SUCCESS)
         {
             isServerPurchaseDone = true;
         }

@@ -38,7 +38,7 @@ public class LobbyTournamentsButtonListener : MonoBehaviour
         // This key must match an entry in the tournament games map, or the rooms panel throws on
         // lookup.
         lobbyItemClickModel.data = "sit-n-go";
-        PubSub.Broadcast<LobbyViewItemClickModel>(PubSubSubscriptionsType.LOBBY_ITEM_CLICK, lobbyItemClickModel);
+        PubSub.Broadcast(PubSubSubscriptionsType.LOBBY_ITEM_CLICK, lobbyItemClickModel);
         // Cancels any extra pending calls left by repeated clicks during the delay.
         CancelInvoke("executeButtonAction");
     }
@@ -51,7 +51,7 @@ public class LobbyTournamentsButtonListener : MonoBehaviour
         LobbyViewItemClickModel lobbyItemClickModel = new LobbyViewItemClickModel();
         lobbyItemClickModel.type = LobbyViewItemClickType.QUICKPLAY_TOURNAMENTS;
         lobbyItemClickModel.data = "sit-n-go";
-        PubSub.Broadcast<LobbyViewItemClickModel>(PubSubSubscriptionsType.LOBBY_ITEM_CLICK, lobbyItemClickModel);
+        PubSub.Broadcast(PubSubSubscriptionsType.LOBBY_ITEM_CLICK, lobbyItemClickModel);
 
     }
 }

@@ -148,16 +148,16 @@ public class LobbyViewPanelController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Quick play checks chips against the first joinable room of the given game type before asking
+    /// Quick play checks chips against the cheapest fast room of the given game type before asking
     /// the server for a best room; if that check fails, a chip purchase is offered instead.
     /// </summary>
     void fetchQuickPlayRoom(LobbyViewItemClickType quickPlayRoomType, string gameType)
     {
         if (quickPlayRoomType == LobbyViewItemClickType.QUICKPLAY_TOURNAMENTS)
         {
-            // Throws if the game type key is missing or no room is joinable; nothing here catches
+            // Throws if the game type key is missing or no fast room exists; nothing here catches
             // it.
-            long? buyIn = MainUpdates.instance.mainModel.gamesModel.tournaments.tournamentGames[gameType].firstRoom(isJoinEnabled: true).buyIn;
+            long? buyIn = MainUpdates.instance.mainModel.gamesModel.tournaments.tournamentGames[gameType].firstRoom(fastSpeed: true).buyIn;
             if (hasEnoughChipsToJoin(buyIn))
             {
 				ProgressLoadingUpdates.BroadcastShowMessage();
@@ -170,7 +170,7 @@ public class LobbyViewPanelController : MonoBehaviour {
         }
         else if (quickPlayRoomType == LobbyViewItemClickType.QUICKPLAY_CASH_GAMES)
         {
-            long? minBuyIn = MainUpdates.instance.mainModel.gamesModel.cashGames.cashGames[gameType].firstRoom(isJoinEnabled: true).minBuyIn;
+            long? minBuyIn = MainUpdates.instance.mainModel.gamesModel.cashGames.cashGames[gameType].firstRoom(fastSpeed: true).minBuyIn;
             if (hasEnoughChipsToJoin(minBuyIn))
             {
 				ProgressLoadingUpdates.BroadcastShowMessage();

@@ -40,7 +40,8 @@ public class PlayerPrefPlusCrypt
                     return gameType;
                 }
             }
-            else if (simpleName == typeof(object).Assembly.GetName().Name)
+            // .NET writes the core types as mscorlib's, as Mono does.
+            else if (simpleName == typeof(object).Assembly.GetName().Name || simpleName == "mscorlib")
             {
                 if (typeName == typeof(string).FullName) return typeof(string);
                 if (typeName == typeof(float).FullName) return typeof(float);

@@ -3,5 +3,6 @@
 /// </summary>
 public enum PossibleActionState {
     ACTIVE,
-    INACTIVE
+    INACTIVE,
+    DELAY
 }

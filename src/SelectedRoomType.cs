@@ -3,5 +3,6 @@
 /// </summary>
 public enum SelectedRoomType {
     TOURNAMENT,
-    CASH_GAME
+    CASH_GAME,
+    NONE
 }

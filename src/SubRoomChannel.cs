@@ -247,7 +247,7 @@ public class SubRoomChannel
     /// </summary>
     private static String topicForRoom(String subRoomId, SelectedRoomType roomType)
     {
-        if (roomType == SelectedRoomType.Tournament)
+        if (roomType == SelectedRoomType.TOURNAMENT)
         {
             return "v1_3_11:tournament_sub_room:channel:" + subRoomId;
         }

@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Reacts to connection changes for the table; only the CONNECTED state triggers work, so every
+/// Reacts to connection changes for the table; only the Connected state triggers work, so every
 /// other state is ignored.
 /// </summary>
 public class TableChannelNetworkUpdates
@@ -18,7 +18,7 @@ public class TableChannelNetworkUpdates
 
         switch (networkConnectionModel.connectionState) {
 
-            case NetworkConnectionState.CONNECTED:
+            case NetworkConnectionState.Connected:
 
                 tableUpdates.onNetworkConnected();
 

@@ -6,21 +6,21 @@ public class TextView
 {
 	public TextView(){}
 
-	public static void Render(Text textLabel, string text)
+	public static void Render(Text text, string message)
 	{
-		if(textLabel == null){ throw new NullTextLabelException(); }
+		if(text == null){ throw new NullTextLabelException(); }
 
-		GameObject parentGameObject = textLabel.gameObject;
+		GameObject parentGameObject = text.gameObject;
 
 		// Null or empty text hides the label and leaves its previous text in place.
-		if(string.IsNullOrEmpty(text))
+		if(string.IsNullOrEmpty(message))
 		{
 			parentGameObject.SetActive(false);
 			return;
 		}
 
 		parentGameObject.SetActive(true);
-		textLabel.text = text;
+		text.text = message;
 	}
 }
 

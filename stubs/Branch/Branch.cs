@@ -1,4 +1,4 @@
-// Stand-in for the Branch deep-link SDK (Branch, BranchUniversalObject, BranchLinkProperties): it reports no deep link and makes plain share links.
+// Stand-in for the Branch deep-link SDK (Branch, BranchUniversalObject, BranchLinkProperties): it reports no deep link, makes plain share links and has no referral credits.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,6 +12,8 @@ namespace BranchSDK
 public delegate void BranchCallbackWithParams(Dictionary<string, object> parameters, string error);
 
 public delegate void BranchCallbackWithUrl(string url, string error);
+
+public delegate void BranchCallbackWithStatus(bool changed, string error);
 
 public delegate void BranchCallbackWithBranchUniversalObject(BranchUniversalObject universalObject, BranchLinkProperties linkProperties, string error);
 
@@ -80,6 +82,19 @@ public class Branch
         Debug.Log("[Branch stand-in] initSession (no deep link)");
         Dictionary<string, object> parameters = new Dictionary<string, object> { { "+clicked_branch_link", false } };
         if (callback != null) EngineLoop.Post(() => callback(parameters, null));
+    }
+
+    /// <summary>No referral rewards here: the credits load unchanged, on the next frame.</summary>
+    public static void loadRewards(BranchCallbackWithStatus callback)
+    {
+        Debug.Log("[Branch stand-in] loadRewards (no credits)");
+        if (callback != null) EngineLoop.Post(() => callback(false, null));
+    }
+
+    /// <summary>The credits in a bucket: none.</summary>
+    public static int getCredits(string bucket)
+    {
+        return 0;
     }
 
     /// <summary>A custom event: recorded and logged.</summary>

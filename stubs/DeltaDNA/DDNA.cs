@@ -1,4 +1,4 @@
-// Stand-in for the DeltaDNA analytics SDK's DDNA singleton: records and logs the events it is sent; engagements answer empty parameters (no server).
+// Stand-in for the DeltaDNA analytics SDK's DDNA singleton: records and logs the events it is sent; engagements answer empty parameters (no server); a push registration fails (no push service) unless a test gives the token.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -23,6 +23,10 @@ namespace DeltaDNA
         public string UserID { get; private set; }
 
         public bool IsUploading { get { return false; } }
+
+        readonly AndroidNotifications androidNotifications = new AndroidNotifications();
+
+        public AndroidNotifications AndroidNotifications { get { return androidNotifications; } }
 
         public void StartSDK(string envKey, string collectURL, string engageURL)
         {
@@ -71,6 +75,40 @@ namespace DeltaDNA
                 engagement.Raw = "{\"parameters\":{}}";
                 engagement.JSON = new Dictionary<string, object> { { "parameters", new Dictionary<string, object>() } };
                 if (onCompleted != null) onCompleted(engagement);
+            });
+        }
+    }
+
+    /// <summary>Push registration. No push service here: a registration fails on the next frame, unless a test has
+    /// given the token to answer with (AnswerNextRegistration).</summary>
+    public class AndroidNotifications
+    {
+        string nextToken;
+
+        public event Action<string> OnDidRegisterForPushNotifications;
+        public event Action<string> OnDidFailToRegisterForPushNotifications;
+
+        /// <summary>Test hook: the next registration (that one only) succeeds with this token.</summary>
+        public void AnswerNextRegistration(string token)
+        {
+            nextToken = token;
+        }
+
+        public void RegisterForPushNotifications()
+        {
+            string token = nextToken;
+            nextToken = null;
+            Debug.Log("[DeltaDNA stand-in] RegisterForPushNotifications -> " + (token == null ? "failed (no push service)" : token));
+            EngineLoop.Post(() =>
+            {
+                if (token != null)
+                {
+                    if (OnDidRegisterForPushNotifications != null) OnDidRegisterForPushNotifications(token);
+                }
+                else if (OnDidFailToRegisterForPushNotifications != null)
+                {
+                    OnDidFailToRegisterForPushNotifications("no push service");
+                }
             });
         }
     }

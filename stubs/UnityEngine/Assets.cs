@@ -49,6 +49,9 @@ namespace UnityEngine
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
 
+        /// <summary>Nothing is drawn here, so there are no screen pixels to read: the texture keeps its own.</summary>
+        public void ReadPixels(Rect source, int destX, int destY) { }
+
         /// <summary>Takes the width and height from PNG bytes; other bytes give a 2x2 texture, as a
         /// failed decode does in Unity. Returns true when the bytes were a PNG.</summary>
         public bool LoadImage(byte[] data)

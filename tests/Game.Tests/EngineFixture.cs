@@ -1,21 +1,35 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
 // The engine stand-in is one static world, as Unity's is: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts the game as Host does, on a fresh PlayerPrefs file, and steps frames.</summary>
+/// <summary>
+/// Starts the server stand-in in-process on a free loopback port, then the game as Host does, on
+/// a fresh PlayerPrefs file, and steps frames.
+/// </summary>
 public static class Engine
 {
     static bool booted;
 
-    public static void Boot(string socketURL)
+    public static string SocketURL { get; private set; }
+
+    public static void Boot()
     {
         if (booted) return;
         booted = true;
-        GameHost.Boot(socketURL, Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"), "prefs.json"));
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        new GameServer(port, Path.Combine(AppContext.BaseDirectory, "replies.json")).Start();
+        SocketURL = "ws://127.0.0.1:" + port + "/socket";
+        GameHost.Boot(SocketURL, Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"), "prefs.json"));
         Frames(1);
     }
 
@@ -24,14 +38,14 @@ public static class Engine
         for (int i = 0; i < count; i++) EngineLoop.Step(0.05f);
     }
 
-    /// <summary>Steps frames until the condition holds or the time is up.</summary>
-    public static bool Until(Func<bool> condition, float seconds = 10f)
+    /// <summary>Steps frames on the real clock until the condition holds or the time is up.</summary>
+    public static bool Until(Func<bool> condition, float seconds = 15f)
     {
         DateTime end = DateTime.UtcNow.AddSeconds(seconds);
         while (DateTime.UtcNow < end)
         {
             if (condition()) return true;
-            EngineLoop.Step(0.05f);
+            EngineLoop.Step();
             System.Threading.Thread.Sleep(10);
         }
         return condition();

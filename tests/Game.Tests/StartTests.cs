@@ -8,7 +8,7 @@ public class StartTests
     [Fact]
     public void PubSubDeliversBroadcastsAndEverySceneLoad()
     {
-        Engine.Boot(GameHost.DefaultSocketURL);
+        Engine.Boot();
         Assert.NotNull(PubSub.instance);
 
         List<string> scenes = new List<string>();
