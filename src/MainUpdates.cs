@@ -45,6 +45,7 @@ public class MainUpdates : MonoBehaviour {
             mainModel.avatarsModel = AvatarUpdates.getInitialAvatars (PersistantPlayerPref.instance.FetchAvatarsData ());
             mainModel.achievementsModel = AchievementsUpdates.getInitialAchievements (PersistantPlayerPref.instance.FetchAchievementsData ());
             mainModel.iapsModel = parseIAPs (PersistantPlayerPref.instance.FetchIAPData ());
+            mainModel.settingsModel = SettingsUpdates.getCurrentSettings ();
         }
     }
 
@@ -143,6 +144,9 @@ public class MainUpdates : MonoBehaviour {
             break;
         case ServerChannelEventType.UpdateFriendRequest:
             UpdateFriendRequest.updateFriendsRequest (mainModel, response);
+            break;
+        case ServerChannelEventType.UpdateSettings:
+            mainModel.settingsModel = SettingsUpdates.getCurrentSettings ();
             break;
         case ServerChannelEventType.ServerReconnect:
             NetworkManager.instance.Disconnect ();

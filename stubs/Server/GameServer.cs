@@ -48,7 +48,13 @@ namespace GameServerStandIn {
 			}
 		}
 
+		/// <summary>Every line logged, so that a test can see what the server was sent.</summary>
+		public static readonly List<string> lines = new List<string> ();
+
 		internal static void Log (string line) {
+			lock (lines) {
+				lines.Add (line);
+			}
 			Console.WriteLine ("[server] " + line);
 		}
 

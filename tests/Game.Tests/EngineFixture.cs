@@ -19,6 +19,9 @@ public static class Engine
 
     public static string SocketURL { get; private set; }
 
+    /// <summary>The token saved by the first sign-in, when the game reached Home.</summary>
+    public static AuthToken FirstToken { get; private set; }
+
     public static void Boot()
     {
         if (booted) return;
@@ -30,7 +33,8 @@ public static class Engine
         new GameServer(port, Path.Combine(AppContext.BaseDirectory, "replies.json")).Start();
         SocketURL = "ws://127.0.0.1:" + port + "/socket";
         GameHost.Boot(SocketURL, Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"), "prefs.json"));
-        Frames(1);
+        Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE);
+        FirstToken = PersistantPlayerPref.instance.FetchAuthToken();
     }
 
     public static void Frames(int count)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's prefab and scene files: builds objects from the plain JSON form the project ships
-// ({"components":[...], "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"}, "fields":{"Type.field":value}}).
+// ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"}, "fields":{"Type.field":value}}).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,6 +56,7 @@ namespace UnityEngine
         {
             Register(spec);
             GameObject go = new GameObject((string)spec["name"] ?? name);
+            go.tag = (string)spec["tag"] ?? go.tag;
             go.isAsset = asAsset;
             go.SetActive(asAsset);
             foreach (JToken c in (JArray)spec["components"] ?? new JArray()) go.AddComponent(FindType((string)c));
