@@ -41,6 +41,14 @@ namespace GameServerStandIn {
 			Log ("listening on 127.0.0.1:" + port + " (ws path /socket/websocket, GET /user/auth), replies from " + repliesPath);
 		}
 
+		/// <summary>A push the server sends on its own, to every connected client.</summary>
+		public void Push (string topic, string eventName, JObject payload) {
+			JObject frame = new JObject { { "topic", topic }, { "event", eventName }, { "payload", payload }, { "ref", null } };
+			string text = frame.ToString (Formatting.None);
+			Log ("-> " + text);
+			http.WebSocketServices ["/socket/websocket"].Sessions.Broadcast (text);
+		}
+
 		public void Stop () {
 			if (http != null) {
 				http.Stop ();

@@ -19,6 +19,8 @@ public static class Engine
 
     public static string SocketURL { get; private set; }
 
+    public static GameServer Server { get; private set; }
+
     /// <summary>The token saved by the first sign-in, when the game reached Home.</summary>
     public static AuthToken FirstToken { get; private set; }
 
@@ -30,7 +32,8 @@ public static class Engine
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        new GameServer(port, Path.Combine(AppContext.BaseDirectory, "replies.json")).Start();
+        Server = new GameServer(port, Path.Combine(AppContext.BaseDirectory, "replies.json"));
+        Server.Start();
         SocketURL = "ws://127.0.0.1:" + port + "/socket";
         GameHost.Boot(SocketURL, Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"), "prefs.json"));
         Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE);
