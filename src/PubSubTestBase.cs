@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Test setup that builds live components. Running Init requires the socket server at webSocketURL
-/// to be reachable.
+/// to be reachable; it is a setting, this machine's loopback unless a test points it elsewhere.
 /// </summary>
 public class PubSubTestBase
 {
@@ -10,6 +10,8 @@ public class PubSubTestBase
     private PhoenixClient phoenixClient;
     private PhoenixServerInterface phoenixServer;
     private MainUpdates mainUpdates;
+
+    public string webSocketURL = "ws://127.0.0.1:4000/socket";
 
     public PubSubTestBase()
     {
@@ -23,7 +25,7 @@ public class PubSubTestBase
     {
         pubSub = new GameObject().AddComponent<PubSub>();
         phoenixServer = new GameObject().AddComponent<PhoenixServerInterface>();
-        phoenixServer.webSocketURL = "ws://192.168.1.149:4000/socket";
+        phoenixServer.webSocketURL = webSocketURL;
         phoenixServer.Connect();
         phoenixClient = new GameObject().AddComponent<PhoenixClient>();
         phoenixClient.OnEnable();
