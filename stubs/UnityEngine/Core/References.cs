@@ -14,7 +14,8 @@ namespace UnityEngine
         /// <summary>"Type.field" to how many child views the array or list holds (from prefab files).</summary>
         public static readonly Dictionary<string, int> counts = new Dictionary<string, int>();
 
-        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries.</summary>
+        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries, or that the new
+        /// object of an engine component field carries besides (a Toggle's CanvasGroup).</summary>
         public static readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
 
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
@@ -80,11 +81,14 @@ namespace UnityEngine
             {
                 if (!IsEngineType(t))
                 {
-                    Component existing = FindLoaded(t);
+                    Component existing = FindLoaded(t, owner);
                     if (existing != null) return existing;
                 }
                 if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
-                return NewElement(owner, t, f.Name);
+                Component made = (Component)NewElement(owner, t, f.Name);
+                string also;
+                if (made != null && prefabs.TryGetValue(key, out also)) made.gameObject.AddComponent(PrefabBuilder.FindType(also));
+                return made;
             }
             return Activator.CreateInstance(t, true);
         }
@@ -116,10 +120,12 @@ namespace UnityEngine
             return go.transform;
         }
 
-        static Component FindLoaded(Type t)
+        /// <summary>The scene's object of that type; not one made for another field of the same owner (two fields, two objects).</summary>
+        static Component FindLoaded(Type t, Component owner)
         {
             foreach (GameObject go in EngineLoop.SceneObjects())
             {
+                if (go.transform.parent == owner.transform) continue;
                 Component c = go.GetComponent(t);
                 if (c != null) return c;
             }
