@@ -25,7 +25,7 @@ public static class GameHost
         SceneManager.LoadScene(SceneConstants.SPLASH_SCENE);
     }
 
-    /// <summary>Creates the named scene's objects from the scene table; the socket URL is the start's setting.</summary>
+    /// <summary>Creates the named scene's objects from the scene table; the socket URL (and the HTTP side of its server) is the start's setting.</summary>
     static void BuildScene(string name)
     {
         JToken objects = sceneTable[name];
@@ -34,7 +34,9 @@ public static class GameHost
             Debug.LogError("No scene named " + name + " in the scene table");
             return;
         }
-        string text = objects.ToString().Replace("$socketURL", socketURL);
+        Uri socket = new Uri(socketURL);
+        string httpURL = (socket.Scheme == "wss" ? "https" : "http") + "://" + socket.Authority;
+        string text = objects.ToString().Replace("$socketURL", socketURL).Replace("$httpURL", httpURL);
         PrefabBuilder.BuildScene(JArray.Parse(text));
     }
 

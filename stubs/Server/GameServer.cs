@@ -14,14 +14,23 @@ namespace GameServerStandIn {
 	/// <summary>
 	/// replies.json maps a key to a list of frames {"event","payload"} pushed on the request's topic.
 	/// The key is "phx_join:&lt;topic up to ':channel'&gt;" for a join, else the event name. In payloads
-	/// the string values "$token" and "$uuid" become a new GUID and "$request.&lt;key&gt;" the value of
-	/// that key in the incoming payload.request. Top-level "expired_tokens" lists tokens that are refused.
+	/// the string values "$token" and "$uuid" become a new GUID, "$request.&lt;key&gt;" the value of
+	/// that key in the incoming payload.request and a leading "$http" this server's HTTP address.
+	/// Top-level "expired_tokens" lists tokens that are refused. On the HTTP side it stands in for the
+	/// image host too: POST /upload keeps the posted file and answers its url and secure_url, GET
+	/// serves the kept files and a blank PNG for /avatars/.
 	/// </summary>
 	public class GameServer {
 		readonly int port;
 		readonly string repliesPath;
 		JObject replies;
 		HttpServer http;
+		readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]> ();
+
+		/// <summary>A 1x1 PNG: the stand-in's picture for every avatar.</summary>
+		static readonly byte[] blankPNG = Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
+		string HttpAddress { get { return "http://127.0.0.1:" + port; } }
 
 		public GameServer (int port, string repliesPath) {
 			this.port = port;
@@ -32,6 +41,7 @@ namespace GameServerStandIn {
 			replies = JObject.Parse (File.ReadAllText (repliesPath));
 			http = new HttpServer (IPAddress.Loopback, port);
 			http.OnGet += OnGet;
+			http.OnPost += OnPost;
 			http.AddWebSocketService<PhoenixSession> ("/socket/websocket", session => {
 				session.Server = this;
 				// Runs during the handshake: an expired token is refused before the socket opens.
@@ -104,24 +114,24 @@ namespace GameServerStandIn {
 			JArray list = replies [key] as JArray;
 			if (list != null) {
 				foreach (JToken item in list) {
-					frames.Add ((JObject)Fill (item, request));
+					frames.Add ((JObject)Fill (item, request, HttpAddress));
 				}
 			}
 			return frames;
 		}
 
-		static JToken Fill (JToken template, JObject request) {
+		static JToken Fill (JToken template, JObject request, string http) {
 			if (template is JObject) {
 				JObject result = new JObject ();
 				foreach (JProperty p in ((JObject)template).Properties ()) {
-					result [p.Name] = Fill (p.Value, request);
+					result [p.Name] = Fill (p.Value, request, http);
 				}
 				return result;
 			}
 			if (template is JArray) {
 				JArray result = new JArray ();
 				foreach (JToken item in (JArray)template) {
-					result.Add (Fill (item, request));
+					result.Add (Fill (item, request, http));
 				}
 				return result;
 			}
@@ -129,6 +139,9 @@ namespace GameServerStandIn {
 				string s = (string)template;
 				if (s == "$token" || s == "$uuid") {
 					return new JValue (Guid.NewGuid ().ToString ());
+				}
+				if (s.StartsWith ("$http")) {
+					return new JValue (http + s.Substring ("$http".Length));
 				}
 				if (s.StartsWith ("$request.")) {
 					JToken value = request == null ? null : request [s.Substring ("$request.".Length)];
@@ -145,6 +158,11 @@ namespace GameServerStandIn {
 			if (path == "/user/auth") {
 				e.Response.StatusCode = 200;
 				body = Encoding.UTF8.GetBytes ("{\"success\":true,\"response\":{}}");
+			} else if (path.StartsWith ("/avatars/") || Kept (path) != null) {
+				e.Response.StatusCode = 200;
+				e.Response.ContentType = "image/png";
+				e.Response.WriteContent (Kept (path) ?? blankPNG);
+				return;
 			} else {
 				e.Response.StatusCode = 404;
 				body = Encoding.UTF8.GetBytes ("{\"success\":false,\"response\":{}}");
@@ -152,6 +170,69 @@ namespace GameServerStandIn {
 			e.Response.ContentType = "application/json";
 			e.Response.ContentEncoding = Encoding.UTF8;
 			e.Response.WriteContent (body);
+		}
+
+		/// <summary>
+		/// The image host's upload: keeps the posted file (the form's file part) and answers where it now is.
+		/// </summary>
+		void OnPost (object sender, HttpRequestEventArgs e) {
+			string path = e.Request.Url.AbsolutePath;
+			MemoryStream posted = new MemoryStream ();
+			e.Request.InputStream.CopyTo (posted);
+			byte[] file = FilePart (posted.ToArray (), e.Request.ContentType);
+			if (path != "/upload" || file == null) {
+				Log ("HTTP POST " + path + " refused");
+				e.Response.StatusCode = 404;
+				return;
+			}
+			string name = "/uploads/" + Guid.NewGuid ().ToString ("N") + ".png";
+			lock (files) {
+				files [name] = file;
+			}
+			string url = HttpAddress + name;
+			Log ("HTTP POST /upload " + file.Length + " bytes -> " + url);
+			JObject answer = new JObject { { "url", url }, { "secure_url", url } };
+			e.Response.StatusCode = 200;
+			e.Response.ContentType = "application/json";
+			e.Response.ContentEncoding = Encoding.UTF8;
+			e.Response.WriteContent (Encoding.UTF8.GetBytes (answer.ToString (Formatting.None)));
+		}
+
+		byte[] Kept (string path) {
+			lock (files) {
+				byte[] file;
+				return files.TryGetValue (path, out file) ? file : null;
+			}
+		}
+
+		/// <summary>The bytes of the first part of a multipart/form-data body, or null.</summary>
+		static byte[] FilePart (byte[] body, string contentType) {
+			int at = contentType == null ? -1 : contentType.IndexOf ("boundary=");
+			if (at < 0) {
+				return null;
+			}
+			string boundary = contentType.Substring (at + "boundary=".Length).Trim ('"');
+			int start = IndexOf (body, Encoding.ASCII.GetBytes ("\r\n\r\n"), 0);
+			int end = start < 0 ? -1 : IndexOf (body, Encoding.ASCII.GetBytes ("\r\n--" + boundary), start);
+			if (end < 0) {
+				return null;
+			}
+			byte[] part = new byte[end - start - 4];
+			Array.Copy (body, start + 4, part, 0, part.Length);
+			return part;
+		}
+
+		static int IndexOf (byte[] data, byte[] pattern, int from) {
+			for (int i = from; i <= data.Length - pattern.Length; i++) {
+				int j = 0;
+				while (j < pattern.Length && data [i + j] == pattern [j]) {
+					j++;
+				}
+				if (j == pattern.Length) {
+					return i;
+				}
+			}
+			return -1;
 		}
 	}
 
