@@ -41,6 +41,9 @@ public class MainUpdates : MonoBehaviour {
         mainModel.leaderboardRankModel = LeaderboardRankUpdate.getInitialLeaderboardRank ();
         mainModel.adsModel = AdsUpdates.getInitialAdsModel ();
         mainModel.userAchievementsUnlockedModel = UserAchievementsUnlockedUpdates.getInitialUserAchievementsUnlocked ();
+        mainModel.friendsListModel = new FriendsListModel ();
+        mainModel.friendRequestSentListModel = new FriendRequestSentListModel ();
+        mainModel.friendRequestReceivedListModel = new FriendRequestReceivedListModel ();
         if (PersistantPlayerPref.instance != null) {
             mainModel.avatarsModel = AvatarUpdates.getInitialAvatars (PersistantPlayerPref.instance.FetchAvatarsData ());
             mainModel.achievementsModel = AchievementsUpdates.getInitialAchievements (PersistantPlayerPref.instance.FetchAchievementsData ());
