@@ -15,6 +15,8 @@ public class MainUpdates : MonoBehaviour {
 
     private ServerChannelEventDelegate serverChannelEventDelegate;
 
+    private SceneChangeDelegate sceneChangeDelegate;
+
     void Awake () {
         if (instance == null) {
             instance = this;
@@ -55,10 +57,21 @@ public class MainUpdates : MonoBehaviour {
     public void OnEnable () {
         serverChannelEventDelegate = new ServerChannelEventDelegate (onServerChannelEvent);
         PubSub.Subscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        sceneChangeDelegate = new SceneChangeDelegate (onSceneChange);
+        PubSub.Subscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
     }
 
     void OnDisable () {
         PubSub.Unsubscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        PubSub.Unsubscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
+    }
+
+    /// <summary>
+    /// The views of a new scene subscribe as they are enabled; the model is broadcast once the
+    /// scene is loaded, so they show what is already known.
+    /// </summary>
+    void onSceneChange (string sceneName) {
+        BroadcastMainModel ();
     }
 
     /// <summary>

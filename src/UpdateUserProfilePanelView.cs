@@ -12,6 +12,22 @@ public class UpdateUserProfilePanelView : MonoBehaviour {
 	public UpdateUserAvatarView updateUserAvatarView;
 	public CanvasGroup canvasGroup;
 
+	AvatarSelectedDelegate avatarSelectedDelegate;
+
+	/// <summary>
+	/// A picked avatar (AvatarItemView broadcasts it) is saved through the avatar view.
+	/// </summary>
+	void OnEnable()
+	{
+		avatarSelectedDelegate = new AvatarSelectedDelegate (onAvatarSelected);
+		PubSub.Subscribe (PubSubSubscriptionsType.AVATAR_SELECTED, avatarSelectedDelegate);
+	}
+
+	void OnDisable()
+	{
+		PubSub.Unsubscribe (PubSubSubscriptionsType.AVATAR_SELECTED, avatarSelectedDelegate);
+	}
+
 	public void onAvatarSelected(AvatarModel avatar)
 	{
 		updateUserAvatarView.onAvatarSelected(avatar, this);

@@ -1,0 +1,87 @@
+using System.Linq;
+using GameServerStandIn;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class UserProfileTests
+{
+    static int Sends(string text)
+    {
+        lock (GameServer.lines) return GameServer.lines.Count(l => l.StartsWith("<- ") && l.Contains("\"event\":\"update:profile\"") && l.Contains(text));
+    }
+
+    static bool Sent(string text) { return Sends(text) > 0; }
+
+    static UserProfile Profile { get { return MainUpdates.instance.mainModel.userProfile; } }
+
+    /// <summary>Home's profile button; the scene's own buttons then open its editors.</summary>
+    static UpdateUserProfilePanelView OpenUserProfile()
+    {
+        Engine.Boot();
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE && Profile.alias != null));
+        Object.FindObjectOfType<HomeView>().onUserProfileSceneShow();
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.USER_PROFILE_SCENE));
+        return Object.FindObjectOfType<UpdateUserProfilePanelView>();
+    }
+
+    static void GoHome()
+    {
+        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
+    }
+
+    static void EnterAlias(UpdateUserProfilePanelView panel, string alias)
+    {
+        panel.onEnableUpdateUserAliasNameView();
+        panel.updateAliasNameView.aliasNameInputfield.text = alias;
+    }
+
+    [Fact]
+    public void ANewAliasIsSavedAndShownOnHome()
+    {
+        UpdateUserProfilePanelView panel = OpenUserProfile();
+        string old = Profile.alias;
+        EnterAlias(panel, "Maverick");
+        Assert.Equal(Color.white, panel.updateAliasNameView.aliasNameText.color);
+        panel.updateAliasNameView.aliasNameInputfield.DeactivateInputField();
+
+        Assert.True(Engine.Until(() => Sent("\"alias\":\"Maverick\"") && Profile.alias == "Maverick"));
+        GoHome();
+        Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeView>().lobbyUserProfile.aliasNameText.text == "Maverick"));
+
+        JObject user = new JObject { { "user", new JObject { { "alias", old } } } };
+        Engine.Server.Push(Topic.userUpdatesChannel, "profile:reply", new JObject { { "success", true }, { "response", user } });
+        Assert.True(Engine.Until(() => Profile.alias == old));
+    }
+
+    [Fact]
+    public void AOneCharacterAliasTurnsTheLabelRedAndSendsTheOldAlias()
+    {
+        UpdateUserProfilePanelView panel = OpenUserProfile();
+        string old = Profile.alias;
+        int sends = Sends("\"alias\":\"" + old + "\"");
+        EnterAlias(panel, "Z");
+        Assert.Equal(Color.red, panel.updateAliasNameView.aliasNameText.color);
+        panel.updateAliasNameView.aliasNameInputfield.DeactivateInputField();
+
+        Assert.True(Engine.Until(() => Sends("\"alias\":\"" + old + "\"") > sends));
+        Assert.False(Sent("\"alias\":\"Z\""));
+        GoHome();
+    }
+
+    [Fact]
+    public void PickingAnAvatarSendsItsURL()
+    {
+        UpdateUserProfilePanelView panel = OpenUserProfile();
+        panel.onEnableUpdateAvatarView();
+        AvatarModel avatar = MainUpdates.instance.mainModel.avatarsModel.avatars[1];
+        Assert.True(Engine.Until(() => avatar.isDownloaded));
+
+        panel.updateUserAvatarView.avatarItemPool[1].itemToggle.isOn = true;
+        Assert.True(Engine.Until(() => Sent("\"profile_pic_url\":\"" + avatar.avatarURL + "\"")));
+        Assert.True(Engine.Until(() => Profile.profilePictureURL == avatar.avatarURL));
+        GoHome();
+    }
+}
