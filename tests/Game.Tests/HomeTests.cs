@@ -13,8 +13,8 @@ public class HomeTests
 
         Assert.Equal("Guest", model.userProfile.alias);
         Assert.Equal(50000L, model.userProfile.chips);
-        Assert.Equal(new[] { "c1", "c2" }, model.gamesModel.cashGames.cashGames.Keys);
-        Assert.Equal("Beginner", model.gamesModel.cashGames.cashGames["c1"].cashGamesRooms["r1"].name);
+        Assert.Equal(new[] { "virtual-texas-holdem", "c2" }, model.gamesModel.cashGames.cashGames.Keys);
+        Assert.Equal("Beginner", model.gamesModel.cashGames.cashGames["virtual-texas-holdem"].cashGamesRooms["r1"].name);
         Assert.Equal("chips_100k", model.iapsModel.regularIAPs[0].uid);
         HomeUserProfileView profileView = Object.FindObjectOfType<HomeView>().lobbyUserProfile;
         Assert.Equal("Guest", profileView.aliasNameText.text);

@@ -1,0 +1,103 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class LobbyTests
+{
+    static LobbyRoomsSelectorView OpenCashGames()
+    {
+        Engine.Boot();
+        MainModel model = MainUpdates.instance.mainModel;
+        Assert.True(Engine.Until(() => model.iapsModel != null && model.gamesModel.cashGames != null && model.userProfile.chips != null));
+        Object.FindObjectOfType<LobbyCashGamesButtonListener>().lobbyCashGamesButton.onClick.Invoke();
+        LobbyRoomsSelectorView selector = Object.FindObjectOfType<LobbyRoomsSelectorView>();
+        // The speed toggle settles at 1, the fast tables, once its tween is over.
+        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 1f && RoomName() == "BEGINNER FAST"));
+        return selector;
+    }
+
+    static string RoomName()
+    {
+        return Object.FindObjectOfType<LobbySelectedRoomInfoView>().roomNameText.text;
+    }
+
+    static void Play()
+    {
+        Object.FindObjectOfType<LobbySelectedRoomInfoView>().roomButton.onClick.Invoke();
+    }
+
+    static void BackToHome()
+    {
+        LobbyViewPanelController left = Object.FindObjectOfType<LobbyViewPanelController>();
+        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Assert.True(Engine.Until(() => Object.FindObjectOfType<LobbyViewPanelController>() != null && Object.FindObjectOfType<LobbyViewPanelController>() != left));
+    }
+
+    [Fact]
+    public void ARoomPickedWithTheSpeedToggleAndBuyInSelectorIsPlayedInGameplay()
+    {
+        LobbyRoomsSelectorView selector = OpenCashGames();
+
+        selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
+        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 0f && RoomName() == "BEGINNER"));
+        selector.lobbyRoomSelectorSliderView.value = 1f;
+        Assert.Equal("PRO", RoomName());
+        Play();
+
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_SCENE));
+        SelectedRoomModel room = MainUpdates.instance.mainModel.selectedRoomModel;
+        Assert.Equal("r5", room.getRoomId());
+        Assert.Null(room.getSubRoomId());
+        Assert.Equal(6, room.getMaxPlayerCount());
+        Assert.Equal(20000L, room.getMinBuyIn());
+        Assert.Equal(SelectedRoomType.CASH_GAME, room.getRoomType());
+        BackToHome();
+    }
+
+    [Fact]
+    public void ARoomAboveThePlayersChipsOffersChipPacksInsteadOfPlaying()
+    {
+        LobbyRoomsSelectorView selector = OpenCashGames();
+        SelectedRoomModel before = MainUpdates.instance.mainModel.selectedRoomModel;
+
+        selector.lobbyRoomSelectorSliderView.value = 1f;
+        Assert.Equal("VIP FAST", RoomName());
+        Play();
+
+        Assert.True(Engine.Until(() => Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>() != null));
+        NotEnoughAmountToJoinRoomViewPanel panel = Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>();
+        Assert.Equal("OUT OF CHIPS?", panel.headerText.text);
+        string[] offered = panel.notEnoughChipsToJoinRoomViewWindow.notEnoughChipsToJoinRoomIAPItemsView
+            .Where(item => item.gameObject.activeSelf).Select(item => item.chipsorGoldCountText.text).ToArray();
+        Assert.Contains("$5,000,000", offered);
+        Engine.Frames(30);
+        Assert.Equal(SceneConstants.HOME_SCENE, SceneManager.GetActiveScene().name);
+        Assert.Same(before, MainUpdates.instance.mainModel.selectedRoomModel);
+        BackToHome();
+    }
+
+    [Fact]
+    public void QuickPlayGoesToGameplayWithTheRoomTheServerSent()
+    {
+        Engine.Boot();
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.gamesModel.cashGames != null && MainUpdates.instance.mainModel.userProfile.chips != null));
+        Object.FindObjectOfType<LobbyCashGamesButtonListener>().cashGameQuickGameButton.onClick.Invoke();
+
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_SCENE));
+        SelectedRoomModel room = MainUpdates.instance.mainModel.selectedRoomModel;
+        Assert.Equal("r1", room.getRoomId());
+        Assert.Equal(SelectedRoomType.CASH_GAME, room.getRoomType());
+        BackToHome();
+
+        Object.FindObjectOfType<LobbyTournamentsButtonListener>().TournamentQuickGameButton.onClick.Invoke();
+
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_SCENE));
+        room = MainUpdates.instance.mainModel.selectedRoomModel;
+        Assert.Equal("tr2", room.getRoomId());
+        Assert.Equal(5000L, room.getMinBuyIn());
+        Assert.Equal(SelectedRoomType.TOURNAMENT, room.getRoomType());
+        BackToHome();
+    }
+}
