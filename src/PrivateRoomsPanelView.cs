@@ -31,6 +31,7 @@ public class PrivateRoomsPanelView : MonoBehaviour
         createPrivateTableButtonView.renderView(onEnableCreatePrivateTableView);
         // The back handler is replaced, not added, on each enable.
         addBackButtonListener();
+        onGetPrivateCashGameRooms();
     }
 
     void Update()
