@@ -14,7 +14,6 @@ public class MainUpdates : MonoBehaviour {
     public MainModel mainModel;
 
     private ServerChannelEventDelegate serverChannelEventDelegate;
-
     private SceneChangeDelegate sceneChangeDelegate;
 
     void Awake () {
