@@ -119,10 +119,12 @@ namespace UnityEngine
             return go.transform;
         }
 
+        /// <summary>The scene's own (root) objects only: a child made to fill another field is that field's alone.</summary>
         static Component FindLoaded(Type t)
         {
             foreach (GameObject go in EngineLoop.SceneObjects())
             {
+                if (go.transform.parent != null) continue;
                 Component c = go.GetComponent(t);
                 if (c != null) return c;
             }
