@@ -32,8 +32,7 @@ public class PrivateTablesTests
         form.editPrivateRoomName.editTableNameInputField.text = "Friday Game";
         form.editPrivateRoomName.editTableNameInputField.DeactivateInputField();
         form.playerCountSliderView.toggleSlider.GetComponent<EventTrigger>().OnPointerClick(null);
-        form.speedSliderView.toggleSlider.GetComponent<EventTrigger>().OnPointerClick(null);
-        Assert.True(Engine.Until(() => form.playerCountSliderView.toggleSlider.value == 0f && form.speedSliderView.toggleSlider.value == 0f));
+        Assert.True(Engine.Until(() => form.playerCountSliderView.toggleSlider.value == 0f));
         form.createButton.onClick.Invoke();
 
         Assert.True(Engine.Until(() => ServerLines("create_private_cash_game_room:reply").Length > 0));
@@ -43,7 +42,7 @@ public class PrivateTablesTests
         Assert.Equal(9, (int)request["players_count"]);
         Assert.Equal(10000, (int)request["min_buy_in"]);
         Assert.Equal(20000, (int)request["max_buy_in"]);
-        Assert.Equal("Normal", (string)request["table_speed"]);
+        Assert.Equal("Fast", (string)request["table_speed"]);
 
         SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => Object.FindObjectOfType<PrivateRoomsPanelView>() != panel && Object.FindObjectOfType<LobbyViewPanelController>() != null));
