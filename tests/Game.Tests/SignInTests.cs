@@ -16,6 +16,12 @@ public class SignInTests
         return ServerLinesWith("connect, token " + token) > 0 && PhoenixConnectionManager.instance.isAlive();
     }
 
+    /// <summary>Each sign-in ends with the lobby data; waiting for it keeps it from landing in the next test.</summary>
+    static bool LobbyInfoCame(int before)
+    {
+        return ServerLinesWith("\"event\":\"success:get_lobby_info\"") > before;
+    }
+
     [Fact]
     public void NewPlayerBecomesAGuestAndLaterSignsInWithTheSavedToken()
     {
@@ -31,10 +37,11 @@ public class SignInTests
 
         int guestsCreated = ServerLinesWith("create_guest:reply");
         int userUpdatesJoins = ServerLinesWith("\"topic\":\"v2_0:user_updates:channel\",\"event\":\"phx_join\"");
+        int lobbyInfos = ServerLinesWith("\"event\":\"success:get_lobby_info\"");
         bool connected = false;
         PhoenixSocketConnectionHandler.instance.ConnectToServer(() => connected = true);
 
-        Assert.True(Engine.Until(() => connected));
+        Assert.True(Engine.Until(() => connected && LobbyInfoCame(lobbyInfos)));
         Assert.Equal(guestsCreated, ServerLinesWith("create_guest:reply"));
         Assert.Equal(userUpdatesJoins + 1, ServerLinesWith("\"topic\":\"v2_0:user_updates:channel\",\"event\":\"phx_join\""));
         Assert.Equal(saved.token, PersistantPlayerPref.instance.FetchAuthToken().token);
@@ -45,6 +52,7 @@ public class SignInTests
     {
         Engine.Boot();
         PersistantPlayerPref.instance.SaveAuthToken(new AuthToken("expired-token", AuthTokenType.GUEST));
+        int lobbyInfos = ServerLinesWith("\"event\":\"success:get_lobby_info\"");
 
         PhoenixSocketConnectionHandler.instance.ConnectToServer(null);
 
@@ -52,6 +60,6 @@ public class SignInTests
         Assert.True(Engine.Until(() => PersistantPlayerPref.instance.FetchAuthToken().token != "expired-token"));
         AuthToken fresh = PersistantPlayerPref.instance.FetchAuthToken();
         Assert.Equal(AuthTokenType.GUEST, fresh.tokenType);
-        Assert.True(Engine.Until(() => SignedIn(fresh.token)));
+        Assert.True(Engine.Until(() => SignedIn(fresh.token) && LobbyInfoCame(lobbyInfos)));
     }
 }
