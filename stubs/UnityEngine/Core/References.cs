@@ -1,6 +1,6 @@
 // Stand-in for what a saved scene or prefab gives a script in Unity: its serialized references are set. A null field that
 // Unity would serialize gets the loaded scene's object of the script's type, or a new blank object; arrays and lists
-// get empty ones, or as many child views as a prefab file says.
+// get empty ones, or as many child views as a prefab file says; an AnimationCurve gets a default (linear) one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,8 @@ namespace UnityEngine
         /// <summary>"Type.field" to how many child views the array or list holds (from prefab files).</summary>
         public static readonly Dictionary<string, int> counts = new Dictionary<string, int>();
 
-        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries.</summary>
+        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries; for an array or list,
+        /// the component each element's object carries; for a component field, the field gets an object of its own carrying it.</summary>
         public static readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
 
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
@@ -55,36 +56,38 @@ namespace UnityEngine
             string key = f.DeclaringType.Name + "." + f.Name;
             int count;
             counts.TryGetValue(key, out count);
+            string carried;
+            prefabs.TryGetValue(key, out carried);
             if (t.IsArray && t.GetArrayRank() == 1)
             {
                 Array array = Array.CreateInstance(t.GetElementType(), count);
-                for (int i = 0; i < count; i++) array.SetValue(NewElement(owner, t.GetElementType(), f.Name + i), i);
+                for (int i = 0; i < count; i++) array.SetValue(NewElement(owner, t.GetElementType(), f.Name + i, carried), i);
                 return array;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList list = (IList)Activator.CreateInstance(t);
                 Type e = t.GetGenericArguments()[0];
-                for (int i = 0; i < count; i++) list.Add(NewElement(owner, e, f.Name + i));
+                for (int i = 0; i < count; i++) list.Add(NewElement(owner, e, f.Name + i, carried));
                 return list;
             }
             if (t.FullName == "UnityEngine.Events.UnityEventBase" || IsUnityEvent(t)) return t.IsAbstract ? null : Activator.CreateInstance(t);
+            if (t == typeof(AnimationCurve)) return new AnimationCurve();
             if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Object)) return null;
             if (t == typeof(GameObject))
             {
-                string carried;
-                if (prefabs.TryGetValue(key, out carried)) return PrefabBuilder.BuildAsset(carried);
+                if (carried != null) return PrefabBuilder.BuildAsset(carried);
                 return NewChild(owner, f.Name).gameObject;
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
-                if (!IsEngineType(t))
+                if (!IsEngineType(t) && carried == null)
                 {
                     Component existing = FindLoaded(t);
                     if (existing != null) return existing;
                 }
                 if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
-                return NewElement(owner, t, f.Name);
+                return NewElement(owner, t, f.Name, carried);
             }
             return Activator.CreateInstance(t, true);
         }
@@ -95,17 +98,24 @@ namespace UnityEngine
             return false;
         }
 
-        static object NewElement(Component owner, Type t, string name)
+        static object NewElement(Component owner, Type t, string name, string carried)
         {
-            if (t == typeof(GameObject)) return NewChild(owner, name).gameObject;
+            if (t == typeof(GameObject)) return Carry(NewChild(owner, name).gameObject, carried);
             if (typeof(Component).IsAssignableFrom(t))
             {
                 if (t.IsAbstract) return null;
                 Transform child = NewChild(owner, name);
-                return child.gameObject.AddComponent(t);
+                Carry(child.gameObject, carried);
+                return child.gameObject.GetComponent(t) ?? child.gameObject.AddComponent(t);
             }
             if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract) return Activator.CreateInstance(t, true);
             return null;
+        }
+
+        static GameObject Carry(GameObject go, string carried)
+        {
+            if (carried != null && go.GetComponent(PrefabBuilder.FindType(carried)) == null) go.AddComponent(PrefabBuilder.FindType(carried));
+            return go;
         }
 
         static Transform NewChild(Component owner, string name)
