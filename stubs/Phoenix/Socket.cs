@@ -26,6 +26,7 @@ namespace Phoenix {
 		readonly object gate = new object ();
 
 		WebSocket ws;
+		WebSocket opened;
 		Timer heartbeat;
 		int lastRef;
 		readonly List<Channel> channels = new List<Channel> ();
@@ -78,9 +79,26 @@ namespace Phoenix {
 			Log ("transport", "connecting to " + conn.Url, null);
 			// WebSocketSharp's *Async methods use delegate BeginInvoke, which .NET 10 lacks: a pool thread instead.
 			if (isAsync) {
-				ThreadPool.QueueUserWorkItem (_ => conn.Connect ());
+				ThreadPool.QueueUserWorkItem (_ => { conn.Connect (); Opened (conn); });
 			} else {
 				conn.Connect ();
+				Opened (conn);
+			}
+		}
+
+		/// <summary>
+		/// WebSocketSharp hands a frame that arrives while it is still opening to delegate BeginInvoke as
+		/// well, so nothing is sent (and no reply can come) before Connect has returned: frames are buffered
+		/// until then and sent here.
+		/// </summary>
+		void Opened (WebSocket conn) {
+			lock (gate) {
+				if (conn != ws || conn.ReadyState != WebSocketState.Open) return;
+				opened = conn;
+				foreach (string text in sendBuffer) {
+					conn.Send (text);
+				}
+				sendBuffer.Clear ();
 			}
 		}
 
@@ -146,7 +164,7 @@ namespace Phoenix {
 			WebSocket conn;
 			lock (gate) {
 				conn = ws;
-				if (conn == null || conn.ReadyState != WebSocketState.Open) {
+				if (conn == null || conn != opened || conn.ReadyState != WebSocketState.Open) {
 					sendBuffer.Add (text);
 					return;
 				}
@@ -182,20 +200,14 @@ namespace Phoenix {
 		}
 
 		void HandleOpen (WebSocket conn) {
-			List<string> buffered;
 			List<Action> callbacks;
 			lock (gate) {
 				if (conn != ws) return;
-				buffered = new List<string> (sendBuffer);
-				sendBuffer.Clear ();
 				StopHeartbeat ();
 				heartbeat = new Timer (_ => SendHeartbeat (), null, HeartbeatMs, HeartbeatMs);
 				callbacks = new List<Action> (openCallbacks);
 			}
 			Log ("transport", "connected to " + conn.Url, null);
-			foreach (string text in buffered) {
-				conn.Send (text);
-			}
 			foreach (Action callback in callbacks) {
 				Dispatch (callback);
 			}
