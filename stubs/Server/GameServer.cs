@@ -13,9 +13,12 @@ namespace GameServerStandIn {
 
 	/// <summary>
 	/// replies.json maps a key to a list of frames {"event","payload"} pushed on the request's topic.
-	/// The key is "phx_join:&lt;topic up to ':channel'&gt;" for a join, else the event name. In payloads
-	/// the string values "$token" and "$uuid" become a new GUID and "$request.&lt;key&gt;" the value of
-	/// that key in the incoming payload.request. Top-level "expired_tokens" lists tokens that are refused.
+	/// The key is "phx_join:&lt;topic up to ':channel'&gt;" for a join, else the event name; a key
+	/// "&lt;event&gt;?&lt;field&gt;=&lt;value&gt;" answers, before the plain one, a request whose field has that value.
+	/// In payloads the string values "$token" and "$uuid" become a new GUID, "$request.&lt;key&gt;" the value of
+	/// that key in the incoming payload.request, "$http/&lt;path&gt;" this server's URL for that path (it has no
+	/// files: missing art), and "$sum:&lt;terms&gt;" the whole number that terms such as
+	/// "50000-$request.a+$request.b*$request.c" make. Top-level "expired_tokens" lists tokens that are refused.
 	/// </summary>
 	public class GameServer {
 		readonly int port;
@@ -102,6 +105,12 @@ namespace GameServerStandIn {
 		internal List<JObject> Replies (string key, JObject request) {
 			List<JObject> frames = new List<JObject> ();
 			JArray list = replies [key] as JArray;
+			foreach (JProperty p in replies.Properties ()) {
+				string[] condition = p.Name.Split ('?', '=');
+				if (condition.Length == 3 && condition [0] == key && request != null && (string)request [condition [1]] == condition [2]) {
+					list = p.Value as JArray;
+				}
+			}
 			if (list != null) {
 				foreach (JToken item in list) {
 					frames.Add ((JObject)Fill (item, request));
@@ -110,7 +119,7 @@ namespace GameServerStandIn {
 			return frames;
 		}
 
-		static JToken Fill (JToken template, JObject request) {
+		JToken Fill (JToken template, JObject request) {
 			if (template is JObject) {
 				JObject result = new JObject ();
 				foreach (JProperty p in ((JObject)template).Properties ()) {
@@ -134,8 +143,29 @@ namespace GameServerStandIn {
 					JToken value = request == null ? null : request [s.Substring ("$request.".Length)];
 					return value == null ? JValue.CreateNull () : value.DeepClone ();
 				}
+				if (s.StartsWith ("$http/")) {
+					return new JValue ("http://127.0.0.1:" + port + s.Substring ("$http".Length));
+				}
+				if (s.StartsWith ("$sum:")) {
+					return new JValue (Sum (s.Substring ("$sum:".Length), request));
+				}
 			}
 			return template.DeepClone ();
+		}
+
+		/// <summary>
+		/// Adds up the terms, each a product of numbers and "$request.&lt;key&gt;" values.
+		/// </summary>
+		static long Sum (string terms, JObject request) {
+			double total = 0;
+			foreach (System.Text.RegularExpressions.Match term in System.Text.RegularExpressions.Regex.Matches (terms, "([+-]?)([^+-]+)")) {
+				double product = 1;
+				foreach (string factor in term.Groups [2].Value.Split ('*')) {
+					product *= factor.StartsWith ("$request.") ? (double)request [factor.Substring ("$request.".Length)] : double.Parse (factor, System.Globalization.CultureInfo.InvariantCulture);
+				}
+				total += term.Groups [1].Value == "-" ? -product : product;
+			}
+			return (long)total;
 		}
 
 		void OnGet (object sender, HttpRequestEventArgs e) {
