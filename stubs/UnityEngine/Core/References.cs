@@ -114,7 +114,7 @@ namespace UnityEngine
 
         static GameObject Carry(GameObject go, string carried)
         {
-            if (carried != null && go.GetComponent(PrefabBuilder.FindType(carried)) == null) go.AddComponent(PrefabBuilder.FindType(carried));
+            if (carried != null) go.AddComponent(PrefabBuilder.FindType(carried));
             return go;
         }
 
