@@ -142,6 +142,9 @@ public class MainUpdates : MonoBehaviour {
         case ServerChannelEventType.UpdateClaimBonusReply:
             BonusUpdates.updateClaimBonus (mainModel, response);
             break;
+        case ServerChannelEventType.DailyBonusClaimReply:
+            BonusUpdates.updateUserDailyBonus (mainModel.userBonusModel, response);
+            break;
         case ServerChannelEventType.LeaderboardRankReply:
             LeaderboardRankUpdate.updateLeaderboardRank (mainModel, response);
             break;

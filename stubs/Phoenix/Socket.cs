@@ -26,7 +26,7 @@ namespace Phoenix {
 		readonly object gate = new object ();
 
 		WebSocket ws;
-		bool opened;
+		WebSocket opened;
 		Timer heartbeat;
 		int lastRef;
 		readonly List<Channel> channels = new List<Channel> ();
@@ -70,21 +70,35 @@ namespace Phoenix {
 				}
 				conn = new WebSocket (EndPointURL ());
 				ws = conn;
-				opened = false;
 			}
 			conn.Log.Output = (data, file) => Log ("transport", data.Message, null);
-			// A message that arrives while WebSocketSharp runs OnOpen goes to delegate BeginInvoke, which .NET 10
-			// lacks: the open is handled on a pool thread, and frames wait in the buffer until it is.
-			conn.OnOpen += (s, e) => ThreadPool.QueueUserWorkItem (_ => HandleOpen (conn));
+			conn.OnOpen += (s, e) => HandleOpen (conn);
 			conn.OnError += (s, e) => HandleError (conn, e.Message);
 			conn.OnClose += (s, e) => HandleClose (conn, e.WasClean, e.Reason, e.Code);
 			conn.OnMessage += (s, e) => HandleMessage (conn, e.Data);
 			Log ("transport", "connecting to " + conn.Url, null);
 			// WebSocketSharp's *Async methods use delegate BeginInvoke, which .NET 10 lacks: a pool thread instead.
 			if (isAsync) {
-				ThreadPool.QueueUserWorkItem (_ => conn.Connect ());
+				ThreadPool.QueueUserWorkItem (_ => { conn.Connect (); Opened (conn); });
 			} else {
 				conn.Connect ();
+				Opened (conn);
+			}
+		}
+
+		/// <summary>
+		/// WebSocketSharp hands a frame that arrives while it is still opening to delegate BeginInvoke as
+		/// well, so nothing is sent (and no reply can come) before Connect has returned: frames are buffered
+		/// until then and sent here.
+		/// </summary>
+		void Opened (WebSocket conn) {
+			lock (gate) {
+				if (conn != ws || conn.ReadyState != WebSocketState.Open) return;
+				opened = conn;
+				foreach (string text in sendBuffer) {
+					conn.Send (text);
+				}
+				sendBuffer.Clear ();
 			}
 		}
 
@@ -150,7 +164,7 @@ namespace Phoenix {
 			WebSocket conn;
 			lock (gate) {
 				conn = ws;
-				if (conn == null || !opened || conn.ReadyState != WebSocketState.Open) {
+				if (conn == null || conn != opened || conn.ReadyState != WebSocketState.Open) {
 					sendBuffer.Add (text);
 					return;
 				}
@@ -187,18 +201,13 @@ namespace Phoenix {
 
 		void HandleOpen (WebSocket conn) {
 			List<Action> callbacks;
-			Log ("transport", "connected to " + conn.Url, null);
 			lock (gate) {
 				if (conn != ws) return;
-				foreach (string text in sendBuffer) {
-					conn.Send (text);
-				}
-				sendBuffer.Clear ();
-				opened = true;
 				StopHeartbeat ();
 				heartbeat = new Timer (_ => SendHeartbeat (), null, HeartbeatMs, HeartbeatMs);
 				callbacks = new List<Action> (openCallbacks);
 			}
+			Log ("transport", "connected to " + conn.Url, null);
 			foreach (Action callback in callbacks) {
 				Dispatch (callback);
 			}
