@@ -26,6 +26,7 @@ namespace Phoenix {
 		readonly object gate = new object ();
 
 		WebSocket ws;
+		WebSocket ready;
 		Timer heartbeat;
 		int lastRef;
 		readonly List<Channel> channels = new List<Channel> ();
@@ -77,10 +78,27 @@ namespace Phoenix {
 			conn.OnMessage += (s, e) => HandleMessage (conn, e.Data);
 			Log ("transport", "connecting to " + conn.Url, null);
 			// WebSocketSharp's *Async methods use delegate BeginInvoke, which .NET 10 lacks: a pool thread instead.
+			// It also uses BeginInvoke for a message that arrives before Connect returns, so the frames pushed
+			// meanwhile are sent once it has returned.
 			if (isAsync) {
-				ThreadPool.QueueUserWorkItem (_ => conn.Connect ());
+				ThreadPool.QueueUserWorkItem (_ => {
+					conn.Connect ();
+					Flush (conn);
+				});
 			} else {
 				conn.Connect ();
+				Flush (conn);
+			}
+		}
+
+		void Flush (WebSocket conn) {
+			lock (gate) {
+				if (conn != ws || conn.ReadyState != WebSocketState.Open) return;
+				foreach (string text in sendBuffer) {
+					conn.Send (text);
+				}
+				sendBuffer.Clear ();
+				ready = conn;
 			}
 		}
 
@@ -146,7 +164,7 @@ namespace Phoenix {
 			WebSocket conn;
 			lock (gate) {
 				conn = ws;
-				if (conn == null || conn.ReadyState != WebSocketState.Open) {
+				if (conn == null || conn != ready || conn.ReadyState != WebSocketState.Open) {
 					sendBuffer.Add (text);
 					return;
 				}
@@ -182,20 +200,14 @@ namespace Phoenix {
 		}
 
 		void HandleOpen (WebSocket conn) {
-			List<string> buffered;
 			List<Action> callbacks;
 			lock (gate) {
 				if (conn != ws) return;
-				buffered = new List<string> (sendBuffer);
-				sendBuffer.Clear ();
 				StopHeartbeat ();
 				heartbeat = new Timer (_ => SendHeartbeat (), null, HeartbeatMs, HeartbeatMs);
 				callbacks = new List<Action> (openCallbacks);
 			}
 			Log ("transport", "connected to " + conn.Url, null);
-			foreach (string text in buffered) {
-				conn.Send (text);
-			}
 			foreach (Action callback in callbacks) {
 				Dispatch (callback);
 			}
