@@ -16,7 +16,9 @@ public class FriendsTests
     static FriendsListScrollView OpenBuddyList()
     {
         Engine.Boot();
+        if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
+        ServerLog.WaitForLobbyData();
         Object.FindObjectOfType<BuddyListButtonView>().buddyListButton.onClick.Invoke();
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.BUDDYLIST_SCENE));
         FriendsListScrollView scroll = Object.FindObjectOfType<FriendsListScrollView>();
@@ -102,5 +104,26 @@ public class FriendsTests
         Assert.Equal(SceneConstants.BUDDYLIST_SCENE, SceneManager.GetActiveScene().name);
         PushChips(chips, golds);
         BackHome();
+    }
+}
+
+/// <summary>The server stand-in's log, as the tests read it.</summary>
+static class ServerLog
+{
+    /// <summary>
+    /// Waits until the lobby data (profile, chips, avatars) answered the last sign-in and has had time
+    /// to arrive, so that no late copy of it (after another test's reconnect) undoes a test's change.
+    /// </summary>
+    public static void WaitForLobbyData()
+    {
+        Assert.True(Engine.Until(() =>
+        {
+            string[] lines;
+            lock (GameServer.lines) lines = GameServer.lines.ToArray();
+            int connect = System.Array.FindLastIndex(lines, l => l.StartsWith("connect, token"));
+            return System.Array.FindLastIndex(lines, l => l.Contains("\"event\":\"success:get_lobby_info\"")) > connect
+                && System.Array.FindLastIndex(lines, l => l.Contains("\"event\":\"avatars:reply\"")) > connect;
+        }));
+        Engine.Until(() => false, 0.3f);
     }
 }

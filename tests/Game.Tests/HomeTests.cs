@@ -8,6 +8,7 @@ public class HomeTests
     public void HomeHoldsTheLobbyDataAndShowsChipsPushedLater()
     {
         Engine.Boot();
+        ServerLog.WaitForLobbyData();
         MainModel model = MainUpdates.instance.mainModel;
         Assert.True(Engine.Until(() => model.iapsModel != null && model.gamesModel.cashGames != null && model.userProfile.alias != null));
 

@@ -15,6 +15,7 @@ public class LeaderboardTests
     static LeaderboardPanelView OpenLeaderboard()
     {
         Engine.Boot();
+        if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
         Object.FindObjectOfType<HomeView>().onLeaderboardSceneShow();
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.LEADERBOARD_SCENE));

@@ -20,7 +20,9 @@ public class UserProfileTests
     static UpdateUserProfilePanelView OpenUserProfile()
     {
         Engine.Boot();
+        if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE && Profile.alias != null));
+        ServerLog.WaitForLobbyData();
         Object.FindObjectOfType<HomeView>().onUserProfileSceneShow();
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.USER_PROFILE_SCENE));
         return Object.FindObjectOfType<UpdateUserProfilePanelView>();
@@ -76,10 +78,12 @@ public class UserProfileTests
     {
         UpdateUserProfilePanelView panel = OpenUserProfile();
         panel.onEnableUpdateAvatarView();
-        AvatarModel avatar = MainUpdates.instance.mainModel.avatarsModel.avatars[1];
-        Assert.True(Engine.Until(() => avatar.isDownloaded));
+        AvatarItemView item = panel.updateUserAvatarView.avatarItemPool[1];
+        AvatarModel avatar = null;
+        // The catalogue may come again (after a reconnect): the row then shows the new one's picture.
+        Assert.True(Engine.Until(() => (avatar = MainUpdates.instance.mainModel.avatarsModel.avatars[1]).isDownloaded && item.avatarItemImage.sprite == avatar.avatarSprite));
 
-        panel.updateUserAvatarView.avatarItemPool[1].itemToggle.isOn = true;
+        item.itemToggle.isOn = true;
         Assert.True(Engine.Until(() => Sent("\"profile_pic_url\":\"" + avatar.avatarURL + "\"")));
         Assert.True(Engine.Until(() => Profile.profilePictureURL == avatar.avatarURL));
         GoHome();
