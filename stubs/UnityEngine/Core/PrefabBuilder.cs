@@ -1,9 +1,11 @@
 // Stand-in for Unity's prefab and scene files: builds objects from the plain JSON form the project ships
 // ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"}, "fields":{"Type.field":value}}).
+// A component held in a field's value is given as the name of a scene object made before it, as a saved scene refers to it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
@@ -11,6 +13,24 @@ namespace UnityEngine
     public static class PrefabBuilder
     {
         static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
+
+        static readonly JsonSerializer fieldReader = JsonSerializer.Create(new JsonSerializerSettings { Converters = { new SceneObjectReference() } });
+
+        /// <summary>Reads a component in a "fields" value from the name of the scene object that carries it.</summary>
+        class SceneObjectReference : JsonConverter
+        {
+            public override bool CanConvert(Type type) { return typeof(Component).IsAssignableFrom(type); }
+
+            public override bool CanWrite { get { return false; } }
+
+            public override object ReadJson(JsonReader reader, Type type, object existing, JsonSerializer serializer)
+            {
+                GameObject go = EngineLoop.SceneObjects().FirstOrDefault(g => g.name == (string)reader.Value);
+                return go == null ? null : go.GetComponent(type);
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
+        }
 
         public static Type FindType(string name)
         {
@@ -68,7 +88,7 @@ namespace UnityEngine
                     string[] parts = p.Name.Split('.');
                     Component target = go.GetComponent(FindType(parts[0]));
                     FieldInfo f = target.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    f.SetValue(target, p.Value.ToObject(f.FieldType));
+                    f.SetValue(target, p.Value.ToObject(f.FieldType, fieldReader));
                 }
             }
             return go;
