@@ -15,6 +15,8 @@ public class MainUpdates : MonoBehaviour {
 
     private ServerChannelEventDelegate serverChannelEventDelegate;
 
+    private SceneChangeDelegate sceneChangeDelegate;
+
     void Awake () {
         if (instance == null) {
             instance = this;
@@ -52,10 +54,20 @@ public class MainUpdates : MonoBehaviour {
     public void OnEnable () {
         serverChannelEventDelegate = new ServerChannelEventDelegate (onServerChannelEvent);
         PubSub.Subscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        sceneChangeDelegate = new SceneChangeDelegate (onSceneChange);
+        PubSub.Subscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
     }
 
     void OnDisable () {
         PubSub.Unsubscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        PubSub.Unsubscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
+    }
+
+    /// <summary>
+    /// The views of a newly loaded scene only hear the model on a broadcast, so it is sent again.
+    /// </summary>
+    private void onSceneChange (string sceneName) {
+        BroadcastMainModel ();
     }
 
     /// <summary>
