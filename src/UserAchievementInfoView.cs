@@ -38,8 +38,12 @@ public class UserAchievementInfoView : MonoBehaviour {
 	//Flag for fetching the details of the achievements.
 	private bool hasFullAchievements;
 
+	private UserAchievementsDelegate userAchievementsDelegate;
+
 	void OnEnable()
 	{
+		userAchievementsDelegate = new UserAchievementsDelegate (renderUserAchievementPanel);
+		PubSub.Subscribe (PubSubSubscriptionsType.USER_ACHIEVEMENTS, userAchievementsDelegate);
 		// The loader is reset first so it only shows while a fetch is running.
 		progressLoaderObject.SetActive (false);
 		MainModel mainModel = MainUpdates.instance.mainModel;
@@ -50,6 +54,11 @@ public class UserAchievementInfoView : MonoBehaviour {
 		}
 	}
 		
+
+	void OnDisable()
+	{
+		PubSub.Unsubscribe (PubSubSubscriptionsType.USER_ACHIEVEMENTS, userAchievementsDelegate);
+	}
 
 	void Update()
 	{

@@ -34,6 +34,19 @@ public class UserCashGameStatsView : MonoBehaviour {
 	public Text besthandsCardTypeText;
 	public CanvasGroup canvasGroup;
 
+	private UserStatsDelegate userStatsDelegate;
+
+	void OnEnable()
+	{
+		userStatsDelegate = new UserStatsDelegate (renderCashGamesStatsInfo);
+		PubSub.Subscribe (PubSubSubscriptionsType.USER_STATS, userStatsDelegate);
+	}
+
+	void OnDisable()
+	{
+		PubSub.Unsubscribe (PubSubSubscriptionsType.USER_STATS, userStatsDelegate);
+	}
+
 	/// <summary>
 	/// Renders the CashGame stats info like number of hand won , greates pot won, and best hands.
 	/// </summary>

@@ -89,3 +89,25 @@ public class UserProfileTests
         GoHome();
     }
 }
+
+public class UserProfilePagesTests
+{
+    [Fact]
+    public void TheProfileSceneShowsTheStatsAndTheAchievements()
+    {
+        Engine.Boot();
+        if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
+        ServerLog.WaitForLobbyData();
+        Object.FindObjectOfType<HomeView>().onUserProfileSceneShow();
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.USER_PROFILE_SCENE));
+
+        UserCashGameStatsView stats = Object.FindObjectOfType<UserCashGameStatsView>();
+        UserAchievementInfoView achievements = Object.FindObjectOfType<UserAchievementInfoView>();
+        Assert.True(Engine.Until(() => stats.handsWonText.text == "0" && achievements.userAchievementItemPool[1].achievementItemName.text != ""));
+        Assert.Equal("First Win", achievements.userAchievementItemPool[0].achievementItemName.text);
+
+        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
+    }
+}
