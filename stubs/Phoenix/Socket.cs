@@ -71,16 +71,24 @@ namespace Phoenix {
 				ws = conn;
 			}
 			conn.Log.Output = (data, file) => Log ("transport", data.Message, null);
-			conn.OnOpen += (s, e) => HandleOpen (conn);
 			conn.OnError += (s, e) => HandleError (conn, e.Message);
 			conn.OnClose += (s, e) => HandleClose (conn, e.WasClean, e.Reason, e.Code);
 			conn.OnMessage += (s, e) => HandleMessage (conn, e.Data);
 			Log ("transport", "connecting to " + conn.Url, null);
 			// WebSocketSharp's *Async methods use delegate BeginInvoke, which .NET 10 lacks: a pool thread instead.
+			// It also hands a message that comes in before its open handler returns to BeginInvoke, so the open
+			// callbacks run and the buffered frames go out only once Connect has returned.
 			if (isAsync) {
-				ThreadPool.QueueUserWorkItem (_ => conn.Connect ());
+				ThreadPool.QueueUserWorkItem (_ => ConnectAndOpen (conn));
 			} else {
-				conn.Connect ();
+				ConnectAndOpen (conn);
+			}
+		}
+
+		void ConnectAndOpen (WebSocket conn) {
+			conn.Connect ();
+			if (conn.ReadyState == WebSocketState.Open) {
+				HandleOpen (conn);
 			}
 		}
 
