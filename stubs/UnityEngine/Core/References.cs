@@ -1,5 +1,5 @@
 // Stand-in for what a saved scene or prefab gives a script in Unity: its serialized references are set. A null field that
-// Unity would serialize gets the loaded scene's object of the script's type, or a new blank object; arrays and lists
+// Unity would serialize gets the loaded scene's object of the script's type (not in a prefab), or a new blank object; arrays and lists
 // get empty ones, or as many child views as a prefab file says.
 using System;
 using System.Collections;
@@ -14,7 +14,8 @@ namespace UnityEngine
         /// <summary>"Type.field" to how many child views the array or list holds (from prefab files).</summary>
         public static readonly Dictionary<string, int> counts = new Dictionary<string, int>();
 
-        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries.</summary>
+        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries, or that a component
+        /// field's new object carries beside it (the EventTrigger of a slider).</summary>
         public static readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
 
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
@@ -78,13 +79,17 @@ namespace UnityEngine
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
-                if (!IsEngineType(t))
+                // A prefab cannot reference a scene object: its own-type fields get views of their own.
+                if (!IsEngineType(t) && !owner.gameObject.isAsset)
                 {
                     Component existing = FindLoaded(t);
                     if (existing != null) return existing;
                 }
                 if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
-                return NewElement(owner, t, f.Name);
+                Component made = (Component)NewElement(owner, t, f.Name);
+                string alongside;
+                if (made != null && prefabs.TryGetValue(key, out alongside)) made.gameObject.AddComponent(PrefabBuilder.FindType(alongside));
+                return made;
             }
             return Activator.CreateInstance(t, true);
         }
