@@ -15,6 +15,8 @@ public class MainUpdates : MonoBehaviour {
 
     private ServerChannelEventDelegate serverChannelEventDelegate;
 
+    private SceneChangeDelegate sceneChangeDelegate;
+
     void Awake () {
         if (instance == null) {
             instance = this;
@@ -52,10 +54,14 @@ public class MainUpdates : MonoBehaviour {
     public void OnEnable () {
         serverChannelEventDelegate = new ServerChannelEventDelegate (onServerChannelEvent);
         PubSub.Subscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        // A newly loaded scene's views show what the model already holds.
+        sceneChangeDelegate = sceneName => BroadcastMainModel ();
+        PubSub.Subscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
     }
 
     void OnDisable () {
         PubSub.Unsubscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        PubSub.Unsubscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
     }
 
     /// <summary>

@@ -11,6 +11,8 @@ public class MusicPlayer : MonoBehaviour
 
     public static MusicPlayer Instance = null;
 
+    SettingsDelegate settingsDelegate;
+
     /// <summary>
     /// Keeps one instance; a later copy destroys its own GameObject.
     /// </summary>
@@ -28,6 +30,35 @@ public class MusicPlayer : MonoBehaviour
         // Runs even on a duplicate that is being destroyed, because Destroy takes effect at the
         // end of the frame.
         audioSource = GetComponent<AudioSource>();
+    }
+
+    /// <summary>
+    /// Follows the saved music setting from the start and on every change: a volume of 0 pauses
+    /// the music, any other volume plays it at that volume.
+    /// </summary>
+    private void OnEnable()
+    {
+        settingsDelegate = new SettingsDelegate(onSettingsUpdate);
+        PubSub.Subscribe(PubSubSubscriptionsType.SETTINGS, settingsDelegate);
+        onSettingsUpdate(MainUpdates.instance.mainModel.settingsModel);
+    }
+
+    private void OnDisable()
+    {
+        PubSub.Unsubscribe(PubSubSubscriptionsType.SETTINGS, settingsDelegate);
+    }
+
+    private void onSettingsUpdate(SettingsModel settings)
+    {
+        audioSource.volume = settings.musicVolume;
+        if (settings.musicVolume == 0f)
+        {
+            Pause();
+        }
+        else if (!audioSource.isPlaying)
+        {
+            Resume();
+        }
     }
 
     private void Start()

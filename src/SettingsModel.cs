@@ -5,4 +5,6 @@ public class SettingsModel {
     public bool isVibrationEnabled;
 
     public float sfxVolume;
+
+    public float musicVolume;
 }

@@ -10,6 +10,7 @@ public static class SettingsUpdates {
         SettingsModel settingsModel = new SettingsModel ();
         settingsModel.isVibrationEnabled = VibrationSettings.IsVibrationEnabled ();
         settingsModel.sfxVolume = SoundSettings.fetchSFXVolume ();
+        settingsModel.musicVolume = SoundSettings.fetchMusicVolume ();
         return settingsModel;
     }
 }

@@ -16,6 +16,9 @@ namespace UnityEngine
 
         public bool isPlaying { get { return playing && clip != null; } }
 
+        /// <summary>As in Unity, a source set to play on awake starts when its object wakes.</summary>
+        void Awake() { if (playOnAwake) Play(); }
+
         public void Play() { playing = true; }
         public void Pause() { playing = false; }
         public void UnPause() { playing = true; }

@@ -91,7 +91,7 @@ namespace UnityEngine
 
     public sealed class Handheld
     {
-        public static void Vibrate() { Debug.Log("Handheld.Vibrate"); }
+        public static void Vibrate() { Console.WriteLine("[Vibrate]"); }
     }
 
     public enum TouchScreenKeyboardType
