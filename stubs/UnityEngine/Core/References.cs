@@ -1,5 +1,5 @@
 // Stand-in for what a saved scene or prefab gives a script in Unity: its serialized references are set. A null field that
-// Unity would serialize gets the loaded scene's object of the script's type, or a new blank object; arrays and lists
+// Unity would serialize gets the loaded scene's object of the script's type (not in a prefab), or a new blank object; arrays and lists
 // get empty ones, or as many child views as a prefab file says; an AnimationCurve gets a default (linear) one.
 using System;
 using System.Collections;
@@ -81,7 +81,8 @@ namespace UnityEngine
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
-                if (!IsEngineType(t) && carried == null)
+                // A prefab cannot reference a scene object: its own-type fields get views of their own.
+                if (!IsEngineType(t) && carried == null && !owner.gameObject.isAsset)
                 {
                     Component existing = FindLoaded(t, owner);
                     if (existing != null) return existing;
@@ -105,8 +106,9 @@ namespace UnityEngine
             {
                 if (t.IsAbstract) return null;
                 Transform child = NewChild(owner, name);
+                Component made = child.gameObject.AddComponent(t);
                 Carry(child.gameObject, carried);
-                return child.gameObject.GetComponent(t) ?? child.gameObject.AddComponent(t);
+                return made;
             }
             if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract) return Activator.CreateInstance(t, true);
             return null;
