@@ -26,6 +26,7 @@ namespace Phoenix {
 		readonly object gate = new object ();
 
 		WebSocket ws;
+		bool opened;
 		Timer heartbeat;
 		int lastRef;
 		readonly List<Channel> channels = new List<Channel> ();
@@ -69,9 +70,12 @@ namespace Phoenix {
 				}
 				conn = new WebSocket (EndPointURL ());
 				ws = conn;
+				opened = false;
 			}
 			conn.Log.Output = (data, file) => Log ("transport", data.Message, null);
-			conn.OnOpen += (s, e) => HandleOpen (conn);
+			// A message that arrives while WebSocketSharp runs OnOpen goes to delegate BeginInvoke, which .NET 10
+			// lacks: the open is handled on a pool thread, and frames wait in the buffer until it is.
+			conn.OnOpen += (s, e) => ThreadPool.QueueUserWorkItem (_ => HandleOpen (conn));
 			conn.OnError += (s, e) => HandleError (conn, e.Message);
 			conn.OnClose += (s, e) => HandleClose (conn, e.WasClean, e.Reason, e.Code);
 			conn.OnMessage += (s, e) => HandleMessage (conn, e.Data);
@@ -146,7 +150,7 @@ namespace Phoenix {
 			WebSocket conn;
 			lock (gate) {
 				conn = ws;
-				if (conn == null || conn.ReadyState != WebSocketState.Open) {
+				if (conn == null || !opened || conn.ReadyState != WebSocketState.Open) {
 					sendBuffer.Add (text);
 					return;
 				}
@@ -182,19 +186,18 @@ namespace Phoenix {
 		}
 
 		void HandleOpen (WebSocket conn) {
-			List<string> buffered;
 			List<Action> callbacks;
+			Log ("transport", "connected to " + conn.Url, null);
 			lock (gate) {
 				if (conn != ws) return;
-				buffered = new List<string> (sendBuffer);
+				foreach (string text in sendBuffer) {
+					conn.Send (text);
+				}
 				sendBuffer.Clear ();
+				opened = true;
 				StopHeartbeat ();
 				heartbeat = new Timer (_ => SendHeartbeat (), null, HeartbeatMs, HeartbeatMs);
 				callbacks = new List<Action> (openCallbacks);
-			}
-			Log ("transport", "connected to " + conn.Url, null);
-			foreach (string text in buffered) {
-				conn.Send (text);
 			}
 			foreach (Action callback in callbacks) {
 				Dispatch (callback);
