@@ -14,6 +14,7 @@ public class MainUpdates : MonoBehaviour {
     public MainModel mainModel;
 
     private ServerChannelEventDelegate serverChannelEventDelegate;
+    private SceneChangeDelegate sceneChangeDelegate;
 
     void Awake () {
         if (instance == null) {
@@ -52,10 +53,21 @@ public class MainUpdates : MonoBehaviour {
     public void OnEnable () {
         serverChannelEventDelegate = new ServerChannelEventDelegate (onServerChannelEvent);
         PubSub.Subscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        sceneChangeDelegate = new SceneChangeDelegate (onSceneChange);
+        PubSub.Subscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
     }
 
     void OnDisable () {
         PubSub.Unsubscribe (PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+        PubSub.Unsubscribe (PubSubSubscriptionsType.SCENE_CHANGE, sceneChangeDelegate);
+    }
+
+    /// <summary>
+    /// The views of a newly loaded scene only listen for broadcasts, so the model they show is
+    /// broadcast again on every scene load.
+    /// </summary>
+    void onSceneChange (string sceneName) {
+        BroadcastMainModel ();
     }
 
     /// <summary>
