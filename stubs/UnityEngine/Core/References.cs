@@ -14,7 +14,7 @@ namespace UnityEngine
         /// <summary>"Type.field" to how many child views the array or list holds (from prefab files).</summary>
         public static readonly Dictionary<string, int> counts = new Dictionary<string, int>();
 
-        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries.</summary>
+        /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries, or that the new object of a component field also carries.</summary>
         public static readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
 
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
@@ -84,7 +84,10 @@ namespace UnityEngine
                     if (existing != null) return existing;
                 }
                 if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
-                return NewElement(owner, t, f.Name);
+                Component made = (Component)NewElement(owner, t, f.Name);
+                string alsoCarried;
+                if (made != null && prefabs.TryGetValue(key, out alsoCarried)) made.gameObject.AddComponent(PrefabBuilder.FindType(alsoCarried));
+                return made;
             }
             return Activator.CreateInstance(t, true);
         }
