@@ -1,5 +1,6 @@
 // Stand-in for Unity's prefab and scene files: builds objects from the plain JSON form the project ships
-// ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"}, "fields":{"Type.field":value}}).
+// ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"},
+// "children":{"Type.field":["Component",...]}, "fields":{"Type.field":value}}).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -80,6 +81,8 @@ namespace UnityEngine
             if (counts != null) foreach (JProperty p in counts.Properties()) References.counts[p.Name] = (int)p.Value;
             JObject prefabs = spec["prefabs"] as JObject;
             if (prefabs != null) foreach (JProperty p in prefabs.Properties()) References.prefabs[p.Name] = (string)p.Value;
+            JObject children = spec["children"] as JObject;
+            if (children != null) foreach (JProperty p in children.Properties()) References.children[p.Name] = p.Value.ToObject<string[]>();
         }
 
         /// <summary>A scene: every object is made first, then each wakes in order, so that references find each other.</summary>

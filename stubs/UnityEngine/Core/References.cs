@@ -17,6 +17,9 @@ namespace UnityEngine
         /// <summary>"Type.field" to the component that a GameObject field (an item prefab) carries, or that the new object of a component field also carries.</summary>
         public static readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
 
+        /// <summary>"Type.field" to the components that a GameObject field's child object (a part of the view, not a prefab) carries.</summary>
+        public static readonly Dictionary<string, string[]> children = new Dictionary<string, string[]>();
+
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
 
         internal static bool IsEngineType(Type t) { return t.Assembly == engineAssembly; }
@@ -74,11 +77,15 @@ namespace UnityEngine
             {
                 string carried;
                 if (prefabs.TryGetValue(key, out carried)) return PrefabBuilder.BuildAsset(carried);
-                return NewChild(owner, f.Name).gameObject;
+                GameObject child = NewChild(owner, f.Name).gameObject;
+                string[] parts;
+                if (children.TryGetValue(key, out parts)) foreach (string part in parts) child.AddComponent(PrefabBuilder.FindType(part));
+                return child;
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
-                if (!IsEngineType(t))
+                // A prefab holds no scene object: only a scene object's field gets the scene's object of that type.
+                if (!IsEngineType(t) && !owner.gameObject.isAsset)
                 {
                     Component existing = FindLoaded(t);
                     if (existing != null) return existing;
