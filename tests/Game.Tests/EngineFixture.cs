@@ -26,7 +26,13 @@ public static class Engine
 
     public static void Boot()
     {
-        if (booted) return;
+        // xunit gives each test its own synchronization context: the test's thread runs the frames, so calls that
+        // capture the current context (the Phoenix socket's callbacks) must find the engine's.
+        if (booted)
+        {
+            EngineLoop.UseThisThread();
+            return;
+        }
         booted = true;
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
