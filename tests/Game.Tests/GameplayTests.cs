@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using GameServerStandIn;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class GameplayTests
+{
+    const string Table = "v1_3_11:sub_room:channel:s1";
+
+    static string[] ServerLinesSince(int start)
+    {
+        lock (GameServer.lines) return GameServer.lines.Skip(start).ToArray();
+    }
+
+    /// <summary>Plays the lobby's part: selects cash room r1 (6 seats, min buy-in 2000) and loads Gameplay.</summary>
+    static int PlayCashRoom()
+    {
+        Engine.Boot();
+        MainModel model = MainUpdates.instance.mainModel;
+        Assert.True(Engine.Until(() => model.gamesModel.cashGames != null && model.userProfile.userId != null));
+        int start;
+        lock (GameServer.lines) start = GameServer.lines.Count;
+        model.selectedRoomModel = new SelectedRoomModel("r1", null, 6, 2000, SelectedRoomType.CASH_GAME);
+        SceneManager.LoadScene(SceneConstants.GAMEPLAY_SCENE);
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_SCENE && TableUpdates.instance != null));
+        return start;
+    }
+
+    static bool LeftTheTable(int start)
+    {
+        return ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"phx_leave\""));
+    }
+
+    /// <summary>Home is back once its profile is drawn again.</summary>
+    static bool AtHome()
+    {
+        HomeView home = UnityEngine.Object.FindObjectOfType<HomeView>();
+        return home != null && !string.IsNullOrEmpty(home.lobbyUserProfile.aliasNameText.text);
+    }
+
+    [Fact]
+    public void ACashHandShowsTheTableOffersTheSentActionsAndSendsTheFold()
+    {
+        int start = PlayCashRoom();
+        PossibleActionsView actions = UnityEngine.Object.FindObjectOfType<PossibleActionsView>();
+        Assert.True(Engine.Until(() => actions.fold.gameObject.activeSelf && !actions.check.gameObject.activeSelf));
+
+        TableView table = UnityEngine.Object.FindObjectOfType<TableView>();
+        ChairView myChair = table.chairsView.chairViewList[0];
+        ChairPlayerView me = myChair.chairDetailsViewObject.GetComponent<ChairDetailsView>().chairPlayerView;
+        Assert.Equal("Guest", me.chairAliasNameMetaView.aliasNameText.text);
+        Assert.Equal("$1,950", me.chairAliasNameMetaView.playerMetaText.text);
+        PotValueView pot = (PotValueView)TableView.onPotValue.GetInvocationList().First(d => d.Target is PotValueView).Target;
+        Assert.Contains("$150", pot.potValueView.text);
+        ChairHandHoleCardsView holeCards = myChair.chairDetailsViewObject.GetComponent<ChairDetailsView>().chairHoleCardView.handHoleCardsView;
+        Assert.True(Engine.Until(() => holeCards.handCardsController.All(c => c.cardImage.sprite != null && c.cardImage.sprite.name != "B")));
+        Assert.Equal(new[] { "AS", "KD" }, holeCards.handCardsController.Select(c => c.cardImage.sprite.name));
+        Assert.Equal(new[] { true, true, true, false, false, true },
+            new MonoBehaviour[] { actions.call, actions.raise, actions.fold, actions.bet, actions.check, actions.allIn }.Select(b => b.gameObject.activeSelf));
+
+        string offered = ServerLinesSince(start).Last(l => l.Contains("gameplay:current_player"));
+        string requestId = (string)JObject.Parse(offered.Substring(offered.IndexOf('{')))["payload"]["response"]["current_chair"]["action_request_id"];
+        actions.fold.foldButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"action:fold\"") && l.Contains(requestId))));
+        Assert.True(Engine.Until(() => myChair.chairOverlayColorView.canvasGroup.alpha == 0.7f));
+        Assert.False(actions.fold.gameObject.activeSelf);
+
+        int exitStart;
+        lock (GameServer.lines) exitStart = GameServer.lines.Count;
+        ExitButtonView exit = UnityEngine.Object.FindObjectOfType<ExitButtonView>();
+        exit.exitButton.onClick.Invoke();
+        exit.onExitToLobbyClicked();
+        Assert.True(Engine.Until(AtHome));
+        Assert.True(Engine.Until(() => LeftTheTable(exitStart)));
+        string[] exitLines = ServerLinesSince(exitStart);
+        int seatLeft = Array.FindIndex(exitLines, l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"action:leave\""));
+        Assert.InRange(seatLeft, 0, Array.FindIndex(exitLines, l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"phx_leave\"")) - 1);
+    }
+
+    [Fact]
+    public void NotEnoughChipsToPlayOffersChipsAndHoldsTheRejoin()
+    {
+        int start = PlayCashRoom();
+        JObject error = new JObject { { "error_type", "NOT_ENOUGH_CHIPS_TO_PLAY" }, { "message", "not enough chips" } };
+        Engine.Server.Push(Table, "join_sub_room:reply", new JObject { { "success", false }, { "response", new JObject { { "errors", new JArray(error) } } } });
+
+        Assert.True(Engine.Until(() => TableUpdates.instance.isInPurchase));
+        // The offer waits for the store to be set up, as it is again for each new catalogue.
+        JObject catalogue = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["v3_0:get:iaps"][0]["payload"];
+        Engine.Server.Push("v2_0:iap:channel", "iaps:reply", catalogue);
+        Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>() != null));
+        NotEnoughAmountToJoinRoomViewPanel offer = UnityEngine.Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>();
+        Assert.Equal("OUT OF CHIPS?", offer.headerText.text);
+
+        TableUpdates.instance.joinOpenedSubRoom();
+        Engine.Frames(5);
+        Assert.DoesNotContain(ServerLinesSince(start), l => l.Contains("\"event\":\"join:sub_room\""));
+
+        offer.exitToLobbyButton.closeButton.onClick.Invoke();
+        Assert.True(Engine.Until(AtHome));
+        Assert.True(Engine.Until(() => LeftTheTable(start)));
+    }
+}
