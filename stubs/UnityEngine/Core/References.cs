@@ -18,6 +18,9 @@ namespace UnityEngine
         /// the component each element's object carries; for a component field, the field gets an object of its own carrying it.</summary>
         public static readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
 
+        /// <summary>"Type.field" to the components that a GameObject field's child object (a part of the view, not a prefab) carries.</summary>
+        public static readonly Dictionary<string, string[]> children = new Dictionary<string, string[]>();
+
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
 
         internal static bool IsEngineType(Type t) { return t.Assembly == engineAssembly; }
@@ -77,7 +80,10 @@ namespace UnityEngine
             if (t == typeof(GameObject))
             {
                 if (carried != null) return PrefabBuilder.BuildAsset(carried);
-                return NewChild(owner, f.Name).gameObject;
+                GameObject child = NewChild(owner, f.Name).gameObject;
+                string[] parts;
+                if (children.TryGetValue(key, out parts)) foreach (string part in parts) child.AddComponent(PrefabBuilder.FindType(part));
+                return child;
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
