@@ -59,9 +59,11 @@ public class SettingsTests
         Assert.Equal(0f, SFXController.instance.audioSource.volume);
         Assert.DoesNotContain("[Vibrate]", ConsoleDuring(EffectsUpdates.BroadcastButtonClickSound));
 
-        // A restart: the PlayerPrefs file read again, the model built again, the screen loaded again.
+        // A restart: the PlayerPrefs file read again, the model built again, signed in again.
         PlayerPrefs.filePath = PlayerPrefs.filePath;
         MainUpdates.instance.Init();
+        PhoenixSocketConnectionHandler.instance.ConnectToServer(null);
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.iapsModel != null && MainUpdates.instance.mainModel.userProfile.alias != null));
         BackHome();
         panel = OpenSettings();
         music = Object.FindObjectOfType<MusicPlayer>().GetComponent<AudioSource>();

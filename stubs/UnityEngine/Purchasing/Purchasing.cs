@@ -277,7 +277,12 @@ namespace UnityEngine.Purchasing
                     {
                         Store = "StandIn",
                         TransactionID = transactionId,
-                        Payload = "stand-in receipt for " + product.definition.storeSpecificId
+                        // A Google Play receipt's Payload: the purchase data and its signature.
+                        Payload = Newtonsoft.Json.JsonConvert.SerializeObject(new
+                        {
+                            json = "stand-in receipt for " + product.definition.storeSpecificId,
+                            signature = "stand-in"
+                        })
                     });
                     Debug.Log("[IAP stand-in] purchase of " + product.definition.id + " -> paid (test), " + transactionId);
                     EngineLoop.Post(() => listener.ProcessPurchase(new PurchaseEventArgs(product)));
