@@ -59,10 +59,11 @@ public class SettingsTests
         Assert.Equal(0f, SFXController.instance.audioSource.volume);
         Assert.DoesNotContain("[Vibrate]", ConsoleDuring(EffectsUpdates.BroadcastButtonClickSound));
 
-        // A restart: the PlayerPrefs file read again, the model built again, the screen loaded again.
-        MainModel signedIn = MainUpdates.instance.mainModel;
+        // A restart: the PlayerPrefs file read again, the model built again, signed in again.
         PlayerPrefs.filePath = PlayerPrefs.filePath;
         MainUpdates.instance.Init();
+        PhoenixSocketConnectionHandler.instance.ConnectToServer(null);
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.iapsModel != null && MainUpdates.instance.mainModel.userProfile.alias != null));
         BackHome();
         panel = OpenSettings();
         music = Object.FindObjectOfType<MusicPlayer>().GetComponent<AudioSource>();
@@ -75,9 +76,6 @@ public class SettingsTests
         Assert.True(music.isPlaying);
         Assert.Equal(1f, SFXController.instance.audioSource.volume);
         Assert.Contains("[Vibrate]", ConsoleDuring(EffectsUpdates.BroadcastButtonClickSound));
-        // The server's data of this run is not fetched again: the other tests go on with it.
-        signedIn.settingsModel = MainUpdates.instance.mainModel.settingsModel;
-        MainUpdates.instance.mainModel = signedIn;
         BackHome();
     }
 
