@@ -19,12 +19,17 @@ public class GameplayTests
     /// <summary>Plays the lobby's part: selects cash room r1 (6 seats, min buy-in 2000) and loads Gameplay.</summary>
     static int PlayCashRoom()
     {
+        return PlayRoom("r1", 2000, SelectedRoomType.CASH_GAME);
+    }
+
+    static int PlayRoom(string roomId, long buyIn, SelectedRoomType roomType)
+    {
         Engine.Boot();
         MainModel model = MainUpdates.instance.mainModel;
         Assert.True(Engine.Until(() => model.gamesModel.cashGames != null && model.userProfile.userId != null));
         int start;
         lock (GameServer.lines) start = GameServer.lines.Count;
-        model.selectedRoomModel = new SelectedRoomModel("r1", null, 6, 2000, SelectedRoomType.CASH_GAME);
+        model.selectedRoomModel = new SelectedRoomModel(roomId, null, 6, buyIn, roomType);
         SceneManager.LoadScene(SceneConstants.GAMEPLAY_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_SCENE && TableUpdates.instance != null));
         return start;
@@ -103,5 +108,30 @@ public class GameplayTests
         offer.exitToLobbyButton.closeButton.onClick.Invoke();
         Assert.True(Engine.Until(AtHome));
         Assert.True(Engine.Until(() => LeftTheTable(start)));
+    }
+
+    [Fact]
+    public void ATournamentJoinsItsTopicShowsTheBlindsAndOnlyThePlayersWin()
+    {
+        int start = PlayRoom("tr1", 5000, SelectedRoomType.TOURNAMENT);
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("{\"topic\":\"v1_3_11:tournament_sub_room:channel:ts1\",\"event\":\"phx_join\""))));
+        Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<BlindsChangeViewPanel>() != null));
+        Assert.Equal("$100/$200", UnityEngine.Object.FindObjectOfType<BlindsChangeViewPanel>().blindsValueText.text);
+        Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<UserGameWonPanelView>() != null));
+        UserGameWonPanelView won = UnityEngine.Object.FindObjectOfType<UserGameWonPanelView>();
+        Assert.Equal("1", won.userRank.text);
+        Assert.Equal("$20,000", won.winningChipsValue.text);
+
+        JObject otherWin = new JObject { { "user_id", "u2" }, { "sub_room_id", "ts1" }, { "chair_index", 1 }, { "chair_rank", 2 }, { "winning_value", 10000 }, { "user_alias", "Bot" } };
+        Engine.Server.Push("v1_3_11:tournament_sub_room:channel:ts1", "gameplay:user_won", new JObject { { "success", true }, { "response", otherWin } });
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"user_id\":\"u2\",\"sub_room_id\""))));
+        Engine.Frames(10);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<UserGameWonPanelView>());
+        Assert.Equal("1", won.userRank.text);
+        Assert.Equal("$20,000", won.winningChipsValue.text);
+
+        won.exitToLobby.onClick.Invoke();
+        Assert.True(Engine.Until(AtHome));
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"v1_3_11:tournament_sub_room:channel:ts1\",\"event\":\"phx_leave\""))));
     }
 }
