@@ -1,6 +1,6 @@
 // Stand-in for Unity's prefab and scene files: builds objects from the plain JSON form the project ships
 // ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"},
-// "children":{"Type.field":["Component",...]}, "fields":{"Type.field":value}}).
+// "children":{"Type.field":["Component",...]}, "items":{"Type.field":[{spec} or "child name",...]}, "fields":{"Type.field":value}}).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,6 +83,8 @@ namespace UnityEngine
             if (prefabs != null) foreach (JProperty p in prefabs.Properties()) References.prefabs[p.Name] = (string)p.Value;
             JObject children = spec["children"] as JObject;
             if (children != null) foreach (JProperty p in children.Properties()) References.children[p.Name] = p.Value.ToObject<string[]>();
+            JObject items = spec["items"] as JObject;
+            if (items != null) foreach (JProperty p in items.Properties()) References.items[p.Name] = (JArray)p.Value;
         }
 
         /// <summary>A scene: every object is made first, then each wakes in order, so that references find each other.</summary>

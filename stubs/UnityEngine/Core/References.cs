@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
@@ -19,6 +20,10 @@ namespace UnityEngine
 
         /// <summary>"Type.field" to the components that a GameObject field's child object (a part of the view, not a prefab) carries.</summary>
         public static readonly Dictionary<string, string[]> children = new Dictionary<string, string[]>();
+
+        /// <summary>"Type.field" to the items of an array or list: each a spec of a new child object ({"name","components","fields"}), or
+        /// the name of a child the object already has (another field's item).</summary>
+        public static readonly Dictionary<string, JArray> items = new Dictionary<string, JArray>();
 
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
 
@@ -58,17 +63,19 @@ namespace UnityEngine
             string key = f.DeclaringType.Name + "." + f.Name;
             int count;
             counts.TryGetValue(key, out count);
+            JArray specs;
+            if (items.TryGetValue(key, out specs)) count = specs.Count;
             if (t.IsArray && t.GetArrayRank() == 1)
             {
                 Array array = Array.CreateInstance(t.GetElementType(), count);
-                for (int i = 0; i < count; i++) array.SetValue(NewElement(owner, t.GetElementType(), f.Name + i), i);
+                for (int i = 0; i < count; i++) array.SetValue(specs != null ? Item(owner, t.GetElementType(), specs[i], f.Name + i) : NewElement(owner, t.GetElementType(), f.Name + i), i);
                 return array;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList list = (IList)Activator.CreateInstance(t);
                 Type e = t.GetGenericArguments()[0];
-                for (int i = 0; i < count; i++) list.Add(NewElement(owner, e, f.Name + i));
+                for (int i = 0; i < count; i++) list.Add(specs != null ? Item(owner, e, specs[i], f.Name + i) : NewElement(owner, e, f.Name + i));
                 return list;
             }
             if (t.FullName == "UnityEngine.Events.UnityEventBase" || IsUnityEvent(t)) return t.IsAbstract ? null : Activator.CreateInstance(t);
@@ -84,10 +91,11 @@ namespace UnityEngine
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
-                // A prefab holds no scene object: only a scene object's field gets the scene's object of that type.
-                if (!IsEngineType(t) && !owner.gameObject.isAsset)
+                if (!IsEngineType(t))
                 {
-                    Component existing = FindLoaded(t);
+                    // The object's own or a parent's component of that type, as a view's part refers to its view; a
+                    // prefab holds no scene object: only a scene object's field gets the scene's object of that type.
+                    Component existing = InParents(owner, t) ?? (owner.gameObject.isAsset ? null : FindLoaded(t));
                     if (existing != null) return existing;
                 }
                 if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
@@ -115,6 +123,33 @@ namespace UnityEngine
                 return child.gameObject.AddComponent(t);
             }
             if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract) return Activator.CreateInstance(t, true);
+            return null;
+        }
+
+        /// <summary>An item from its spec (a new child object) or its name (a child the object has).</summary>
+        static object Item(Component owner, Type t, JToken spec, string name)
+        {
+            GameObject go;
+            if (spec.Type == JTokenType.String)
+            {
+                go = owner.transform.Find((string)spec).gameObject;
+            }
+            else
+            {
+                go = PrefabBuilder.Build((JObject)spec, name, owner.gameObject.isAsset);
+                go.transform.SetParent(owner.transform, false);
+                go.SetActive(true);
+            }
+            if (t == typeof(GameObject)) return go;
+            return go.GetComponent(t);
+        }
+
+        static Component InParents(Component owner, Type t)
+        {
+            for (Transform p = owner.transform; p != null; p = p.parent)
+            {
+                foreach (Component c in p.gameObject.GetComponents(t)) if (c != owner) return c;
+            }
             return null;
         }
 
