@@ -14,8 +14,10 @@ namespace GameServerStandIn {
 	/// <summary>
 	/// replies.json maps a key to a list of frames {"event","payload"} pushed on the request's topic.
 	/// The key is "phx_join:&lt;topic up to ':channel'&gt;" for a join, else the event name. In payloads
-	/// the string values "$token" and "$uuid" become a new GUID and "$request.&lt;key&gt;" the value of
-	/// that key in the incoming payload.request. Top-level "expired_tokens" lists tokens that are refused.
+	/// the string values "$token" and "$uuid" become a new GUID, "$request.&lt;key&gt;" the value of
+	/// that key in the incoming payload.request and "$http/&lt;path&gt;" a URL of this server (which
+	/// serves a blank picture for any path ending in .png). Top-level "expired_tokens" lists tokens
+	/// that are refused.
 	/// </summary>
 	public class GameServer {
 		readonly int port;
@@ -104,24 +106,24 @@ namespace GameServerStandIn {
 			JArray list = replies [key] as JArray;
 			if (list != null) {
 				foreach (JToken item in list) {
-					frames.Add ((JObject)Fill (item, request));
+					frames.Add ((JObject)Fill (item, request, "http://127.0.0.1:" + port + "/"));
 				}
 			}
 			return frames;
 		}
 
-		static JToken Fill (JToken template, JObject request) {
+		static JToken Fill (JToken template, JObject request, string http) {
 			if (template is JObject) {
 				JObject result = new JObject ();
 				foreach (JProperty p in ((JObject)template).Properties ()) {
-					result [p.Name] = Fill (p.Value, request);
+					result [p.Name] = Fill (p.Value, request, http);
 				}
 				return result;
 			}
 			if (template is JArray) {
 				JArray result = new JArray ();
 				foreach (JToken item in (JArray)template) {
-					result.Add (Fill (item, request));
+					result.Add (Fill (item, request, http));
 				}
 				return result;
 			}
@@ -129,6 +131,9 @@ namespace GameServerStandIn {
 				string s = (string)template;
 				if (s == "$token" || s == "$uuid") {
 					return new JValue (Guid.NewGuid ().ToString ());
+				}
+				if (s.StartsWith ("$http/")) {
+					return new JValue (http + s.Substring ("$http/".Length));
 				}
 				if (s.StartsWith ("$request.")) {
 					JToken value = request == null ? null : request [s.Substring ("$request.".Length)];
@@ -138,6 +143,9 @@ namespace GameServerStandIn {
 			return template.DeepClone ();
 		}
 
+		/// <summary>A 1x1 transparent PNG.</summary>
+		static readonly byte[] BlankPng = Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
 		void OnGet (object sender, HttpRequestEventArgs e) {
 			string path = e.Request.Url.AbsolutePath;
 			Log ("HTTP GET " + path);
@@ -145,6 +153,11 @@ namespace GameServerStandIn {
 			if (path == "/user/auth") {
 				e.Response.StatusCode = 200;
 				body = Encoding.UTF8.GetBytes ("{\"success\":true,\"response\":{}}");
+			} else if (path.EndsWith (".png")) {
+				e.Response.StatusCode = 200;
+				e.Response.ContentType = "image/png";
+				e.Response.WriteContent (BlankPng);
+				return;
 			} else {
 				e.Response.StatusCode = 404;
 				body = Encoding.UTF8.GetBytes ("{\"success\":false,\"response\":{}}");
