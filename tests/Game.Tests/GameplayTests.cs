@@ -35,6 +35,22 @@ public class GameplayTests
         return start;
     }
 
+    /// <summary>Seated at cash table s1 with the hand's actions offered.</summary>
+    static PossibleActionsView SeatedWithActions()
+    {
+        PossibleActionsView actions = UnityEngine.Object.FindObjectOfType<PossibleActionsView>();
+        Assert.True(Engine.Until(() => actions.fold.gameObject.activeSelf && !actions.check.gameObject.activeSelf));
+        return actions;
+    }
+
+    static void ExitToLobby()
+    {
+        ExitButtonView exit = UnityEngine.Object.FindObjectOfType<ExitButtonView>();
+        exit.exitButton.onClick.Invoke();
+        exit.onExitToLobbyClicked();
+        Assert.True(Engine.Until(AtHome));
+    }
+
     static bool LeftTheTable(int start)
     {
         return ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"phx_leave\""));
@@ -51,8 +67,7 @@ public class GameplayTests
     public void ACashHandShowsTheTableOffersTheSentActionsAndSendsTheFold()
     {
         int start = PlayCashRoom();
-        PossibleActionsView actions = UnityEngine.Object.FindObjectOfType<PossibleActionsView>();
-        Assert.True(Engine.Until(() => actions.fold.gameObject.activeSelf && !actions.check.gameObject.activeSelf));
+        PossibleActionsView actions = SeatedWithActions();
 
         TableView table = UnityEngine.Object.FindObjectOfType<TableView>();
         ChairView myChair = table.chairsView.chairViewList[0];
@@ -76,10 +91,7 @@ public class GameplayTests
 
         int exitStart;
         lock (GameServer.lines) exitStart = GameServer.lines.Count;
-        ExitButtonView exit = UnityEngine.Object.FindObjectOfType<ExitButtonView>();
-        exit.exitButton.onClick.Invoke();
-        exit.onExitToLobbyClicked();
-        Assert.True(Engine.Until(AtHome));
+        ExitToLobby();
         Assert.True(Engine.Until(() => LeftTheTable(exitStart)));
         string[] exitLines = ServerLinesSince(exitStart);
         int seatLeft = Array.FindIndex(exitLines, l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"action:leave\""));
@@ -133,5 +145,45 @@ public class GameplayTests
         won.exitToLobby.onClick.Invoke();
         Assert.True(Engine.Until(AtHome));
         Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"v1_3_11:tournament_sub_room:channel:ts1\",\"event\":\"phx_leave\""))));
+    }
+
+    [Fact]
+    public void AChatCaptionComesBackToTheSendersChair()
+    {
+        int start = PlayCashRoom();
+        SeatedWithActions();
+        ChairsView chairs = UnityEngine.Object.FindObjectOfType<TableView>().chairsView;
+
+        UnityEngine.Object.FindObjectOfType<AdditionalActionView>().chatButtonView.chatButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<ChatPanelView>() != null));
+        ChatItem caption = UnityEngine.Object.FindObjectOfType<ChatPanelView>().GetComponentsInChildren<ChatItem>()[0];
+        caption.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"send:chat\",\"payload\":{\"request\":{\"chair_index\":0,\"message\":\"Nice hand!\"}"))));
+        ChairChatMessageView mine = chairs.chairViewList[0].GetComponent<ChairChatMessageView>();
+        Assert.True(Engine.Until(() => mine.chatMessageText.text == "Nice hand!"));
+        Assert.True(mine.chatMessageBallon.gameObject.activeSelf);
+        Assert.Equal("", chairs.chairViewList[1].GetComponent<ChairChatMessageView>().chatMessageText.text);
+        ExitToLobby();
+    }
+
+    [Fact]
+    public void AGiftToAllReachesEverySeatedChair()
+    {
+        PlayCashRoom();
+        SeatedWithActions();
+        ChairsView chairs = UnityEngine.Object.FindObjectOfType<TableView>().chairsView;
+
+        // The bot in chair 1 sends a gift to all: the server tells each seated chair.
+        string picture = Engine.SocketURL.Replace("ws://", "http://").Replace("/socket", "/gifts/g2.png");
+        foreach (int chair in new[] { 0, 1 })
+        {
+            JObject gift = new JObject { { "gift_id", "g2" }, { "img_url", picture }, { "to_chair_index", chair }, { "from_chair_index", 1 } };
+            Engine.Server.Push(Table, "gameplay:gift_player", new JObject { { "success", true }, { "response", gift } });
+        }
+
+        Assert.True(Engine.Until(() => chairs.chairViewList.Take(2).All(c => c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite != null)));
+        Assert.All(chairs.chairViewList.Skip(2), c => Assert.Null(c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite));
+        ExitToLobby();
     }
 }
