@@ -21,7 +21,7 @@ namespace GameServerStandIn {
 	/// that key in the incoming payload.request and a leading "$http" this server's HTTP address.
 	/// Top-level "expired_tokens" lists tokens that are refused. On the HTTP side it stands in for the
 	/// image host too: POST /upload keeps the posted file and answers its url and secure_url, GET
-	/// serves the kept files and a blank PNG for /avatars/.
+	/// serves the kept files and a blank PNG for any other .png path.
 	/// </summary>
 	public class GameServer {
 		readonly int port;
@@ -185,7 +185,7 @@ namespace GameServerStandIn {
 			if (path == "/user/auth") {
 				e.Response.StatusCode = 200;
 				body = Encoding.UTF8.GetBytes ("{\"success\":true,\"response\":{}}");
-			} else if (path.StartsWith ("/avatars/") || Kept (path) != null) {
+			} else if (path.EndsWith (".png") || Kept (path) != null) {
 				e.Response.StatusCode = 200;
 				e.Response.ContentType = "image/png";
 				e.Response.WriteContent (Kept (path) ?? blankPNG);
