@@ -70,7 +70,10 @@ public class MainUpdates : MonoBehaviour {
     /// scene is loaded, so they show what is already known.
     /// </summary>
     void onSceneChange (string sceneName) {
-        BroadcastMainModel ();
+        // A later copy (a Splash scene loaded again), gone at the end of the frame, has no model.
+        if (instance == this) {
+            BroadcastMainModel ();
+        }
     }
 
     /// <summary>

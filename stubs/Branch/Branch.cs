@@ -1,4 +1,4 @@
-// Stand-in for the Branch deep-link SDK (Branch, BranchUniversalObject, BranchLinkProperties): it reports no deep link, makes plain share links and has no referral credits.
+// Stand-in for the Branch deep-link SDK (Branch, BranchUniversalObject, BranchLinkProperties): it reports no deep link (unless a test sets one), makes plain share links carrying their metadata and has no referral credits.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,6 +37,9 @@ public class Branch
 {
     const string LinkBase = "https://link.invalid/";
 
+    /// <summary>Test hook: while set, the app counts as opened from a link made of this object.</summary>
+    public static BranchUniversalObject referringObjectForTests;
+
     /// <summary>Opens no share sheet: the callback gets, on the next frame, the link that would have been shared.</summary>
     public static void shareLink(BranchUniversalObject universalObject, BranchLinkProperties linkProperties, string message,
         BranchCallbackWithParams callback)
@@ -59,10 +62,10 @@ public class Branch
         if (callback != null) EngineLoop.Post(() => callback(url, null));
     }
 
-    /// <summary>No deep link opened the app: an empty object.</summary>
+    /// <summary>The object of the link that opened the app: an empty one when none did.</summary>
     public static BranchUniversalObject getLatestReferringBranchUniversalObject()
     {
-        return new BranchUniversalObject();
+        return referringObjectForTests ?? new BranchUniversalObject();
     }
 
     public static BranchLinkProperties getLatestReferringBranchLinkProperties()
@@ -70,11 +73,12 @@ public class Branch
         return new BranchLinkProperties();
     }
 
-    /// <summary>The session starts with no deep link; the callback comes on the next frame.</summary>
+    /// <summary>The session starts with the link that opened the app, if any; the callback comes on the next frame.</summary>
     public static void initSession(BranchCallbackWithBranchUniversalObject callback)
     {
-        Debug.Log("[Branch stand-in] initSession (no deep link)");
-        if (callback != null) EngineLoop.Post(() => callback(new BranchUniversalObject(), new BranchLinkProperties(), null));
+        BranchUniversalObject opened = getLatestReferringBranchUniversalObject();
+        Debug.Log("[Branch stand-in] initSession " + (referringObjectForTests == null ? "(no deep link)" : MakeUrl(opened)));
+        if (callback != null) EngineLoop.Post(() => callback(opened, new BranchLinkProperties(), null));
     }
 
     public static void initSession(BranchCallbackWithParams callback)
@@ -114,6 +118,13 @@ public class Branch
     static string MakeUrl(BranchUniversalObject universalObject)
     {
         string id = universalObject == null ? "" : universalObject.canonicalIdentifier ?? "";
-        return LinkBase + Uri.EscapeDataString(id);
+        string url = LinkBase + Uri.EscapeDataString(id);
+        if (universalObject == null) return url;
+        List<string> query = new List<string>();
+        foreach (KeyValuePair<string, string> meta in universalObject.metadata)
+        {
+            query.Add(Uri.EscapeDataString(meta.Key) + "=" + Uri.EscapeDataString(meta.Value ?? ""));
+        }
+        return query.Count == 0 ? url : url + "?" + string.Join("&", query);
     }
 }

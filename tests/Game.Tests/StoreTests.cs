@@ -20,6 +20,7 @@ public class StoreTests
     static HomeRegularOfferView HomeOffer()
     {
         Engine.Boot();
+        ServerLog.WaitForLobbyData();
         if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeRegularOfferView>() != null && UnityIAPManager.instance.IsInitialized()));
         HomeRegularOfferView offerView = Object.FindObjectOfType<HomeRegularOfferView>();
@@ -90,6 +91,7 @@ public class StoreTests
     public void AWatchedVideoIsReportedAndItsRewardShown()
     {
         Engine.Boot();
+        ServerLog.WaitForLobbyData();
         if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeVideoWatchButtonView>() != null));
         HomeVideoWatchButtonView videoButton = Object.FindObjectOfType<HomeVideoWatchButtonView>();

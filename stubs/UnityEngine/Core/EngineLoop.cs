@@ -107,6 +107,8 @@ namespace UnityEngine
             }
             RunDestroys();
             SceneManagement.SceneManager.RunPendingLoads();
+            // A copy that destroys itself as the new scene wakes is gone before the next frame, as in Unity.
+            RunDestroys();
         }
 
         static bool IsRunning(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && b.awoken; }
