@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -79,8 +80,10 @@ public class GAEventProcessor : MonoBehaviour
 			case MarketingAutomationEventType.IAP_PURCHASE_FAILURE:
 				try {
 					IAPPurchaseFailureMAModel iapPurchaseFailureMAModel = ( IAPPurchaseFailureMAModel )marketingAutomationEvent.eventData;
-					// A missing failure reason key throws and is swallowed, so no hit is sent.
-					string transactionFailureReason = ( string )iapPurchaseFailureMAModel.gameEvent.AsDictionary()[ MarketingAutomationEventParams.transactionFailureReason ];
+					// The event's parameters sit under "eventParams"; a missing failure reason key throws
+					// and is swallowed, so no hit is sent.
+					Dictionary<string, object> eventParams = ( Dictionary<string, object> )iapPurchaseFailureMAModel.gameEvent.AsDictionary()[ "eventParams" ];
+					string transactionFailureReason = ( string )eventParams[ MarketingAutomationEventParams.transactionFailureReason ];
 					gav4.LogEvent( cEHB( "IAP", "Fail_Purchase", transactionFailureReason ) );
 				} catch {
 

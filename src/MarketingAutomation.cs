@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using Newtonsoft.Json.Linq;
 
 
 /// <summary>
@@ -15,6 +16,7 @@ public class MarketingAutomation : MonoBehaviour
 	public static MarketingAutomation instance;
 	UserProfileDelegate userProfileDelegate;
 	MarketingAutomationDelegate marketingAutomationDelegate;
+	MAGameParametersDelegate maGameParametersDelegate;
 
 	private Queue<MarketingAutomationEvent> marketingAutomationEventsQueue;
 	private string currentUserId;
@@ -41,12 +43,15 @@ public class MarketingAutomation : MonoBehaviour
 		userProfileDelegate = new UserProfileDelegate( onUserProfileUpdate );
 		PubSub.Subscribe( PubSubSubscriptionsType.MARKETING_AUTOMATION, marketingAutomationDelegate );
 		PubSub.Subscribe( PubSubSubscriptionsType.USER_PROFILE, userProfileDelegate );
+		maGameParametersDelegate = new MAGameParametersDelegate( onMAGameParameters );
+		PubSub.Subscribe( PubSubSubscriptionsType.MA_GAME_PARAMETERS, maGameParametersDelegate );
 	}
 
 	void OnDisable()
 	{
 		PubSub.Unsubscribe( PubSubSubscriptionsType.MARKETING_AUTOMATION, marketingAutomationDelegate );
 		PubSub.Unsubscribe( PubSubSubscriptionsType.USER_PROFILE, userProfileDelegate );
+		PubSub.Unsubscribe( PubSubSubscriptionsType.MA_GAME_PARAMETERS, maGameParametersDelegate );
 	}
 
 	// Update is called once per frame
@@ -68,6 +73,18 @@ public class MarketingAutomation : MonoBehaviour
 			marketingAutomationEventsQueue = new Queue<MarketingAutomationEvent>();
 		}
 		marketingAutomationEventsQueue.Enqueue( marketingAutomationEvent );
+	}
+
+	/// <summary>
+	/// Game parameters of an engagement: an in-app offer ("offerData") goes to the offer views,
+	/// which show it on the lobby.
+	/// </summary>
+	public void onMAGameParameters( MAGameParametersModel maGameParametersModel )
+	{
+		JToken offerData = JObject.Parse( maGameParametersModel.gameParametersJSON )[ "offerData" ];
+		if ( offerData != null ) {
+			PopUpUpdates.BroadcastInAppMessageOfferView( offerData.ToObject<InAppOfferModel>() );
+		}
 	}
 
 	public void onUserProfileUpdate( UserProfile profile )

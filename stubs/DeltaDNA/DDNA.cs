@@ -1,4 +1,4 @@
-// Stand-in for the DeltaDNA analytics SDK's DDNA singleton: records and logs the events it is sent; engagements answer empty parameters (no server); a push registration fails (no push service) unless a test gives the token.
+// Stand-in for the DeltaDNA analytics SDK's DDNA singleton: records and logs the events it is sent; engagements answer empty parameters (no server) unless a test gives the answer for the decision point; a push registration fails (no push service) unless a test gives the token.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -60,7 +60,12 @@ namespace DeltaDNA
             uploadedCount = recordedEvents.Count;
         }
 
-        /// <summary>No Engage server: the engagement is answered on the next frame with empty parameters.</summary>
+        /// <summary>Test hook: decision point -> the Engage answer its engagements get ({"parameters":{...}}, with an "image"
+        /// for an image message).</summary>
+        public readonly Dictionary<string, Dictionary<string, object>> engagementAnswersForTests = new Dictionary<string, Dictionary<string, object>>();
+
+        /// <summary>No Engage server: the engagement is answered on the next frame with the test's answer for its
+        /// decision point, else with empty parameters.</summary>
         public void RequestEngagement(Engagement engagement, Action<Engagement> onCompleted, Action<Exception> onError)
         {
             if (engagement == null)
@@ -69,11 +74,16 @@ namespace DeltaDNA
                 return;
             }
             Debug.Log("[DeltaDNA stand-in] RequestEngagement " + engagement.DecisionPoint);
+            Dictionary<string, object> answer;
+            if (!engagementAnswersForTests.TryGetValue(engagement.DecisionPoint, out answer))
+            {
+                answer = new Dictionary<string, object> { { "parameters", new Dictionary<string, object>() } };
+            }
             EngineLoop.Post(() =>
             {
                 engagement.StatusCode = 200;
-                engagement.Raw = "{\"parameters\":{}}";
-                engagement.JSON = new Dictionary<string, object> { { "parameters", new Dictionary<string, object>() } };
+                engagement.Raw = JsonConvert.SerializeObject(answer);
+                engagement.JSON = answer;
                 if (onCompleted != null) onCompleted(engagement);
             });
         }

@@ -84,6 +84,9 @@ namespace DeltaDNA
 
         public bool IsShowing { get; private set; }
 
+        /// <summary>Test hook: the image message on screen, which a test taps through Act or Dismiss; null when none is.</summary>
+        public static ImageMessage Showing { get; private set; }
+
         public bool IsReady()
         {
             return resourcesLoaded;
@@ -104,6 +107,7 @@ namespace DeltaDNA
         {
             if (!resourcesLoaded) return;
             IsShowing = true;
+            Showing = this;
             Debug.Log("[DeltaDNA stand-in] image message shown for " + engagement.DecisionPoint);
         }
 
@@ -112,6 +116,7 @@ namespace DeltaDNA
         {
             if (!IsShowing) return;
             IsShowing = false;
+            Showing = null;
             if (OnDismiss != null) OnDismiss(new EventArgs("background", "dismiss", null));
         }
 
@@ -120,6 +125,7 @@ namespace DeltaDNA
         {
             if (!IsShowing) return;
             IsShowing = false;
+            Showing = null;
             if (OnAction != null) OnAction(new EventArgs(id, "action", actionValue));
         }
     }

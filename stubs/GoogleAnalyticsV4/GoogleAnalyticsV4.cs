@@ -10,6 +10,12 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 
     public string userIDOverride;
 
+    /// <summary>The tracker lives across scene loads, as the plugin's does.</summary>
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
     public void LogEvent(EventHitBuilder builder)
     {
         Record("event " + builder.GetEventCategory() + "/" + builder.GetEventAction() + "/" + builder.GetEventLabel() + "/" +
