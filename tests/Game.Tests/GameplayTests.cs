@@ -47,7 +47,7 @@ public class GameplayTests
     {
         ExitButtonView exit = UnityEngine.Object.FindObjectOfType<ExitButtonView>();
         exit.exitButton.onClick.Invoke();
-        exit.onExitToLobbyClicked();
+        exit.exitToLobbyButton.onClick.Invoke();
         Assert.True(Engine.Until(AtHome));
     }
 

@@ -100,7 +100,12 @@ namespace UnityEngine
             Type t = value.GetType();
             for (Type b = t; b != null; b = b.BaseType)
             {
-                if (b.FullName == "UnityEngine.Events.UnityEventBase") return Activator.CreateInstance(t, true);
+                if (b.FullName != "UnityEngine.Events.UnityEventBase") continue;
+                // A copy keeps the saved (persistent) calls, aimed at the copy's components; runtime listeners stay behind.
+                Events.UnityEventBase copy = (Events.UnityEventBase)Activator.CreateInstance(t, true);
+                foreach (Events.UnityEventBase.PersistentCall call in ((Events.UnityEventBase)value).persistentCalls)
+                    copy.AddPersistentCall((Object)Remap(call.target, map), call.methodName, call.argument);
+                return copy;
             }
             if (t.IsArray)
             {

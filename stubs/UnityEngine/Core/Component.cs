@@ -11,6 +11,8 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
         internal bool referencesFilled;
+        /// <summary>Serialized fields that the scene leaves empty: no reference is filled there.</summary>
+        internal readonly HashSet<string> emptyFields = new HashSet<string>();
         GameObject owner;
 
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }

@@ -1,7 +1,9 @@
 // Stand-in for Unity's prefab and scene files: builds objects from the plain JSON form the project ships
 // ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"},
-// "children":{"Type.field":["Component",...]}, "items":{"Type.field":[{spec} or "child name",...]}, "fields":{"Type.field":value}}).
-// A component held in a field's value is given as the name of a scene object made before it, as a saved scene refers to it.
+// "children":{"Type.field":["Component",...]}, "items":{"Type.field":[{spec} or "child name",...]}, "fields":{"Type.field":value},
+// "listeners":{"Type.field":[{"call":"Component.method","arg":value,"event":"onEndEdit"}]}, "groups":{"Type.field":"Component"}}).
+// A component held in a field's value is given as the name of a scene object made before it, as a saved scene refers to it;
+// a field given null is left empty (the engine fills no reference there).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +34,8 @@ namespace UnityEngine
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
         }
+
+        internal static object ReadField(JToken value, Type type) { return value.ToObject(type, fieldReader); }
 
         public static Type FindType(string name)
         {
@@ -89,7 +93,8 @@ namespace UnityEngine
                     string[] parts = p.Name.Split('.');
                     Component target = go.GetComponent(FindType(parts[0]));
                     FieldInfo f = target.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    f.SetValue(target, p.Value.ToObject(f.FieldType, fieldReader));
+                    f.SetValue(target, ReadField(p.Value, f.FieldType));
+                    if (p.Value.Type == JTokenType.Null) target.emptyFields.Add(f.Name);
                 }
             }
             return go;
@@ -105,6 +110,10 @@ namespace UnityEngine
             if (children != null) foreach (JProperty p in children.Properties()) References.children[p.Name] = p.Value.ToObject<string[]>();
             JObject items = spec["items"] as JObject;
             if (items != null) foreach (JProperty p in items.Properties()) References.items[p.Name] = (JArray)p.Value;
+            JObject listeners = spec["listeners"] as JObject;
+            if (listeners != null) foreach (JProperty p in listeners.Properties()) References.listeners[p.Name] = (JArray)p.Value;
+            JObject groups = spec["groups"] as JObject;
+            if (groups != null) foreach (JProperty p in groups.Properties()) References.groups[p.Name] = (string)p.Value;
         }
 
         /// <summary>A scene: every object is made first, then each wakes in order, so that references find each other.</summary>

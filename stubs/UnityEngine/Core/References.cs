@@ -26,6 +26,14 @@ namespace UnityEngine
         /// the name of a child the object already has (another field's item).</summary>
         public static readonly Dictionary<string, JArray> items = new Dictionary<string, JArray>();
 
+        /// <summary>"Type.field" to the persistent calls of the control it holds (of each, for an array or list), as a saved scene wires
+        /// them: each {"call":"Component.method"} on the control's default event (onClick, else onValueChanged) or on "event", with a
+        /// fixed "arg" or the event's own; the component is found as a reference field of its type would be.</summary>
+        public static readonly Dictionary<string, JArray> listeners = new Dictionary<string, JArray>();
+
+        /// <summary>"Type.field" to the component whose object holds the ToggleGroup that the toggle (or each toggle) joins.</summary>
+        public static readonly Dictionary<string, string> groups = new Dictionary<string, string>();
+
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
 
         internal static bool IsEngineType(Type t) { return t.Assembly == engineAssembly; }
@@ -46,16 +54,54 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
-                if (f.GetValue(c) != null || f.IsDefined(typeof(HideInInspector), true)) continue;
-                object value;
-                try { value = MakeValue(c, f); }
+                try
+                {
+                    if (f.GetValue(c) == null && !f.IsDefined(typeof(HideInInspector), true) && !c.emptyFields.Contains(f.Name))
+                    {
+                        object value = MakeValue(c, f);
+                        if (value != null) f.SetValue(c, value);
+                    }
+                    Wire(c, f.DeclaringType.Name + "." + f.Name, f.GetValue(c));
+                }
                 catch (Exception e)
                 {
                     Debug.LogWarning("Could not fill " + c.GetType().Name + "." + f.Name + ": " + e.Message);
-                    continue;
                 }
-                if (value != null) f.SetValue(c, value);
             }
+        }
+
+        /// <summary>What a saved scene holds on a control besides its values: its persistent calls and its toggle group.</summary>
+        static void Wire(Component owner, string key, object value)
+        {
+            JArray calls;
+            string holder;
+            bool wired = listeners.TryGetValue(key, out calls), grouped = groups.TryGetValue(key, out holder);
+            if (value == null || !(wired || grouped)) return;
+            foreach (object control in value is IList ? (IList)value : new[] { value })
+            {
+                if (grouped)
+                {
+                    Component at = Lookup(owner, PrefabBuilder.FindType(holder));
+                    ((UI.Toggle)control).group = at.GetComponent<UI.ToggleGroup>() ?? at.gameObject.AddComponent<UI.ToggleGroup>();
+                }
+                foreach (JObject call in calls ?? new JArray())
+                {
+                    string[] parts = ((string)call["call"]).Split('.');
+                    Component target = Lookup(owner, PrefabBuilder.FindType(string.Join(".", parts.Take(parts.Length - 1))));
+                    PropertyInfo e = control.GetType().GetProperty((string)call["event"] ?? (control.GetType().GetProperty("onClick") != null ? "onClick" : "onValueChanged"));
+                    MethodInfo m = target.GetType().GetMethods().First(x => x.Name == parts.Last());
+                    object arg = call["arg"] == null ? null : PrefabBuilder.ReadField(call["arg"], m.GetParameters()[0].ParameterType);
+                    ((Events.UnityEventBase)e.GetValue(control)).AddPersistentCall(target, parts.Last(), arg);
+                }
+            }
+        }
+
+        /// <summary>The owner's own or a parent's component of that type, else (for a scene object) the loaded scene's.</summary>
+        static Component Lookup(Component owner, Type t)
+        {
+            Component found = InParents(owner, t) ?? (owner.gameObject.isAsset ? null : FindLoaded(t, owner));
+            if (found == null) throw new ArgumentException("no " + t.Name + " for " + owner.GetType().Name);
+            return found;
         }
 
         static object MakeValue(Component owner, FieldInfo f)

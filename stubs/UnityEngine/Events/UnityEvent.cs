@@ -1,6 +1,9 @@
-// Stand-in for Unity's UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent and its generic forms): listeners are called in the order they were added.
+// Stand-in for Unity's UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent and its generic forms): the persistent calls
+// (what a saved scene wires) run first, then the runtime listeners in the order they were added.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -16,6 +19,37 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         readonly List<Delegate> listeners = new List<Delegate>();
+
+        /// <summary>A listener saved in a scene: a public method of a component, called with a fixed argument, the event's
+        /// own arguments, or none. RemoveAllListeners leaves it, as in Unity.</summary>
+        internal class PersistentCall
+        {
+            internal Object target;
+            internal string methodName;
+            internal object argument;
+        }
+
+        internal readonly List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+        internal void AddPersistentCall(Object target, string methodName, object argument)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
+        }
+
+        protected void InvokePersistent(params object[] args)
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+            {
+                if (call.target == null) continue;
+                object[] callArgs = call.argument != null ? new[] { call.argument } : args;
+                MethodInfo m = call.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                    .Where(x => x.Name == call.methodName).OrderByDescending(x => x.GetParameters().Length)
+                    .FirstOrDefault(x => x.GetParameters().Length == 0 || x.GetParameters().Length == callArgs.Length);
+                if (m == null) throw new MissingMethodException(call.target.GetType().Name, call.methodName);
+                try { m.Invoke(call.target, m.GetParameters().Length == 0 ? null : callArgs); }
+                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            }
+        }
 
         protected void AddDelegate(Delegate d)
         {
@@ -41,6 +75,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { RemoveDelegate(call); }
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate d in Snapshot()) ((UnityAction)d)();
         }
     }
@@ -52,6 +87,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) { RemoveDelegate(call); }
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (Delegate d in Snapshot()) ((UnityAction<T0>)d)(arg0);
         }
     }
@@ -63,6 +99,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0, T1> call) { RemoveDelegate(call); }
         public void Invoke(T0 arg0, T1 arg1)
         {
+            InvokePersistent(arg0, arg1);
             foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1);
         }
     }
@@ -74,6 +111,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveDelegate(call); }
         public void Invoke(T0 arg0, T1 arg1, T2 arg2)
         {
+            InvokePersistent(arg0, arg1, arg2);
             foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
         }
     }
@@ -85,6 +123,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveDelegate(call); }
         public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
         {
+            InvokePersistent(arg0, arg1, arg2, arg3);
             foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
         }
     }
