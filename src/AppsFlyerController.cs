@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Persistent singleton for the install-attribution tracker, started for each signed-in user and
-/// stopped when the user changes. No attribution SDK is part of the build, so it keeps and logs
-/// which user it tracks.
+/// Persistent singleton that starts the AppsFlyer install-attribution SDK for each signed-in user
+/// and stops it when the user changes.
 /// </summary>
 public class AppsFlyerController : MonoBehaviour {
 
@@ -30,14 +29,14 @@ public class AppsFlyerController : MonoBehaviour {
 		}
 		customerUserId = userId;
 		isStarted = true;
-		Debug.Log ("AppsFlyer started for user " + userId);
+		AppsFlyer.StartSDK (userId);
 	}
 
 	public void StopSDK () {
 		if (!isStarted) {
 			return;
 		}
-		Debug.Log ("AppsFlyer stopped for user " + customerUserId);
+		AppsFlyer.StopSDK ();
 		isStarted = false;
 		customerUserId = null;
 	}

@@ -122,7 +122,8 @@ public class UnityIAPManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills each pack's localized price from the store before telling the views.
+    /// Fills each pack's localized price from the store before telling the views; a store that
+    /// gives no price (0) leaves the server's price to show.
     /// </summary>
     void onInitializationDone(ProductCollection products)
     {
@@ -130,7 +131,7 @@ public class UnityIAPManager : MonoBehaviour
         foreach (IAPModel iapModel in allIAPs(initializedIAPsModel))
         {
             Product product = products.WithID(iapModel.uid);
-            if (product != null && product.metadata != null)
+            if (product != null && product.metadata != null && product.metadata.localizedPrice > 0)
             {
                 iapModel.localizedPrice = (float)product.metadata.localizedPrice;
                 iapModel.localizedCurrency = product.metadata.isoCurrencyCode;

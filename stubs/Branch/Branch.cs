@@ -1,4 +1,4 @@
-// Stand-in for the Branch deep-link SDK (Branch, BranchUniversalObject, BranchLinkProperties): it reports no deep link (unless a test sets one), makes plain share links carrying their metadata and has no referral credits.
+// Stand-in for the Branch deep-link SDK (Branch, BranchUniversalObject, BranchLinkProperties): it reports no deep link (unless a test sets one), makes plain share links carrying their metadata and has no referral credits (unless a test gives some).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -88,17 +88,21 @@ public class Branch
         if (callback != null) EngineLoop.Post(() => callback(parameters, null));
     }
 
-    /// <summary>No referral rewards here: the credits load unchanged, on the next frame.</summary>
+    /// <summary>Test hook: bucket -> the referral credits the player holds there; empty: no credits.</summary>
+    public static readonly Dictionary<string, int> creditsForTests = new Dictionary<string, int>();
+
+    /// <summary>No referral rewards here (unless a test gives credits): they load on the next frame.</summary>
     public static void loadRewards(BranchCallbackWithStatus callback)
     {
-        Debug.Log("[Branch stand-in] loadRewards (no credits)");
-        if (callback != null) EngineLoop.Post(() => callback(false, null));
+        Debug.Log("[Branch stand-in] loadRewards (" + (creditsForTests.Count == 0 ? "no credits" : creditsForTests.Count + " bucket(s) with credits") + ")");
+        if (callback != null) EngineLoop.Post(() => callback(creditsForTests.Count > 0, null));
     }
 
-    /// <summary>The credits in a bucket: none.</summary>
+    /// <summary>The credits in a bucket: none, unless a test gives some.</summary>
     public static int getCredits(string bucket)
     {
-        return 0;
+        int credits;
+        return creditsForTests.TryGetValue(bucket, out credits) ? credits : 0;
     }
 
     /// <summary>A custom event: recorded and logged.</summary>

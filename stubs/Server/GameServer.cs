@@ -14,11 +14,15 @@ namespace GameServerStandIn {
 	/// <summary>
 	/// replies.json maps a key to a list of frames {"event","payload"} pushed on the request's topic.
 	/// The key is "phx_join:&lt;topic up to ':channel'&gt;" for a join, else the event name; a key
-	/// "&lt;event&gt;?&lt;field&gt;=&lt;value&gt;" answers, before the plain one, a request whose field has that value.
+	/// "&lt;event&gt;?&lt;field&gt;=&lt;value&gt;" answers, before the plain one, a request whose field has that value
+	/// ("null" for a null or missing field).
 	/// "$sum:&lt;terms&gt;" becomes the whole number that terms such as "50000-$request.a+$request.b*$request.c"
 	/// make. In payloads
 	/// the string values "$token" and "$uuid" become a new GUID, "$request.&lt;key&gt;" the value of
-	/// that key in the incoming payload.request and a leading "$http" this server's HTTP address.
+	/// that key in the incoming payload.request, "$topic_id" the id after ":channel:" in the request's topic
+	/// (the joined sub-room) and a leading "$http" this server's HTTP address. A frame with
+	/// "each_seated_chair": true is pushed once for each chair seated in the topic's table (the chairs of
+	/// its join's update:state), with "$chair" the chair's index.
 	/// Top-level "expired_tokens" lists tokens that are refused. On the HTTP side it stands in for the
 	/// image host too: POST /upload keeps the posted file and answers its url and secure_url, GET
 	/// serves the kept files and a blank PNG for any other .png path.
@@ -112,35 +116,56 @@ namespace GameServerStandIn {
 		/// <summary>
 		/// The frames to push for a key, with the placeholders filled in.
 		/// </summary>
-		internal List<JObject> Replies (string key, JObject request) {
+		internal List<JObject> Replies (string key, JObject request, string topic) {
 			List<JObject> frames = new List<JObject> ();
 			JArray list = replies [key] as JArray;
 			foreach (JProperty p in replies.Properties ()) {
 				string[] condition = p.Name.Split ('?', '=');
-				if (condition.Length == 3 && condition [0] == key && request != null && (string)request [condition [1]] == condition [2]) {
+				if (condition.Length == 3 && condition [0] == key && request != null && ((string)request [condition [1]] ?? "null") == condition [2]) {
 					list = p.Value as JArray;
 				}
 			}
+			int at = topic.IndexOf (":channel:");
+			Dictionary<string, JToken> named = new Dictionary<string, JToken> ();
+			named ["$topic_id"] = at < 0 ? JValue.CreateNull () : new JValue (topic.Substring (at + ":channel:".Length));
 			if (list != null) {
 				foreach (JToken item in list) {
-					frames.Add ((JObject)Fill (item, request, HttpAddress));
+					// A frame marked each_seated_chair is pushed once for each seated chair, any other once.
+					foreach (int chair in (bool?)item ["each_seated_chair"] == true ? SeatedChairs (topic) : new List<int> { -1 }) {
+						named ["$chair"] = chair;
+						frames.Add ((JObject)Fill (item, request, HttpAddress, named));
+					}
 				}
 			}
 			return frames;
 		}
 
-		static JToken Fill (JToken template, JObject request, string http) {
+		/// <summary>The indexes of the chairs seated in the update:state that a join of the topic's table is answered with.</summary>
+		List<int> SeatedChairs (string topic) {
+			List<int> seated = new List<int> ();
+			foreach (JToken frame in replies ["phx_join:" + PhoenixSession.TopicPrefix (topic)] as JArray ?? new JArray ()) {
+				JArray chairs = (string)frame ["event"] == "update:state" ? frame.SelectToken ("payload.response.game_play_state.chairs") as JArray : null;
+				for (int i = 0; chairs != null && i < chairs.Count; i++) {
+					if (chairs [i].Type != JTokenType.Null) {
+						seated.Add (i);
+					}
+				}
+			}
+			return seated;
+		}
+
+		static JToken Fill (JToken template, JObject request, string http, Dictionary<string, JToken> named) {
 			if (template is JObject) {
 				JObject result = new JObject ();
 				foreach (JProperty p in ((JObject)template).Properties ()) {
-					result [p.Name] = Fill (p.Value, request, http);
+					result [p.Name] = Fill (p.Value, request, http, named);
 				}
 				return result;
 			}
 			if (template is JArray) {
 				JArray result = new JArray ();
 				foreach (JToken item in (JArray)template) {
-					result.Add (Fill (item, request, http));
+					result.Add (Fill (item, request, http, named));
 				}
 				return result;
 			}
@@ -148,6 +173,9 @@ namespace GameServerStandIn {
 				string s = (string)template;
 				if (s == "$token" || s == "$uuid") {
 					return new JValue (Guid.NewGuid ().ToString ());
+				}
+				if (named.ContainsKey (s)) {
+					return named [s].DeepClone ();
 				}
 				if (s.StartsWith ("$http")) {
 					return new JValue (http + s.Substring ("$http".Length));
@@ -308,7 +336,7 @@ namespace GameServerStandIn {
 			} else {
 				key = eventName;
 			}
-			foreach (JObject reply in Server.Replies (key, request)) {
+			foreach (JObject reply in Server.Replies (key, request, topic)) {
 				PushFrame (topic, (string)reply ["event"], reply ["payload"], null);
 			}
 		}
@@ -316,7 +344,7 @@ namespace GameServerStandIn {
 		/// <summary>
 		/// The topic without the id after ":channel", e.g. "v1_3_11:sub_room:channel:42" -> "v1_3_11:sub_room:channel".
 		/// </summary>
-		static string TopicPrefix (string topic) {
+		internal static string TopicPrefix (string topic) {
 			int at = topic.IndexOf (":channel");
 			return at < 0 ? topic : topic.Substring (0, at + ":channel".Length);
 		}

@@ -40,6 +40,7 @@ public class AnalyticsTests
             Parameters(new Dictionary<string, object> { { "inGameActionType", "GAME_PARAMETERS" }, { "offerData", offer } }));
         Assert.True(DDNA.Instance.HasStarted);
         Assert.Equal("u1", DDNA.Instance.UserID);
+        Assert.Equal("u1", AppsFlyer.customerUserId);
         HomeRegularOfferView offerView = Object.FindObjectOfType<HomeRegularOfferView>();
         Assert.True(Engine.Until(() => offerView.homeRegularOfferPanelView.offerValues.text == "500K Chips" && UnityIAPManager.instance.IsInitialized()));
         DDNA.Instance.engagementAnswersForTests.Clear();

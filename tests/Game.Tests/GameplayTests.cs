@@ -9,7 +9,7 @@ using Xunit;
 
 public class GameplayTests
 {
-    const string Table = "v1_3_11:sub_room:channel:s1";
+    const string Table = "v1_3_11:sub_room:channel:r1";
 
     static string[] ServerLinesSince(int start)
     {
@@ -35,7 +35,7 @@ public class GameplayTests
         return start;
     }
 
-    /// <summary>Seated at cash table s1 with the hand's actions offered.</summary>
+    /// <summary>Seated at cash table r1 (the best sub-room of room r1) with the hand's actions offered.</summary>
     static PossibleActionsView SeatedWithActions()
     {
         PossibleActionsView actions = UnityEngine.Object.FindObjectOfType<PossibleActionsView>();
@@ -126,7 +126,7 @@ public class GameplayTests
     public void ATournamentJoinsItsTopicShowsTheBlindsAndOnlyThePlayersWin()
     {
         int start = PlayRoom("tr1", 5000, SelectedRoomType.TOURNAMENT);
-        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("{\"topic\":\"v1_3_11:tournament_sub_room:channel:ts1\",\"event\":\"phx_join\""))));
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("{\"topic\":\"v1_3_11:tournament_sub_room:channel:tr1\",\"event\":\"phx_join\""))));
         Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<BlindsChangeViewPanel>() != null));
         Assert.Equal("$100/$200", UnityEngine.Object.FindObjectOfType<BlindsChangeViewPanel>().blindsValueText.text);
         Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<UserGameWonPanelView>() != null));
@@ -134,8 +134,8 @@ public class GameplayTests
         Assert.Equal("1", won.userRank.text);
         Assert.Equal("$20,000", won.winningChipsValue.text);
 
-        JObject otherWin = new JObject { { "user_id", "u2" }, { "sub_room_id", "ts1" }, { "chair_index", 1 }, { "chair_rank", 2 }, { "winning_value", 10000 }, { "user_alias", "Bot" } };
-        Engine.Server.Push("v1_3_11:tournament_sub_room:channel:ts1", "gameplay:user_won", new JObject { { "success", true }, { "response", otherWin } });
+        JObject otherWin = new JObject { { "user_id", "u2" }, { "sub_room_id", "tr1" }, { "chair_index", 1 }, { "chair_rank", 2 }, { "winning_value", 10000 }, { "user_alias", "Bot" } };
+        Engine.Server.Push("v1_3_11:tournament_sub_room:channel:tr1", "gameplay:user_won", new JObject { { "success", true }, { "response", otherWin } });
         Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"user_id\":\"u2\",\"sub_room_id\""))));
         Engine.Frames(10);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<UserGameWonPanelView>());
@@ -144,7 +144,27 @@ public class GameplayTests
 
         won.exitToLobby.onClick.Invoke();
         Assert.True(Engine.Until(AtHome));
-        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"v1_3_11:tournament_sub_room:channel:ts1\",\"event\":\"phx_leave\""))));
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"v1_3_11:tournament_sub_room:channel:tr1\",\"event\":\"phx_leave\""))));
+    }
+
+    [Fact]
+    public void ARebuyWithTheSliderMovedShowsAndSendsThatAmount()
+    {
+        int start = PlayCashRoom();
+        SeatedWithActions();
+        JObject rebuy = new JObject { { "user_id", "u1" }, { "data", new JObject { { "min_buy_in", 2000 }, { "max_buy_in", 4000 }, { "user_chips", 50000 } } } };
+        Engine.Server.Push(Table, "sub_room_rebuy:chips", new JObject { { "success", true }, { "response", rebuy } });
+        RebuyPanelView panel = null;
+        Assert.True(Engine.Until(() => (panel = UnityEngine.Object.FindObjectOfType<RebuyPanelView>()) != null));
+        Assert.Equal("$4K", panel.rebuyChipsValueText.text);
+
+        panel.rebuySlider.value = 3500;
+        Assert.Equal("$3.5K", panel.rebuyChipsValueText.text);
+        panel.rebuyChips.onClick.Invoke();
+
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"join:sub_room\",\"payload\":{\"request\":{\"chips\":3500}"))));
+        Assert.False(panel.gameObject.activeSelf);
+        ExitToLobby();
     }
 
     [Fact]

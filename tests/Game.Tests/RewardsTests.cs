@@ -12,7 +12,7 @@ public class RewardsTests
     }
 
     /// <summary>Waits for the reward-claim panel, checks what it offers, claims, and waits for it to close.</summary>
-    static void Claim(string offered)
+    internal static void Claim(string offered)
     {
         UserRewardClaimPanelView panel = null;
         Assert.True(Engine.Until(() => (panel = Object.FindObjectOfType<UserRewardClaimPanelView>()) != null));

@@ -27,6 +27,7 @@ public class StoreTests
         InAppOfferModel offer = new InAppOfferModel { productID = "offer_500k", inGameOfferType = InAppOfferType.REGULAR_CHIPS_OFFER };
         PopUpUpdates.BroadcastInAppMessageOfferView(offer);
         Assert.True(Engine.Until(() => offerView.homeRegularOfferPanelView.offerValues.text == "500K Chips"));
+        Assert.Equal("USD 1.99", offerView.homeRegularOfferPanelView.offerPrice.text);
         return offerView;
     }
 
@@ -38,7 +39,7 @@ public class StoreTests
         Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.userProfile.chips == 50000));
     }
 
-    static List<string> SnackbarsDuring(System.Func<bool> until)
+    internal static List<string> SnackbarsDuring(System.Func<bool> until)
     {
         List<string> shown = new List<string>();
         SnackbarDelegate onSnackbar = message => shown.Add(message.data as string);

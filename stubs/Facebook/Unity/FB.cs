@@ -1,4 +1,4 @@
-// Stand-in for the Facebook Unity SDK's FB class: no Facebook here, so sign-in, share and invite answer "cancelled" and Graph calls an error (a test may set a login token).
+// Stand-in for the Facebook Unity SDK's FB class: no Facebook here, so sign-in, share and invite answer "cancelled" and Graph calls an error (a test may set a login token or a shared post's id).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +11,9 @@ namespace Facebook.Unity
 
         /// <summary>Test hook: while set, a login succeeds with this token (user id "stand-in-user") instead of being cancelled.</summary>
         public static string loginTokenForTests;
+
+        /// <summary>Test hook: while set, a feed share completes with this post id instead of being cancelled.</summary>
+        public static string sharePostIdForTests;
 
         public static bool IsInitialized { get; private set; }
 
@@ -67,8 +70,15 @@ namespace Facebook.Unity
         public static void FeedShare(string toId, Uri link, string linkName, string linkCaption, string linkDescription, Uri picture,
             string mediaSource, FacebookDelegate<IShareResult> callback = null)
         {
-            Debug.Log("[Facebook stand-in] FeedShare " + link + " -> cancelled");
-            Answer(callback, StandInResult.MakeCancelled());
+            if (string.IsNullOrEmpty(sharePostIdForTests))
+            {
+                Debug.Log("[Facebook stand-in] FeedShare " + link + " -> cancelled");
+                Answer(callback, StandInResult.MakeCancelled());
+                return;
+            }
+            Dictionary<string, object> d = new Dictionary<string, object> { { "postId", sharePostIdForTests } };
+            Debug.Log("[Facebook stand-in] FeedShare " + link + " -> posted " + sharePostIdForTests);
+            Answer(callback, new StandInResult { PostId = sharePostIdForTests, ResultDictionary = d, RawResult = Newtonsoft.Json.JsonConvert.SerializeObject(d) });
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null,

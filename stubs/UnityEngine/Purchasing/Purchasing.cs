@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (legacy UnityEngine.Purchasing API): the store answers every purchase unpaid unless a test calls StoreStandIn.AnswerNextPurchasePaid().
+// Stand-in for Unity IAP (legacy UnityEngine.Purchasing API): the store answers every purchase unpaid unless a test calls StoreStandIn.AnswerNextPurchasePaid(); it knows no prices (a product's localizedPrice is 0).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -156,10 +156,10 @@ namespace UnityEngine.UI
         [SerializeField] float m_Value;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        /// <summary>Made on first use when unset, as a scene would have one.</summary>
+        /// <summary>Made on first use when unset, as a scene would have one: a child carrying the fill Image.</summary>
         public RectTransform fillRect
         {
-            get { if (m_FillRect == null) m_FillRect = UIParts.NewChild(this, "Fill"); return m_FillRect; }
+            get { if (m_FillRect == null) { m_FillRect = UIParts.NewChild(this, "Fill"); m_FillRect.gameObject.AddComponent<Image>(); } return m_FillRect; }
             set { m_FillRect = value; }
         }
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
