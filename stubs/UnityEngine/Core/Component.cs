@@ -13,6 +13,8 @@ namespace UnityEngine
         internal bool referencesFilled;
         /// <summary>Serialized fields that the scene leaves empty: no reference is filled there.</summary>
         internal readonly HashSet<string> emptyFields = new HashSet<string>();
+        /// <summary>The persistent calls that the scene or prefab file gives this control itself (a control held in no field).</summary>
+        internal Newtonsoft.Json.Linq.JArray ownCalls;
         GameObject owner;
 
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }

@@ -2,6 +2,7 @@
 // ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"},
 // "children":{"Type.field":["Component",...]}, "items":{"Type.field":[{spec} or "child name",...]}, "fields":{"Type.field":value},
 // "listeners":{"Type.field":[{"call":"Component.method","arg":value,"event":"onEndEdit"}]}, "groups":{"Type.field":"Component"}}).
+// A "listeners" key naming only a control type ("Button") wires this object's own control of that type (a control held in no field).
 // A component held in a field's value is given as the name of a scene object made before it, as a saved scene refers to it;
 // a field given null is left empty (the engine fills no reference there).
 using System;
@@ -85,6 +86,8 @@ namespace UnityEngine
             go.isAsset = asAsset;
             go.SetActive(asAsset);
             foreach (JToken c in (JArray)spec["components"] ?? new JArray()) go.AddComponent(FindType((string)c));
+            JObject own = spec["listeners"] as JObject;
+            if (own != null) foreach (JProperty p in own.Properties().Where(q => !q.Name.Contains('.'))) go.GetComponent(FindType(p.Name)).ownCalls = (JArray)p.Value;
             JObject fields = spec["fields"] as JObject;
             if (fields != null)
             {
@@ -111,7 +114,7 @@ namespace UnityEngine
             JObject items = spec["items"] as JObject;
             if (items != null) foreach (JProperty p in items.Properties()) References.items[p.Name] = (JArray)p.Value;
             JObject listeners = spec["listeners"] as JObject;
-            if (listeners != null) foreach (JProperty p in listeners.Properties()) References.listeners[p.Name] = (JArray)p.Value;
+            if (listeners != null) foreach (JProperty p in listeners.Properties().Where(q => q.Name.Contains('.'))) References.listeners[p.Name] = (JArray)p.Value;
             JObject groups = spec["groups"] as JObject;
             if (groups != null) foreach (JProperty p in groups.Properties()) References.groups[p.Name] = (string)p.Value;
         }

@@ -28,7 +28,8 @@ namespace UnityEngine
 
         /// <summary>"Type.field" to the persistent calls of the control it holds (of each, for an array or list), as a saved scene wires
         /// them: each {"call":"Component.method"} on the control's default event (onClick, else onValueChanged) or on "event", with a
-        /// fixed "arg" or the event's own; the component is found as a reference field of its type would be.</summary>
+        /// fixed "arg" or the event's own; the component is found as a reference field of its type would be. A control held in no
+        /// field gets its own calls from its object's spec (Component.ownCalls), its target found from the control.</summary>
         public static readonly Dictionary<string, JArray> listeners = new Dictionary<string, JArray>();
 
         /// <summary>"Type.field" to the component whose object holds the ToggleGroup that the toggle (or each toggle) joins.</summary>
@@ -68,6 +69,7 @@ namespace UnityEngine
                     Debug.LogWarning("Could not fill " + c.GetType().Name + "." + f.Name + ": " + e.Message);
                 }
             }
+            if (c.ownCalls != null) AddCalls(c, c, c.ownCalls);
         }
 
         /// <summary>What a saved scene holds on a control besides its values: its persistent calls and its toggle group.</summary>
@@ -84,22 +86,27 @@ namespace UnityEngine
                     Component at = Lookup(owner, PrefabBuilder.FindType(holder));
                     ((UI.Toggle)control).group = at.GetComponent<UI.ToggleGroup>() ?? at.gameObject.AddComponent<UI.ToggleGroup>();
                 }
-                foreach (JObject call in calls ?? new JArray())
-                {
-                    string[] parts = ((string)call["call"]).Split('.');
-                    Component target = Lookup(owner, PrefabBuilder.FindType(string.Join(".", parts.Take(parts.Length - 1))));
-                    PropertyInfo e = control.GetType().GetProperty((string)call["event"] ?? (control.GetType().GetProperty("onClick") != null ? "onClick" : "onValueChanged"));
-                    MethodInfo m = target.GetType().GetMethods().First(x => x.Name == parts.Last());
-                    object arg = call["arg"] == null ? null : PrefabBuilder.ReadField(call["arg"], m.GetParameters()[0].ParameterType);
-                    ((Events.UnityEventBase)e.GetValue(control)).AddPersistentCall(target, parts.Last(), arg);
-                }
+                AddCalls(owner, control, calls);
             }
         }
 
-        /// <summary>The owner's own or a parent's component of that type, else (for a scene object) the loaded scene's.</summary>
+        static void AddCalls(Component owner, object control, JArray calls)
+        {
+            foreach (JObject call in calls ?? new JArray())
+            {
+                string[] parts = ((string)call["call"]).Split('.');
+                Component target = Lookup(owner, PrefabBuilder.FindType(string.Join(".", parts.Take(parts.Length - 1))));
+                PropertyInfo e = control.GetType().GetProperty((string)call["event"] ?? (control.GetType().GetProperty("onClick") != null ? "onClick" : "onValueChanged"));
+                MethodInfo m = target.GetType().GetMethods().First(x => x.Name == parts.Last());
+                object arg = call["arg"] == null ? null : PrefabBuilder.ReadField(call["arg"], m.GetParameters()[0].ParameterType);
+                ((Events.UnityEventBase)e.GetValue(control)).AddPersistentCall(target, parts.Last(), arg);
+            }
+        }
+
+        /// <summary>The owner itself, its object's or a parent's component of that type, else (for a scene object) the loaded scene's.</summary>
         static Component Lookup(Component owner, Type t)
         {
-            Component found = InParents(owner, t) ?? (owner.gameObject.isAsset ? null : FindLoaded(t, owner));
+            Component found = t.IsInstanceOfType(owner) ? owner : InParents(owner, t) ?? (owner.gameObject.isAsset ? null : FindLoaded(t, owner));
             if (found == null) throw new ArgumentException("no " + t.Name + " for " + owner.GetType().Name);
             return found;
         }
