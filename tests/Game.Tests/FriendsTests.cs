@@ -32,6 +32,20 @@ public class FriendsTests
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
     }
 
+    /// <summary>Waits until the server log has been still for 0.3 s.</summary>
+    static void Quiet()
+    {
+        int last = -1;
+        System.DateTime still = System.DateTime.UtcNow;
+        Engine.Until(() =>
+        {
+            int count;
+            lock (GameServer.lines) count = GameServer.lines.Count;
+            if (count != last) { last = count; still = System.DateTime.UtcNow; }
+            return (System.DateTime.UtcNow - still).TotalSeconds > 0.3;
+        });
+    }
+
     static void PushChips(long chips, long golds)
     {
         JObject response = new JObject { { "user_chips", new JObject { { "chips", chips }, { "golds", golds } } } };
@@ -75,6 +89,26 @@ public class FriendsTests
 
         eve.acceptButton.onClick.Invoke();
         Assert.True(Engine.Until(() => Sent("update:request_status").Any(l => l.Contains("\"friend_user_id\":\"u7\",\"status\":\"accept\""))));
+        BackHome();
+    }
+
+    [Fact]
+    public void TheTabsSwitchEachOtherOffAndTappingReceivedFetchesTheReceivedList()
+    {
+        OpenBuddyList();
+        BuddyListTabsView tabs = Object.FindObjectOfType<BuddyListTabsView>();
+        tabs.RequestTabToggle().isOn = true;
+        Assert.False(tabs.FriendsTabToggle().isOn);
+
+        RequestSubTabSelection requests = Object.FindObjectOfType<RequestSubTabSelection>();
+        requests.sentListTabView.isOn = true;
+        Assert.False(requests.receivedListTabView.isOn);
+        // Every list fetch takes any reply of its name: the earlier ones are let finish first.
+        Quiet();
+        int fetches = Sent("get:receive_request_list").Length;
+        requests.receivedListTabView.isOn = true;
+        Assert.False(requests.sentListTabView.isOn);
+        Assert.True(Engine.Until(() => Sent("get:receive_request_list").Length > fetches));
         BackHome();
     }
 

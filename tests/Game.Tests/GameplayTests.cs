@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using GameServerStandIn;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -154,9 +155,7 @@ public class GameplayTests
         SeatedWithActions();
         ChairsView chairs = UnityEngine.Object.FindObjectOfType<TableView>().chairsView;
 
-        UnityEngine.Object.FindObjectOfType<AdditionalActionView>().chatButtonView.chatButton.onClick.Invoke();
-        Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<ChatPanelView>() != null));
-        ChatItem caption = UnityEngine.Object.FindObjectOfType<ChatPanelView>().GetComponentsInChildren<ChatItem>()[0];
+        ChatItem caption = OpenChat().GetComponentsInChildren<ChatItem>()[0];
         caption.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 
         Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"send:chat\",\"payload\":{\"request\":{\"chair_index\":0,\"message\":\"Nice hand!\"}"))));
@@ -164,6 +163,42 @@ public class GameplayTests
         Assert.True(Engine.Until(() => mine.chatMessageText.text == "Nice hand!"));
         Assert.True(mine.chatMessageBallon.gameObject.activeSelf);
         Assert.Equal("", chairs.chairViewList[1].GetComponent<ChairChatMessageView>().chatMessageText.text);
+        ExitToLobby();
+    }
+
+    static ChatPanelView OpenChat()
+    {
+        UnityEngine.Object.FindObjectOfType<AdditionalActionView>().chatButtonView.chatButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<ChatPanelView>() != null));
+        return UnityEngine.Object.FindObjectOfType<ChatPanelView>();
+    }
+
+    [Fact]
+    public void ATypedChatMessageIsSentFromTheKeyboard()
+    {
+        int start = PlayCashRoom();
+        SeatedWithActions();
+        CustomChatInput input = OpenChat().customChatInput;
+        input.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+        // The player types on the touch keyboard that the button opened.
+        TouchScreenKeyboard keyboard = (TouchScreenKeyboard)typeof(CustomChatInput).GetField("keyboard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(input);
+        keyboard.text = "gg all";
+        keyboard.done = true;
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"send:chat\",\"payload\":{\"request\":{\"chair_index\":0,\"message\":\"gg all\"}"))));
+        ExitToLobby();
+    }
+
+    [Fact]
+    public void DraggingTheRaiseSliderRaisesByThatAmount()
+    {
+        int start = PlayCashRoom();
+        Raise raise = SeatedWithActions().raise;
+        // Halfway between the offered minimum 200 and maximum 1950, rounded up to tens.
+        raise.raiseSliderView.raiseSlider.value = 0.5f;
+        raise.raiseButton.onClick.Invoke();
+
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"action:raise\"") && l.Contains("\"chips\":1080"))));
         ExitToLobby();
     }
 

@@ -1,5 +1,7 @@
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class HomeTests
@@ -31,5 +33,46 @@ public class HomeTests
         Assert.True(Engine.Until(() => Object.FindObjectOfType<RateUsPopPanelView>() != null));
         RateUsPopPanelView panel = Object.FindObjectOfType<RateUsPopPanelView>();
         Assert.True(Engine.Until(() => panel.rateUsWindowTr.localPosition == Vector3.zero));
+    }
+
+    [Fact]
+    public void HomesButtonsOpenTheProfileEditorTheLeaderboardTheSettingsAndTheStore()
+    {
+        Engine.Boot();
+        if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeView>() != null));
+        Controls.Press(Object.FindObjectOfType<UserProfileButtonView>().userProfileButton, SceneConstants.USER_PROFILE_SCENE);
+        GameObject.Find("EditAliasButton").GetComponent<Button>().onClick.Invoke();
+        UpdateUserProfilePanelView editor = Object.FindObjectOfType<UpdateUserProfilePanelView>();
+        Assert.Equal(new[] { 1f, 1f }, new[] { editor.canvasGroup.alpha, editor.updateAliasNameView.canvasGroup.alpha });
+        Controls.BackHome();
+
+        Controls.Press(Object.FindObjectOfType<LeaderBoardButtonView>().leaderBoardButton, SceneConstants.LEADERBOARD_SCENE);
+        Controls.Press(Object.FindObjectOfType<LeaderboardPanelView>().backButton, SceneConstants.HOME_SCENE);
+
+        Controls.Press(GameObject.Find("SettingsButton").GetComponent<Button>(), SceneConstants.USER_SETTING_SCENE);
+        Object.FindObjectOfType<SettingButtonView>().settingsButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => Object.FindObjectOfType<UserSettingAndFeedbackPanelView>() != null));
+        Controls.BackHome();
+
+        Controls.Press(Object.FindObjectOfType<IAPButtonView>().iAPButton, SceneConstants.USER_IAP_SCENE);
+        Controls.BackHome();
+    }
+}
+
+/// <summary>The scenes' own buttons, as a player presses them.</summary>
+static class Controls
+{
+    /// <summary>Presses a button of the loaded scene and waits for that scene.</summary>
+    public static void Press(Button button, string scene)
+    {
+        button.onClick.Invoke();
+        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == scene));
+    }
+
+    /// <summary>The back button (TabsViews') of a scene that has no other way back.</summary>
+    public static void BackHome()
+    {
+        Press(Object.FindObjectOfType<TabsViews>().GetComponent<Button>(), SceneConstants.HOME_SCENE);
     }
 }

@@ -17,8 +17,7 @@ public class LeaderboardTests
         Engine.Boot();
         if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
-        Object.FindObjectOfType<HomeView>().onLeaderboardSceneShow();
-        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.LEADERBOARD_SCENE));
+        Controls.Press(Object.FindObjectOfType<LeaderBoardButtonView>().leaderBoardButton, SceneConstants.LEADERBOARD_SCENE);
         LeaderboardPanelView panel = Object.FindObjectOfType<LeaderboardPanelView>();
         Assert.True(Engine.Until(() => !string.IsNullOrEmpty(panel.rankListView.listPool[0].rank.text)));
         return panel;
@@ -28,13 +27,6 @@ public class LeaderboardTests
     {
         return panel.rankListView.listPool.Where(i => i.gameObject.activeSelf)
             .Select(i => i.rank.text + " " + i.aliasName.text + (i.currentPlayerHighlightImage.enabled ? " *" : "")).ToArray();
-    }
-
-    /// <summary>Turning one list's toggle on turns the other off, as the scene's toggle group does.</summary>
-    static void Show(LeaderboardToggleItem off, LeaderboardToggleItem on)
-    {
-        off.toggleButton.isOn = false;
-        on.toggleButton.isOn = true;
     }
 
     static void BackHome(LeaderboardPanelView panel)
@@ -51,9 +43,11 @@ public class LeaderboardTests
         string[] country = { "1. Bea", "2. Bob", "10. YOU *" };
         Assert.Equal(country, Rows(panel));
 
-        Show(toggles.regionalToggleItem, toggles.worldWideToggleItem);
+        // One tap on World: the toggle group turns Regional off.
+        toggles.worldWideToggleItem.toggleButton.isOn = true;
+        Assert.False(toggles.regionalToggleItem.toggleButton.isOn);
         Assert.Equal(new[] { "1. Ace", "2. Bea", "3. Cid", "100. YOU *", "4. Bob" }, Rows(panel));
-        Show(toggles.worldWideToggleItem, toggles.regionalToggleItem);
+        toggles.regionalToggleItem.toggleButton.isOn = true;
         Assert.Equal(country, Rows(panel));
         BackHome(panel);
     }
@@ -62,7 +56,7 @@ public class LeaderboardTests
     public void ARowOpensThatPlayersProfile()
     {
         LeaderboardPanelView panel = OpenLeaderboard();
-        Show(panel.leaderboardToggleSwitch.regionalToggleItem, panel.leaderboardToggleSwitch.worldWideToggleItem);
+        panel.leaderboardToggleSwitch.worldWideToggleItem.toggleButton.isOn = true;
         panel.rankListView.listPool[0].profilePicItem.onClick.Invoke();
 
         LeaderboardUserProfilePanelView profile = Object.FindObjectOfType<LeaderboardUserProfilePanelView>();

@@ -15,8 +15,7 @@ public class SettingsTests
         Engine.Boot();
         if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeView>() != null));
-        Object.FindObjectOfType<HomeView>().onSettingSceneShow();
-        Assert.True(Engine.Until(() => Object.FindObjectOfType<SettingButtonView>() != null));
+        Controls.Press(GameObject.Find("SettingsButton").GetComponent<UnityEngine.UI.Button>(), SceneConstants.USER_SETTING_SCENE);
         Object.FindObjectOfType<SettingButtonView>().settingsButton.onClick.Invoke();
         Assert.True(Engine.Until(() => Object.FindObjectOfType<UserSettingAndFeedbackPanelView>() != null));
         return Object.FindObjectOfType<UserSettingAndFeedbackPanelView>();
@@ -36,12 +35,6 @@ public class SettingsTests
         try { action(); }
         finally { Console.SetOut(console); }
         return written.ToString();
-    }
-
-    static void BackHome()
-    {
-        Object.FindObjectOfType<TabsViews>().onHomeSceneShow();
-        Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeView>() != null));
     }
 
     [Fact]
@@ -64,7 +57,7 @@ public class SettingsTests
         MainUpdates.instance.Init();
         PhoenixSocketConnectionHandler.instance.ConnectToServer(null);
         Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.iapsModel != null && MainUpdates.instance.mainModel.userProfile.alias != null));
-        BackHome();
+        Controls.BackHome();
         panel = OpenSettings();
         music = Object.FindObjectOfType<MusicPlayer>().GetComponent<AudioSource>();
         Assert.False(music.isPlaying);
@@ -76,7 +69,7 @@ public class SettingsTests
         Assert.True(music.isPlaying);
         Assert.Equal(1f, SFXController.instance.audioSource.volume);
         Assert.Contains("[Vibrate]", ConsoleDuring(EffectsUpdates.BroadcastButtonClickSound));
-        BackHome();
+        Controls.BackHome();
     }
 
     [Fact]
@@ -85,8 +78,8 @@ public class SettingsTests
         UserSettingAndFeedbackPanelView panel = OpenSettings();
         panel.GetComponent<SettingsCanvasView>().feedbackButton.onClick.Invoke();
         FeedbackCanvasView feedback = panel.GetComponent<FeedbackCanvasView>();
-        feedback.emojiToggles[0].isOn = false;
         feedback.emojiToggles[1].isOn = true;
+        Assert.False(feedback.emojiToggles[0].isOn);
         feedback.inputFeedbackValue.text = "Nice tables";
 
         feedback.sendFeedbackButton.onClick.Invoke();
@@ -94,6 +87,22 @@ public class SettingsTests
         string sent = "\"event\":\"user:feedback\",\"payload\":{\"request\":{\"rating\":4,\"message\":\"Good\",\"comment\":\"Nice tables\"}";
         Assert.True(Engine.Until(() => { lock (GameServer.lines) return GameServer.lines.Any(l => l.Contains(sent)); }));
         Assert.True(feedback.rateUsPopWindowObject.activeSelf);
-        BackHome();
+        Controls.BackHome();
+    }
+
+    [Fact]
+    public void TheAutoSitEmailAndInAppTogglesSaveTheChoice()
+    {
+        UserSettingAndFeedbackPanelView panel = OpenSettings();
+        UnityEngine.UI.Toggle[] toggles = new[] { "autoSitToggle", "emailToggle", "inAppToggle" }
+            .Select(n => panel.transform.Find(n).GetComponent<UnityEngine.UI.Toggle>()).ToArray();
+        Func<bool[]> saved = () => new[] { AutoSitSettings.IsAutoSit(), EmailSettings.IsEmailPromotionsRequired(), InAppSettings.IsInAppNotificationRequired() };
+        bool[] before = saved();
+        Assert.Equal(before, toggles.Select(t => t.isOn));
+
+        foreach (UnityEngine.UI.Toggle t in toggles) t.isOn = !t.isOn;
+        Assert.Equal(before.Select(b => !b), saved());
+        foreach (UnityEngine.UI.Toggle t in toggles) t.isOn = !t.isOn;
+        Controls.BackHome();
     }
 }

@@ -82,9 +82,24 @@ public class SocialTests
         Assert.True(Engine.Until(() => ServerLinesWith("\"topic\":\"v1_3_11:sub_room:channel:s1\",\"event\":\"phx_join\"") > joins));
 
         int leaves = ServerLinesWith("\"topic\":\"v1_3_11:sub_room:channel:s1\",\"event\":\"phx_leave\"");
-        UnityEngine.Object.FindObjectOfType<ExitButtonView>().onExitToLobbyClicked();
+        UnityEngine.Object.FindObjectOfType<ExitButtonView>().exitToLobbyButton.onClick.Invoke();
         Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<HomeView>() != null
             && ServerLinesWith("\"topic\":\"v1_3_11:sub_room:channel:s1\",\"event\":\"phx_leave\"") > leaves));
         ServerLog.WaitForLobbyData();
+    }
+
+    [Fact]
+    public void TheLobbysInviteButtonSharesTheInviteLinkOnFacebook()
+    {
+        Engine.Boot();
+        if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<InviteFriendsButtonView>() != null));
+        List<string> hits = GameObject.FindGameObjectWithTag("GA").GetComponent<GoogleAnalyticsV4>().sentHits;
+        int clicks = hits.Count(h => h.StartsWith("event Lobby/Clicked_App_Invite_Facebook/")), shares = hits.Count(h => h.StartsWith("event Facebook/Cancelled_App Invite/"));
+
+        UnityEngine.Object.FindObjectOfType<InviteFriendsButtonView>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        // The Facebook stand-in answers the share of the new link as cancelled.
+        Assert.True(Engine.Until(() => hits.Count(h => h.StartsWith("event Facebook/Cancelled_App Invite/")) > shares));
+        Assert.Equal(clicks + 1, hits.Count(h => h.StartsWith("event Lobby/Clicked_App_Invite_Facebook/")));
     }
 }

@@ -23,20 +23,15 @@ public class UserProfileTests
         if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE && Profile.alias != null));
         ServerLog.WaitForLobbyData();
-        Object.FindObjectOfType<HomeView>().onUserProfileSceneShow();
-        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.USER_PROFILE_SCENE));
+        Controls.Press(Object.FindObjectOfType<UserProfileButtonView>().userProfileButton, SceneConstants.USER_PROFILE_SCENE);
         return Object.FindObjectOfType<UpdateUserProfilePanelView>();
     }
 
-    static void GoHome()
-    {
-        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
-        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
-    }
+    static void Press(string button) { GameObject.Find(button).GetComponent<UnityEngine.UI.Button>().onClick.Invoke(); }
 
     static void EnterAlias(UpdateUserProfilePanelView panel, string alias)
     {
-        panel.onEnableUpdateUserAliasNameView();
+        Press("EditAliasButton");
         panel.updateAliasNameView.aliasNameInputfield.text = alias;
     }
 
@@ -50,7 +45,7 @@ public class UserProfileTests
         panel.updateAliasNameView.aliasNameInputfield.DeactivateInputField();
 
         Assert.True(Engine.Until(() => Sent("\"alias\":\"Maverick\"") && Profile.alias == "Maverick"));
-        GoHome();
+        Controls.BackHome();
         Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeView>().lobbyUserProfile.aliasNameText.text == "Maverick"));
 
         JObject user = new JObject { { "user", new JObject { { "alias", old } } } };
@@ -70,14 +65,14 @@ public class UserProfileTests
 
         Assert.True(Engine.Until(() => Sends("\"alias\":\"" + old + "\"") > sends));
         Assert.False(Sent("\"alias\":\"Z\""));
-        GoHome();
+        Controls.BackHome();
     }
 
     [Fact]
     public void PickingAnAvatarSendsItsURL()
     {
         UpdateUserProfilePanelView panel = OpenUserProfile();
-        panel.onEnableUpdateAvatarView();
+        Press("EditAvatarButton");
         AvatarItemView item = panel.updateUserAvatarView.avatarItemPool[1];
         AvatarModel avatar = null;
         // The catalogue may come again (after a reconnect): the row then shows the new one's picture.
@@ -86,7 +81,7 @@ public class UserProfileTests
         item.itemToggle.isOn = true;
         Assert.True(Engine.Until(() => Sent("\"profile_pic_url\":\"" + avatar.avatarURL + "\"")));
         Assert.True(Engine.Until(() => Profile.profilePictureURL == avatar.avatarURL));
-        GoHome();
+        Controls.BackHome();
     }
 }
 
@@ -99,15 +94,13 @@ public class UserProfilePagesTests
         if (SceneManager.GetActiveScene().name != SceneConstants.HOME_SCENE) SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
         ServerLog.WaitForLobbyData();
-        Object.FindObjectOfType<HomeView>().onUserProfileSceneShow();
-        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.USER_PROFILE_SCENE));
+        Controls.Press(Object.FindObjectOfType<UserProfileButtonView>().userProfileButton, SceneConstants.USER_PROFILE_SCENE);
 
         UserCashGameStatsView stats = Object.FindObjectOfType<UserCashGameStatsView>();
         UserAchievementInfoView achievements = Object.FindObjectOfType<UserAchievementInfoView>();
         Assert.True(Engine.Until(() => stats.handsWonText.text == "0" && achievements.userAchievementItemPool[1].achievementItemName.text != ""));
         Assert.Equal("First Win", achievements.userAchievementItemPool[0].achievementItemName.text);
 
-        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
-        Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));
+        Controls.BackHome();
     }
 }
