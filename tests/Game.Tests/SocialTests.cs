@@ -85,7 +85,7 @@ public class SocialTests
         Assert.True(Engine.Until(() => actions.fold.gameObject.activeSelf && !actions.check.gameObject.activeSelf));
 
         int leaves = ServerLinesWith("\"topic\":\"v1_3_11:sub_room:channel:s7\",\"event\":\"phx_leave\"");
-        UnityEngine.Object.FindObjectOfType<ExitButtonView>().onExitToLobbyClicked();
+        UnityEngine.Object.FindObjectOfType<ExitButtonView>().exitToLobbyButton.onClick.Invoke();
         Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<HomeView>() != null
             && ServerLinesWith("\"topic\":\"v1_3_11:sub_room:channel:s7\",\"event\":\"phx_leave\"") > leaves));
         ServerLog.WaitForLobbyData();
@@ -124,13 +124,12 @@ public class SocialTests
         BonusGamesTests.AtHome();
         InviteFriendsButtonView invite = Object.FindObjectOfType<InviteFriendsButtonView>();
         int invites = ServerLinesWith("\"event\":\"app:invite\""), replies = ServerLinesWith("\"event\":\"app_invite:reply\"");
-        // onInviteFriendsClicked is what the Home scene's invite button calls (a listener the scene holds).
-        invite.onInviteFriendsClicked();
+        invite.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         Engine.Frames(10);
         Assert.Equal(invites, ServerLinesWith("\"event\":\"app:invite\""));
 
         FB.sharePostIdForTests = "post-1";
-        invite.onInviteFriendsClicked();
+        invite.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         List<string> shown = StoreTests.SnackbarsDuring(() => ServerLinesWith("\"event\":\"app_invite:reply\"") > replies);
         FB.sharePostIdForTests = null;
 
