@@ -153,4 +153,35 @@ public class BonusGamesTests
         Assert.True(Engine.Until(() => wheel.userProfileView.virtualGoldsText.text == "9"));
         BackHome(wheel.exitToLobbyButton);
     }
+
+    /// <summary>Presses "+" until the buy popup shows (at most the given presses).</summary>
+    static bool PlusUntilThePacksShow(Button plus, int presses)
+    {
+        for (int i = 0; i < presses && Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>() == null; i++)
+        {
+            plus.onClick.Invoke();
+            Engine.Until(() => Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>() != null, 0.2f);
+        }
+        return Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>() != null;
+    }
+
+    [Fact]
+    public void TheSlotsDoubleSwitchDoublesTheBetAndPlusPastTheBalanceOffersPacksThereAndAtTheWheel()
+    {
+        SlotMachineBetView bet = OpenSlotMachine().betView;
+        bet.toggleBetSlider.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        Engine.Frames(10);
+        Assert.Equal(2f, bet.toggleBetSlider.value);
+        bet.increaseBetValueButton.onClick.Invoke();
+        Assert.Equal(2000, bet.appliedBetValue);
+        Assert.True(PlusUntilThePacksShow(bet.increaseBetValueButton, 10));
+        Assert.Equal(50000, bet.appliedBetValue);
+        BackHome(Object.FindObjectOfType<SlotMachinePanelView>().exitToLobbyButton);
+
+        Open(() => Object.FindObjectOfType<HomeFortuneWheelButtonView>().fortuneWheelButton.onClick.Invoke(), "FortuneWheel");
+        FortuneWheelPanelView wheel = Object.FindObjectOfType<FortuneWheelPanelView>();
+        Assert.True(PlusUntilThePacksShow(wheel.fortuneWheelManager.betView.increaseBetValueButton, 15));
+        Assert.Equal(10, wheel.fortuneWheelManager.betView.appliedBetValue);
+        BackHome(wheel.exitToLobbyButton);
+    }
 }

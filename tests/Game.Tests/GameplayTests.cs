@@ -81,6 +81,10 @@ public class GameplayTests
         Assert.Equal(new[] { "AS", "KD" }, holeCards.handCardsController.Select(c => c.cardImage.sprite.name));
         Assert.Equal(new[] { true, true, true, false, false, true },
             new MonoBehaviour[] { actions.call, actions.raise, actions.fold, actions.bet, actions.check, actions.allIn }.Select(b => b.gameObject.activeSelf));
+        // The raise's markers each stand for their share of the range (min 200, max 1950) and move the slider there.
+        Assert.Equal(new[] { "$637", "$1K", "$1.5K" }, actions.raise.allInSliderValues.Select(m => m.chipsValueText.text));
+        actions.raise.allInSliderValues[1].allInSliderValueButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => actions.raise.raiseSliderView.raiseSlider.value == 0.5f));
 
         string offered = ServerLinesSince(start).Last(l => l.Contains("gameplay:current_player"));
         string requestId = (string)JObject.Parse(offered.Substring(offered.IndexOf('{')))["payload"]["response"]["current_chair"]["action_request_id"];
@@ -184,6 +188,54 @@ public class GameplayTests
 
         Assert.True(Engine.Until(() => chairs.chairViewList.Take(2).All(c => c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite != null)));
         Assert.All(chairs.chairViewList.Skip(2), c => Assert.Null(c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite));
+        ExitToLobby();
+    }
+
+    [Fact]
+    public void TheEffectsSwitchAtTheTableSilencesTheTable()
+    {
+        PlayCashRoom();
+        SeatedWithActions();
+        AudioSource table = UnityEngine.Object.FindObjectOfType<GameplaySFXController>().GetComponent<AudioSource>();
+        UnityEngine.Object.FindObjectOfType<AdditionalActionView>().optionMenuButtonView.optionMenuButton.onClick.Invoke();
+        UpdateSFXSettings effects = null;
+        Assert.True(Engine.Until(() => (effects = UnityEngine.Object.FindObjectOfType<UpdateSFXSettings>()) != null));
+        UnityEngine.EventSystems.EventTrigger effectsSwitch = effects.toggleSlider.GetComponent<UnityEngine.EventSystems.EventTrigger>();
+
+        effectsSwitch.OnPointerClick(null);
+        Assert.True(Engine.Until(() => table.volume == 0f));
+        effectsSwitch.OnPointerClick(null);
+        Assert.True(Engine.Until(() => table.volume == 1f));
+        ExitToLobby();
+    }
+
+    /// <summary>The server's bonus reply at sign-in, or a copy without the referral bonus (a player with no referral offer).</summary>
+    static JObject Bonus(bool withReferral)
+    {
+        JArray joined = (JArray)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["phx_join:" + Topic.userUpdatesChannel];
+        JObject bonus = (JObject)joined.First(f => (string)f["event"] == "bonus:reply")["payload"];
+        if (!withReferral) ((JObject)bonus["response"]).Remove("referral_bonus");
+        return bonus;
+    }
+
+    [Fact]
+    public void TheTableInviteSharesALinkToThisTable()
+    {
+        int start = PlayCashRoom();
+        SeatedWithActions();
+        // With a referral bonus on offer the share asks for the invite popup (PopUpType.SHAREANDINVITE), which no view shows.
+        Engine.Server.Push(Topic.userUpdatesChannel, "bonus:reply", Bonus(false));
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.userBonusModel.referralBonusModel == null));
+
+        UnityEngine.Object.FindObjectOfType<AdditionalActionView>().inviteFriendButtonView.inviteFriendButton.onClick.Invoke();
+        GameplayFriendsListView friends = null;
+        Assert.True(Engine.Until(() => (friends = UnityEngine.Object.FindObjectOfType<GameplayFriendsListView>()) != null));
+        Assert.True(friends.shareAndInviteButton.gameObject.activeSelf);
+        friends.shareAndInviteButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"user:shared_link\"") && l.Contains("\"game_id\":\"" + Table.Substring(Table.LastIndexOf(':') + 1) + "\""))));
+
+        Engine.Server.Push(Topic.userUpdatesChannel, "bonus:reply", Bonus(true));
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.userBonusModel.referralBonusModel != null));
         ExitToLobby();
     }
 }

@@ -92,6 +92,7 @@ public class RewardsTests
     {
         BonusGamesTests.AtHome();
         FreeChipsControllerView panel = FreeChipsController.instance.freeChipsServerVerifier.freeChipsControllerView;
+        Assert.False(panel.gameObject.activeSelf);
         int mark = BonusGamesTests.Mark();
         PopUpUpdates.BroadcastInAppMessageOfferView(new InAppOfferModel { productID = "NOSUCHCODE", inGameOfferType = InAppOfferType.free_chip_xsell });
         // The client leaves the bonus channel once it has handled the reply.

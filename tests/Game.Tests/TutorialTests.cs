@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -74,8 +75,14 @@ public class TutorialTests
         Assert.True(HomeSettled());
     }
 
+    /// <summary>What of the tour is on screen: the girl, the hand, the skip button and the speech bubble.</summary>
+    static bool[] OnScreen(TutorialHandlers items)
+    {
+        return new[] { items.girlRectTr.gameObject, items.handRectTr.gameObject, items.skipButton.gameObject, items.speechBubble.speechBubble }.Select(o => o.activeInHierarchy).ToArray();
+    }
+
     [Fact]
-    public void TheHomeTourResumesAtTheSavedPageMovesOnAfterEachSpeechAndSkipHidesIt()
+    public void TheHomeTourResumesAtTheSavedPageMovesOnAfterEachSpeechSkipHidesItForGoodAndTheLastPageShowsNothing()
     {
         Engine.Boot();
         PlayerPrefs.SetInt("Tutorial Page Type", (int)TutorialPageEventType.INVITE_FRIEND);
@@ -95,6 +102,18 @@ public class TutorialTests
         Assert.Null(GameObject.Find("MESSAGE_CENTRE"));
         Assert.False(items.speechBubble.speechBubble.activeSelf);
         Assert.Null(Object.FindObjectOfType<TutorialPages>());
+        // The page's speech had ended, so the next page was due: it comes on under the hidden tour.
+        Engine.Frames(70);
+        Assert.Equal(new bool[4], OnScreen(items));
+
+        PlayerPrefs.SetInt("Tutorial Page Type", (int)TutorialPageEventType.QUICKPLAY_CASH);
+        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Engine.Frames(2);
+        items = Object.FindObjectOfType<TutorialHandlers>();
+        Assert.Equal(new[] { true, true, true, true }, OnScreen(items));
+        Engine.Frames(70);
+        Assert.Equal(TutorialPageEventType.TUTORIAL_DONE, Object.FindObjectOfType<HomeTutorialModeHandler>().previousPageType);
+        Assert.Equal(new bool[4], OnScreen(items));
         Assert.True(HomeSettled());
     }
 }

@@ -106,6 +106,12 @@ public class UserProfilePagesTests
         UserAchievementInfoView achievements = Object.FindObjectOfType<UserAchievementInfoView>();
         Assert.True(Engine.Until(() => stats.handsWonText.text == "0" && achievements.userAchievementItemPool[1].achievementItemName.text != ""));
         Assert.Equal("First Win", achievements.userAchievementItemPool[0].achievementItemName.text);
+        // A locked achievement's detail offers no claim.
+        achievements.userAchievementItemPool[0].achievementItemButton.onClick.Invoke();
+        UserAchievementDetailView detail = achievements.userAchievementDetailView;
+        Assert.Equal("LOCKED", detail.achievementStatusText.text);
+        Assert.False(detail.achievementClaimButton.gameObject.activeInHierarchy);
+        Assert.False(detail.achievementClaimedTickImage.activeInHierarchy);
 
         SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => SceneManager.GetActiveScene().name == SceneConstants.HOME_SCENE));

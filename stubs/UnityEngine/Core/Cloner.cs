@@ -38,7 +38,8 @@ namespace UnityEngine
             return (Object)map[original];
         }
 
-        static void FillTree(GameObject go)
+        /// <summary>Fills the references of a tree that is not woken (a prefab, or an object built inactive), as a saved file holds them.</summary>
+        internal static void FillTree(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
             {

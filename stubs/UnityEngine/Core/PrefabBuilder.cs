@@ -1,9 +1,12 @@
 // Stand-in for Unity's prefab and scene files: builds objects from the plain JSON form the project ships
 // ({"components":[...], "tag":"...", "counts":{"Type.field":n}, "prefabs":{"Type.field":"Component"},
 // "children":{"Type.field":["Component",...]}, "items":{"Type.field":[{spec} or "child name",...]}, "fields":{"Type.field":value},
-// "listeners":{"Type.field":[{"call":"Component.method","arg":value,"event":"onEndEdit"}]}, "groups":{"Type.field":"Component"}}).
+// "listeners":{"Type.field":[{"call":"Component.method","arg":value,"event":"onEndEdit"}]}, "groups":{"Type.field":"Component"},
+// "parents":{"Type.field":"otherField"}, "active":false, "parent":"scene object"}).
 // A component held in a field's value is given as the name of a scene object made before it, as a saved scene refers to it;
-// a field given null is left empty (the engine fills no reference there).
+// a field given null is left empty (the engine fills no reference there). "active":false builds the object (a scene object or an
+// item) inactive; "parent" puts a scene object under another scene object of that name; "parents" puts the object a field holds
+// under the object that another field of the same component holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -114,19 +117,28 @@ namespace UnityEngine
             if (listeners != null) foreach (JProperty p in listeners.Properties()) References.listeners[p.Name] = (JArray)p.Value;
             JObject groups = spec["groups"] as JObject;
             if (groups != null) foreach (JProperty p in groups.Properties()) References.groups[p.Name] = (string)p.Value;
+            JObject parents = spec["parents"] as JObject;
+            if (parents != null) foreach (JProperty p in parents.Properties()) References.parents[p.Name] = (string)p.Value;
         }
 
         /// <summary>A scene: every object is made first, then each wakes in order, so that references find each other.</summary>
         public static List<GameObject> BuildScene(JArray specs)
         {
             List<GameObject> built = new List<GameObject>();
+            List<JObject> used = new List<JObject>();
             foreach (JToken s in specs)
             {
                 JObject spec = s.Type == JTokenType.String ? new JObject(new JProperty("components", new JArray((string)s))) : (JObject)s;
                 string name = (string)((JArray)spec["components"]).First;
                 built.Add(Build(spec, name, false));
+                used.Add(spec);
             }
-            foreach (GameObject go in built) go.SetActive(true);
+            for (int i = 0; i < built.Count; i++)
+            {
+                if (used[i]["parent"] != null) built[i].transform.SetParent(built.First(g => g.name == (string)used[i]["parent"]).transform, false);
+            }
+            for (int i = 0; i < built.Count; i++) built[i].SetActive((bool?)used[i]["active"] ?? true);
+            foreach (GameObject go in built) if (!go.activeSelf) Cloner.FillTree(go);
             return built;
         }
     }

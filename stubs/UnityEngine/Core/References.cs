@@ -22,8 +22,8 @@ namespace UnityEngine
         /// <summary>"Type.field" to the components that a GameObject field's child object (a part of the view, not a prefab) carries.</summary>
         public static readonly Dictionary<string, string[]> children = new Dictionary<string, string[]>();
 
-        /// <summary>"Type.field" to the items of an array or list: each a spec of a new child object ({"name","components","fields"}), or
-        /// the name of a child the object already has (another field's item).</summary>
+        /// <summary>"Type.field" to the items of an array or list (or the one item of a single reference): each a spec of a new child
+        /// object ({"name","components","fields","active"}), or the name of a child the object already has (another field's item).</summary>
         public static readonly Dictionary<string, JArray> items = new Dictionary<string, JArray>();
 
         /// <summary>"Type.field" to the persistent calls of the control it holds (of each, for an array or list), as a saved scene wires
@@ -33,6 +33,9 @@ namespace UnityEngine
 
         /// <summary>"Type.field" to the component whose object holds the ToggleGroup that the toggle (or each toggle) joins.</summary>
         public static readonly Dictionary<string, string> groups = new Dictionary<string, string>();
+
+        /// <summary>"Type.field" to another field of the same component: the object the first holds is under the object the second holds.</summary>
+        public static readonly Dictionary<string, string> parents = new Dictionary<string, string>();
 
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
 
@@ -67,6 +70,12 @@ namespace UnityEngine
                 {
                     Debug.LogWarning("Could not fill " + c.GetType().Name + "." + f.Name + ": " + e.Message);
                 }
+            }
+            foreach (FieldInfo f in SerializedFields(c.GetType()))
+            {
+                string under;
+                if (!parents.TryGetValue(f.DeclaringType.Name + "." + f.Name, out under)) continue;
+                Cloner.TransformOf((Object)f.GetValue(c)).SetParent(Cloner.TransformOf((Object)f.DeclaringType.GetField(under).GetValue(c)), false);
             }
         }
 
@@ -127,6 +136,7 @@ namespace UnityEngine
                 for (int i = 0; i < count; i++) list.Add(specs != null ? Item(owner, e, specs[i], f.Name + i) : NewElement(owner, e, f.Name + i, carried));
                 return list;
             }
+            if (specs != null && typeof(Object).IsAssignableFrom(t)) return Item(owner, t, specs[0], f.Name);
             if (t.FullName == "UnityEngine.Events.UnityEventBase" || IsUnityEvent(t)) return t.IsAbstract ? null : Activator.CreateInstance(t);
             if (t == typeof(AnimationCurve)) return new AnimationCurve();
             if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Object)) return null;
@@ -192,7 +202,8 @@ namespace UnityEngine
             {
                 go = PrefabBuilder.Build((JObject)spec, name, owner.gameObject.isAsset);
                 go.transform.SetParent(owner.transform, false);
-                go.SetActive(true);
+                go.SetActive((bool?)spec["active"] ?? true);
+                if (!go.activeSelf) Cloner.FillTree(go);
             }
             if (t == typeof(GameObject)) return go;
             return go.GetComponent(t);
