@@ -106,8 +106,8 @@ public class UserProfilePagesTests
         UserAchievementInfoView achievements = Object.FindObjectOfType<UserAchievementInfoView>();
         Assert.True(Engine.Until(() => stats.handsWonText.text == "0" && achievements.userAchievementItemPool[1].achievementItemName.text != ""));
         Assert.Equal("First Win", achievements.userAchievementItemPool[0].achievementItemName.text);
-        // A locked achievement's detail offers no claim.
-        achievements.userAchievementItemPool[0].achievementItemButton.onClick.Invoke();
+        // A locked achievement's detail offers no claim (another test unlocks a1).
+        achievements.userAchievementItemPool.First(i => i.achievementItemName.text == "High Roller").achievementItemButton.onClick.Invoke();
         UserAchievementDetailView detail = achievements.userAchievementDetailView;
         Assert.Equal("LOCKED", detail.achievementStatusText.text);
         Assert.False(detail.achievementClaimButton.gameObject.activeInHierarchy);
