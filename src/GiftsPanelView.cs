@@ -21,6 +21,8 @@ public class GiftsPanelView : MonoBehaviour
 
 	public Button sendButton;
 
+	public Button sendToAllButton;
+
 	public Button closeButton;
 
 	public Button panelButton;
@@ -198,9 +200,12 @@ public class GiftsPanelView : MonoBehaviour
 		{
 			onSendClicked(subRoomId, chairIndex, roomType);
 		});
+
+		sendToAllButton.onClick.RemoveAllListeners();
+		sendToAllButton.onClick.AddListener(() => onSendClicked(subRoomId, null, roomType));
 	}
 
-	private void onSendClicked(string subRoomId, int chairIndex, SelectedRoomType roomType)
+	private void onSendClicked(string subRoomId, int? chairIndex, SelectedRoomType roomType)
 	{
 		EffectsUpdates.BroadcastButtonClickSound();
 		

@@ -192,20 +192,20 @@ public class GameplayTests
     }
 
     [Fact]
-    public void AGiftToAllReachesEverySeatedChair()
+    public void AGiftSentToAllShowsOnEverySeatedChair()
     {
-        PlayCashRoom();
+        int start = PlayCashRoom();
         SeatedWithActions();
         ChairsView chairs = UnityEngine.Object.FindObjectOfType<TableView>().chairsView;
 
-        // The bot in chair 1 sends a gift to all: the server tells each seated chair.
-        string picture = Engine.SocketURL.Replace("ws://", "http://").Replace("/socket", "/gifts/g2.png");
-        foreach (int chair in new[] { 0, 1 })
-        {
-            JObject gift = new JObject { { "gift_id", "g2" }, { "img_url", picture }, { "to_chair_index", chair }, { "from_chair_index", 1 } };
-            Engine.Server.Push(Table, "gameplay:gift_player", new JObject { { "success", true }, { "response", gift } });
-        }
+        // A seated chair's gift button opens the gifts; the one picked goes to the whole table.
+        chairs.chairViewList[1].chairDetailsViewObject.GetComponent<ChairDetailsView>().chairPlayerView.chairGiftsView.giftsButton.onClick.Invoke();
+        GiftsPanelView gifts = null;
+        Assert.True(Engine.Until(() => (gifts = UnityEngine.Object.FindObjectOfType<GiftsPanelView>()) != null && gifts.giftItemPool[1].giftIcon.sprite != null));
+        gifts.giftItemPool[1].itemToggle.isOn = true;
+        gifts.sendToAllButton.onClick.Invoke();
 
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"action:send_gift\"") && l.Contains("\"chair_index\":null"))));
         Assert.True(Engine.Until(() => chairs.chairViewList.Take(2).All(c => c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite != null)));
         Assert.All(chairs.chairViewList.Skip(2), c => Assert.Null(c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite));
         ExitToLobby();
