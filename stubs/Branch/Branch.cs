@@ -81,13 +81,6 @@ public class Branch
         if (callback != null) EngineLoop.Post(() => callback(opened, new BranchLinkProperties(), null));
     }
 
-    public static void initSession(BranchCallbackWithParams callback)
-    {
-        Debug.Log("[Branch stand-in] initSession (no deep link)");
-        Dictionary<string, object> parameters = new Dictionary<string, object> { { "+clicked_branch_link", false } };
-        if (callback != null) EngineLoop.Post(() => callback(parameters, null));
-    }
-
     /// <summary>Test hook: bucket -> the referral credits the player holds there; empty: no credits.</summary>
     public static readonly Dictionary<string, int> creditsForTests = new Dictionary<string, int>();
 

@@ -28,11 +28,6 @@ namespace DeltaDNA
 
         public AndroidNotifications AndroidNotifications { get { return androidNotifications; } }
 
-        public void StartSDK(string envKey, string collectURL, string engageURL)
-        {
-            StartSDK(envKey, collectURL, engageURL, null);
-        }
-
         public void StartSDK(string envKey, string collectURL, string engageURL, string userID)
         {
             HasStarted = true;
@@ -97,12 +92,6 @@ namespace DeltaDNA
 
         public event Action<string> OnDidRegisterForPushNotifications;
         public event Action<string> OnDidFailToRegisterForPushNotifications;
-
-        /// <summary>Test hook: the next registration (that one only) succeeds with this token.</summary>
-        public void AnswerNextRegistration(string token)
-        {
-            nextToken = token;
-        }
 
         public void RegisterForPushNotifications()
         {

@@ -19,9 +19,6 @@ namespace DeltaDNA
 
         public string Flavour { get; private set; }
 
-        /// <summary>The parameters sent with the request.</summary>
-        public Dictionary<string, object> Parameters { get { return parameters; } }
-
         /// <summary>The answer, once RequestEngagement has completed; null before.</summary>
         public Dictionary<string, object> JSON { get; internal set; }
 
@@ -30,12 +27,6 @@ namespace DeltaDNA
         public int StatusCode { get; internal set; }
 
         public string Error { get; internal set; }
-
-        public T AddParam(string key, object value)
-        {
-            parameters[key] = value;
-            return (T)this;
-        }
     }
 
     public class Engagement : Engagement<Engagement>
@@ -87,11 +78,6 @@ namespace DeltaDNA
         /// <summary>Test hook: the image message on screen, which a test taps through Act or Dismiss; null when none is.</summary>
         public static ImageMessage Showing { get; private set; }
 
-        public bool IsReady()
-        {
-            return resourcesLoaded;
-        }
-
         /// <summary>Nothing to download here: the resources are reported loaded on the next frame.</summary>
         public void FetchResources()
         {
@@ -109,15 +95,6 @@ namespace DeltaDNA
             IsShowing = true;
             Showing = this;
             Debug.Log("[DeltaDNA stand-in] image message shown for " + engagement.DecisionPoint);
-        }
-
-        /// <summary>What the player's tap on the background does.</summary>
-        public void Dismiss()
-        {
-            if (!IsShowing) return;
-            IsShowing = false;
-            Showing = null;
-            if (OnDismiss != null) OnDismiss(new EventArgs("background", "dismiss", null));
         }
 
         /// <summary>What the player's tap on a button with an action does.</summary>

@@ -24,8 +24,6 @@ namespace TMPro
 
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
 
-        public bool isFocused { get { return m_isFocused; } }
-
         /// <summary>The text shown; a blank child text is made on first use when none was set.</summary>
         public TMP_Text textComponent
         {

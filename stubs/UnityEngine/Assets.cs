@@ -38,16 +38,7 @@ namespace UnityEngine
             pixels[y * m_Width + x] = color;
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            if (m_Width == 0 || m_Height == 0) return Color.clear;
-            x = Mathf.Clamp(x, 0, m_Width - 1);
-            y = Mathf.Clamp(y, 0, m_Height - 1);
-            return pixels[y * m_Width + x];
-        }
-
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         /// <summary>Nothing is drawn here, so there are no screen pixels to read: the texture keeps its own.</summary>
         public void ReadPixels(Rect source, int destX, int destY) { }
@@ -75,8 +66,8 @@ namespace UnityEngine
                 raw.WriteByte(0);
                 for (int x = 0; x < m_Width; x++)
                 {
-                    Color32 c = pixels[y * m_Width + x];
-                    raw.WriteByte(c.r); raw.WriteByte(c.g); raw.WriteByte(c.b); raw.WriteByte(c.a);
+                    Color c = pixels[y * m_Width + x];
+                    foreach (float v in new[] { c.r, c.g, c.b, c.a }) raw.WriteByte((byte)Math.Round(Mathf.Clamp01(v) * 255f));
                 }
             }
             MemoryStream z = new MemoryStream();
@@ -151,9 +142,6 @@ namespace UnityEngine
         }
 
         public Texture2D texture { get { return m_Texture; } }
-        public Rect rect { get { return m_Rect; } }
-        /// <summary>In pixels, as in Unity.</summary>
-        public Vector2 pivot { get { return m_Pivot; } }
     }
 
     public class Font : Object

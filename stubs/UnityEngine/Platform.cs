@@ -1,4 +1,4 @@
-// Stand-in for Unity's device and platform surface: Screen, SleepTimeout, SystemInfo, Input, Handheld, TouchScreenKeyboard, RectTransformUtility, WWW/WWWForm and the platform enums.
+// Stand-in for Unity's device and platform surface: Screen, SleepTimeout, SystemInfo, Handheld, TouchScreenKeyboard, RectTransformUtility, WWW/WWWForm and the platform enums.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,19 +10,14 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        IPhonePlayer = 8, Android = 11
     }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
-        Hungarian = Hugarian
+        English
     }
 
     public sealed class SleepTimeout
@@ -39,54 +34,13 @@ namespace UnityEngine
 
         public static int width { get { return s_Width; } }
         public static int height { get { return s_Height; } }
-        public static float dpi { get { return 96f; } }
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-
-        public static void SetResolution(int width, int height, bool fullscreen) { s_Width = width; s_Height = height; }
     }
 
     public sealed class SystemInfo
     {
         public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static string deviceUniqueIdentifier { get { return MachineId; } }
-
-        static readonly string MachineId = StableId(Environment.MachineName + "/" + Environment.UserName);
-
-        static string StableId(string s)
-        {
-            byte[] hash = System.Security.Cryptography.SHA1.HashData(Encoding.UTF8.GetBytes(s));
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in hash) sb.Append(b.ToString("x2"));
-            return sb.ToString();
-        }
-    }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId;
-        public Vector2 position;
-        public Vector2 deltaPosition;
-        public TouchPhase phase;
-    }
-
-    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324 }
-
-    /// <summary>No pointer, touches or keys: nobody is at the keyboard.</summary>
-    public sealed class Input
-    {
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
     }
 
     public sealed class Handheld
@@ -96,7 +50,7 @@ namespace UnityEngine
 
     public enum TouchScreenKeyboardType
     {
-        Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress, Social, Search
+        Default, Search
     }
 
     /// <summary>No keyboard shows; the object holds what a user (a test) puts in text, done and wasCanceled.</summary>
@@ -107,8 +61,6 @@ namespace UnityEngine
         public bool wasCanceled;
         public bool active = true;
         public TouchScreenKeyboardType type;
-
-        public static bool isSupported { get { return false; } }
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default,
             bool autocorrection = true, bool multiline = false, bool secure = false)
@@ -135,13 +87,6 @@ namespace UnityEngine
             worldPoint = new Vector3(screenPoint.x, screenPoint.y, rect == null ? 0f : rect.position.z);
             return true;
         }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            Vector2 local;
-            ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local);
-            return rect != null && rect.rect.Contains(local);
-        }
     }
 
     /// <summary>Form fields for a WWW post: url-encoded, or multipart once binary data is added.</summary>
@@ -158,8 +103,6 @@ namespace UnityEngine
         {
             names.Add(fieldName); values.Add(Encoding.UTF8.GetBytes(value ?? "")); fileNames.Add(null); types.Add("text/plain; charset=\"utf-8\"");
         }
-
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 
         public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null)
         {
@@ -226,8 +169,6 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, form == null ? null : form.headers) { }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             m_Url = url;
@@ -276,14 +217,10 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !m_Done; } }
-
-        public bool isDone { get { return m_Done; } }
-        public float progress { get { return m_Done ? 1f : 0f; } }
         public string url { get { return m_Url; } }
         public string error { get { return m_Done ? m_Error : null; } }
         public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
         public string text { get { return m_Done ? Encoding.UTF8.GetString(m_Bytes) : ""; } }
-        public Dictionary<string, string> responseHeaders { get { return m_Done ? m_ResponseHeaders : new Dictionary<string, string>(); } }
 
         /// <summary>A new blank texture once the response arrived (sized from the bytes when they are
         /// a PNG, else 2x2); null before.</summary>

@@ -27,9 +27,7 @@ namespace DG.Tweening
     public enum RotateMode
     {
         /// <summary>Takes the shortest way round on each axis.</summary>
-        Fast,
-        /// <summary>Goes the whole way to the given angles, beyond 360 if asked.</summary>
-        FastBeyond360
+        Fast
     }
 
     internal static class EaseFunctions

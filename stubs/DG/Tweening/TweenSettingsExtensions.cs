@@ -48,18 +48,6 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
-        {
-            if (s != null && s.active) s.InsertCallback(s.duration, callback);
-            return s;
-        }
-
-        public static Sequence AppendInterval(this Sequence s, float interval)
-        {
-            if (s != null && s.active) s.duration += interval;
-            return s;
-        }
-
         /// <summary>Adds an empty stretch at the start; everything already in the sequence moves later.</summary>
         public static Sequence PrependInterval(this Sequence s, float interval)
         {

@@ -12,9 +12,7 @@ namespace Facebook.Unity
 
     public enum HttpMethod
     {
-        GET,
-        POST,
-        DELETE
+        GET
     }
 
     public interface IResult

@@ -27,14 +27,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool isPlaying { get { return true; } }
-
-        public static bool isEditor { get { return false; } }
-
-        public static int targetFrameRate = 60;
-
-        public static bool runInBackground = true;
-
         public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
 
         public static void Quit()
@@ -62,8 +54,6 @@ namespace UnityEngine
 
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
-        public static float fixedDeltaTime = 0.02f;
-
         internal static void Advance(float dt)
         {
             frameCount++;
@@ -81,12 +71,7 @@ namespace UnityEngine
         /// <summary>Upper bound excluded, as Unity's integer Range.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 
-        /// <summary>Upper bound included, as Unity's float Range.</summary>
-        public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-
         public static float value { get { return (float)generator.NextDouble(); } }
-
-        public static void InitState(int seed) { generator = new System.Random(seed); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -102,39 +87,9 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SpaceAttribute : Attribute
-    {
-        public SpaceAttribute() { }
-
-        public SpaceAttribute(float height) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
     public class MultilineAttribute : Attribute
     {
         public MultilineAttribute() { }
-
-        public MultilineAttribute(int lines) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TextAreaAttribute : Attribute
-    {
-        public TextAreaAttribute() { }
-
-        public TextAreaAttribute(int minLines, int maxLines) { }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -143,21 +98,5 @@ namespace UnityEngine
         public Type m_Type0, m_Type1, m_Type2;
 
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class AddComponentMenu : Attribute
-    {
-        public AddComponentMenu(string menuName) { }
     }
 }

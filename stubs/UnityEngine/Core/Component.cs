@@ -29,29 +29,11 @@ namespace UnityEngine
 
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
-        public bool CompareTag(string tag) { return owner.tag == tag; }
-
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
-
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
-
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -78,19 +60,7 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<EngineLoop.PendingInvoke> invokes = new List<EngineLoop.PendingInvoke>();
 
-        public bool useGUILayout = true;
-
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object result = value == null ? EngineLoop.Send(this, methodName) : EngineLoop.Send(this, methodName, value);
-            return StartCoroutine(result as IEnumerator, methodName);
-        }
 
         Coroutine StartCoroutine(IEnumerator routine, string methodName)
         {
@@ -104,16 +74,6 @@ namespace UnityEngine
             coroutines.Add(c);
             c.Step();
             return c;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines.Where(c => c.root == routine).ToArray()) c.Stop();
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.Stop();
         }
 
         public void StopCoroutine(string methodName)
@@ -136,8 +96,6 @@ namespace UnityEngine
         public void CancelInvoke() { invokes.Clear(); }
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.methodName == methodName); }
-
-        public bool IsInvoking() { return invokes.Count > 0; }
 
         public bool IsInvoking(string methodName) { return invokes.Any(i => i.methodName == methodName); }
     }

@@ -29,20 +29,14 @@ namespace UnityEngine
     {
         readonly float until;
 
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
 
         public override bool keepWaiting { get { return !predicate(); } }
     }
@@ -51,20 +45,12 @@ namespace UnityEngine
     {
         readonly Func<bool> predicate;
 
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-
         public override bool keepWaiting { get { return predicate(); } }
     }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-
-        public float progress { get { return isDone ? 1f : 0f; } }
-
-        public bool allowSceneActivation = true;
-
-        public int priority;
 
         public event Action<AsyncOperation> completed;
 

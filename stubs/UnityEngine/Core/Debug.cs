@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public interface ILogger
     {
@@ -48,40 +48,12 @@ namespace UnityEngine
 
         public static ILogger logger { get { return defaultLogger; } }
 
-        public static ILogger unityLogger { get { return defaultLogger; } }
-
-        public static bool isDebugBuild { get { return true; } }
-
         public static void Log(object message) { defaultLogger.Log(LogType.Log, message); }
-
-        public static void Log(object message, Object context) { Log(message); }
-
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 
         public static void LogWarning(object message) { defaultLogger.Log(LogType.Warning, message); }
 
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
-
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-
         public static void LogError(object message) { defaultLogger.Log(LogType.Error, message); }
 
-        public static void LogError(object message, Object context) { LogError(message); }
-
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-
         public static void LogException(Exception exception) { defaultLogger.Log(LogType.Exception, exception); }
-
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-
-        public static void Assert(bool condition) { if (!condition) defaultLogger.Log(LogType.Assert, "Assertion failed"); }
-
-        public static void Assert(bool condition, object message) { if (!condition) defaultLogger.Log(LogType.Assert, message); }
-
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-
-        public static void Break() { }
     }
 }

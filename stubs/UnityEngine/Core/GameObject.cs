@@ -47,10 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isStatic { get; set; }
-
-        public UnityEngine.SceneManagement.Scene scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene(); } }
-
         public void SetActive(bool value)
         {
             if (active == value || destroyed) return;
@@ -102,20 +98,11 @@ namespace UnityEngine
             return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        }
-
-        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-
         public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-
-        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
@@ -138,42 +125,14 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray()) Gather(child.gameObject, type, includeInactive, found);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public bool CompareTag(string otherTag) { return tag == otherTag; }
-
-        public void SendMessage(string methodName) { foreach (Component c in components.ToArray()) EngineLoop.Send(c, methodName); }
-
-        public void SendMessage(string methodName, object value) { foreach (Component c in components.ToArray()) EngineLoop.Send(c, methodName, value); }
-
-        public void BroadcastMessage(string methodName)
-        {
-            foreach (Component c in GetComponentsInChildren(typeof(Component), true)) EngineLoop.Send(c, methodName);
-        }
-
         public static GameObject Find(string name)
         {
             return EngineLoop.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return EngineLoop.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
     }
 }

@@ -17,8 +17,6 @@ namespace UnityEngine
         public TextAsset(string text) { content = text; }
 
         public string text { get { return content; } }
-
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
     }
 
     public static class Resources
@@ -88,9 +86,5 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return new T[0];
             return Directory.GetFiles(dir).Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)))).Where(o => o != null).ToArray();
         }
-
-        public static Object[] LoadAll(string path) { return LoadAll<Object>(path); }
-
-        public static void UnloadUnusedAssets() { }
     }
 }

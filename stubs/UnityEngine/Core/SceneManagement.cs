@@ -6,15 +6,13 @@ using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {
         public string name { get; internal set; }
 
         public int buildIndex { get; internal set; }
-
-        public bool isLoaded { get { return name != null; } }
 
         public bool IsValid() { return name != null; }
     }
@@ -34,15 +32,9 @@ namespace UnityEngine.SceneManagement
 
         public static event UnityAction<Scene> sceneUnloaded;
 
-        public static int sceneCount { get { return 1; } }
-
         public static Scene GetActiveScene() { return active; }
 
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
-
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(scenesInBuild[sceneBuildIndex]); }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
@@ -50,10 +42,6 @@ namespace UnityEngine.SceneManagement
             pending.Add(new KeyValuePair<string, AsyncOperation>(sceneName, op));
             return op;
         }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(sceneName); }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(scenesInBuild[sceneBuildIndex]); }
 
         /// <summary>Loads now (the frame loop calls this at the end of each frame for the loads asked for).</summary>
         internal static void RunPendingLoads()

@@ -54,14 +54,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string n) { return Find(n); }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform) if (t == other) return true;
-            return false;
-        }
-
         public void DetachChildren()
         {
             foreach (Transform c in children.ToArray()) c.SetParent(null, true);
@@ -97,39 +89,17 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
-        public Vector3 lossyScale { get { return localScale; } }
-
-        public Vector3 forward { get { return Vector3.forward; } }
-
-        public Vector3 up { get { return Vector3.up; } }
-
-        public Vector3 right { get { return Vector3.right; } }
-
         public void Rotate(Vector3 eulers) { localEulerAngles = localEulerAngles + eulers; }
-
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis * angle); }
 
         public void Translate(Vector3 translation) { localPosition = localPosition + translation; }
 
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
         public Vector3 InverseTransformPoint(Vector3 p) { return p - position; }
-
-        public Vector3 TransformPoint(Vector3 p) { return p + position; }
-
-        public void LookAt(Transform target) { }
     }
 
     public sealed class RectTransform : Transform
     {
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 offsetMin;
-        public Vector2 offsetMax;
 
         public Vector2 anchoredPosition
         {
@@ -137,29 +107,9 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-
         public Rect rect
         {
             get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
         }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta = new Vector2(size, sizeDelta.y);
-            else sizeDelta = new Vector2(sizeDelta.x, size);
-        }
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            Vector3 p = position;
-            Rect r = rect;
-            corners[0] = p + new Vector3(r.x, r.y, 0);
-            corners[1] = p + new Vector3(r.x, r.y + r.height, 0);
-            corners[2] = p + new Vector3(r.x + r.width, r.y + r.height, 0);
-            corners[3] = p + new Vector3(r.x + r.width, r.y, 0);
-        }
-
-        public enum Axis { Horizontal, Vertical }
     }
 }

@@ -14,26 +14,19 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable, Subscription }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
         ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        PaymentDeclined
     }
 
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-        void OnInitializeFailed(InitializationFailureReason error);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
         void OnPurchaseFailed(Product i, PurchaseFailureReason p);
     }
@@ -42,8 +35,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
     }
 
     public interface IExtensionProvider
@@ -113,9 +104,7 @@ namespace UnityEngine.Purchasing
 
     public class ProductMetadata
     {
-        public string localizedPriceString = "";
         public string localizedTitle = "";
-        public string localizedDescription = "";
         public string isoCurrencyCode = "USD";
         public decimal localizedPrice;
     }
@@ -134,7 +123,6 @@ namespace UnityEngine.Purchasing
         public bool availableToPurchase { get; private set; }
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
     }
 
     public class ProductCollection
@@ -146,18 +134,9 @@ namespace UnityEngine.Purchasing
             this.products = products;
         }
 
-        public Product[] all { get { return products; } }
-
-        public HashSet<Product> set { get { return new HashSet<Product>(products); } }
-
         public Product WithID(string id)
         {
             return products.FirstOrDefault(p => p.definition.id == id);
-        }
-
-        public Product WithStoreSpecificID(string id)
-        {
-            return products.FirstOrDefault(p => p.definition.storeSpecificId == id);
         }
     }
 
@@ -193,11 +172,6 @@ namespace UnityEngine.Purchasing
         public T Configure<T>() where T : IStoreConfiguration
         {
             return (T)(object)configuration;
-        }
-
-        public ConfigurationBuilder AddProduct(string id, ProductType type)
-        {
-            return AddProduct(id, type, null);
         }
 
         /// <summary>The store-specific id is the one given for this platform's store, else the id.</summary>
@@ -255,11 +229,6 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get; private set; }
 
-            public void InitiatePurchase(string productId)
-            {
-                InitiatePurchase(products.WithID(productId));
-            }
-
             public void InitiatePurchase(Product product)
             {
                 if (product == null || products.WithID(product.definition.id) == null)
@@ -290,11 +259,6 @@ namespace UnityEngine.Purchasing
                 }
                 Debug.Log("[IAP stand-in] purchase of " + product.definition.id + " -> PaymentDeclined (unpaid)");
                 EngineLoop.Post(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
-            }
-
-            public void ConfirmPendingPurchase(Product product)
-            {
-                Debug.Log("[IAP stand-in] ConfirmPendingPurchase " + (product == null ? "null" : product.definition.id));
             }
         }
     }

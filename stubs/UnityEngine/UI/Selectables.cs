@@ -25,11 +25,6 @@ namespace UnityEngine.UI
             }
             return true;
         }
-
-        public virtual void Select()
-        {
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
-        }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -167,19 +162,12 @@ namespace UnityEngine.UI
         // As in Unity, changing the range or wholeNumbers re-clamps the value (raising onValueChanged if it moves).
         public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value, true); } } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value, true); } } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value, true); } } }
 
         /// <summary>Clamped to [minValue, maxValue] (rounded with wholeNumbers); a change raises onValueChanged.</summary>
         public virtual float value
         {
             get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
             set { Set(value, true); }
-        }
-
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, value); }
-            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
         }
 
         float ClampValue(float input)
@@ -204,13 +192,10 @@ namespace UnityEngine.UI
         public class ScrollEvent : UnityEvent<float> { }
 
         [SerializeField] float m_Value;
-        [SerializeField] float m_Size = 0.2f;
         [SerializeField] int m_NumberOfSteps;
         [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
 
         public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
-        public int numberOfSteps { get { return m_NumberOfSteps; } set { m_NumberOfSteps = value; } }
 
         /// <summary>In [0, 1]; a change raises onValueChanged.</summary>
         public float value
@@ -233,9 +218,6 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
-
         [Serializable]
         public class SubmitEvent : UnityEvent<string> { }
 
@@ -243,38 +225,14 @@ namespace UnityEngine.UI
         public class OnChangeEvent : UnityEvent<string> { }
 
         [SerializeField] Text m_TextComponent;
-        [SerializeField] ContentType m_ContentType = ContentType.Standard;
-        [SerializeField] LineType m_LineType = LineType.SingleLine;
-        [SerializeField] int m_CharacterLimit;
         [SerializeField] string m_Text = "";
         [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         bool m_AllowInput;
-
-        /// <summary>Made on first use when unset, as a scene would have one.</summary>
-        public Text textComponent
-        {
-            get
-            {
-                if (m_TextComponent == null) m_TextComponent = UIParts.NewChild(this, "Text").gameObject.AddComponent<Text>();
-                return m_TextComponent;
-            }
-            set { m_TextComponent = value; }
-        }
-        public ContentType contentType { get { return m_ContentType; } set { m_ContentType = value; } }
-        public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public bool isFocused { get { return m_AllowInput; } }
 
-        public int characterLimit
-        {
-            get { return m_CharacterLimit; }
-            set { m_CharacterLimit = Math.Max(0, value); if (m_CharacterLimit > 0 && m_Text.Length > m_CharacterLimit) text = m_Text.Substring(0, m_CharacterLimit); }
-        }
-
-        /// <summary>Setting a different text (cut to characterLimit; single-line drops newlines)
-        /// shows it in textComponent and raises onValueChanged.</summary>
+        /// <summary>Setting a different text shows it in the text component and raises onValueChanged.</summary>
         public string text
         {
             get { return m_Text; }
@@ -282,8 +240,6 @@ namespace UnityEngine.UI
             {
                 if (m_Text == value) return;
                 string v = (value ?? "").Replace("\0", string.Empty);
-                if (m_LineType == LineType.SingleLine) v = v.Replace("\n", "").Replace("\t", "");
-                if (m_CharacterLimit > 0 && v.Length > m_CharacterLimit) v = v.Substring(0, m_CharacterLimit);
                 m_Text = v;
                 if (m_TextComponent != null) m_TextComponent.text = m_Text;
                 m_OnValueChanged.Invoke(m_Text);
