@@ -244,6 +244,8 @@ public class GameplayTests
         Assert.True(Engine.Until(() => chairs.chairViewList.Take(2).All(c => c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite != null)));
         Assert.All(chairs.chairViewList.Skip(2), c => Assert.Null(c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite));
         ExitToLobby();
+        // The gift's reply took its price off the balance that the other tests expect.
+        BonusGamesTests.RestoreLobbyBalance();
     }
 
     [Fact]
