@@ -105,7 +105,7 @@ namespace UnityEngine
                 // A copy keeps the saved (persistent) calls, aimed at the copy's components; runtime listeners stay behind.
                 Events.UnityEventBase copy = (Events.UnityEventBase)Activator.CreateInstance(t, true);
                 foreach (Events.UnityEventBase.PersistentCall call in ((Events.UnityEventBase)value).persistentCalls)
-                    copy.AddPersistentCall((Object)Remap(call.target, map), call.methodName, call.argument);
+                    copy.AddPersistentCall((Object)Remap(call.target, map), call.method, call.argument);
                 return copy;
             }
             if (t.IsArray)

@@ -106,9 +106,10 @@ namespace UnityEngine
                 string[] parts = ((string)call["call"]).Split('.');
                 Component target = Lookup(owner, PrefabBuilder.FindType(string.Join(".", parts.Take(parts.Length - 1))));
                 PropertyInfo e = control.GetType().GetProperty((string)call["event"] ?? (control.GetType().GetProperty("onClick") != null ? "onClick" : "onValueChanged"));
-                MethodInfo m = target.GetType().GetMethods().First(x => x.Name == parts.Last());
+                Events.UnityEventBase unityEvent = (Events.UnityEventBase)e.GetValue(control);
+                MethodInfo m = unityEvent.FindPersistentMethod(target.GetType(), parts.Last(), call["arg"] != null);
                 object arg = call["arg"] == null ? null : PrefabBuilder.ReadField(call["arg"], m.GetParameters()[0].ParameterType);
-                ((Events.UnityEventBase)e.GetValue(control)).AddPersistentCall(target, parts.Last(), arg);
+                unityEvent.AddPersistentCall(target, m, arg);
             }
         }
 

@@ -23,15 +23,27 @@ namespace UnityEngine.Events
         internal class PersistentCall
         {
             internal Object target;
-            internal string methodName;
+            internal MethodInfo method;
             internal object argument;
         }
 
         internal readonly List<PersistentCall> persistentCalls = new List<PersistentCall>();
 
-        internal void AddPersistentCall(Object target, string methodName, object argument)
+        /// <summary>The target's public method of that name that a saved call would name: with a fixed argument the
+        /// one taking it, else the one taking the event's arguments, else the one taking none.</summary>
+        internal MethodInfo FindPersistentMethod(Type targetType, string methodName, bool fixedArgument)
         {
-            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
+            int arity = fixedArgument ? 1 : GetType().GetMethod("Invoke").GetParameters().Length;
+            MethodInfo m = targetType.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .Where(x => x.Name == methodName).OrderByDescending(x => x.GetParameters().Length)
+                .FirstOrDefault(x => x.GetParameters().Length == 0 || x.GetParameters().Length == arity);
+            if (m == null) throw new MissingMethodException(targetType.Name, methodName);
+            return m;
+        }
+
+        internal void AddPersistentCall(Object target, MethodInfo method, object argument)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
         }
 
         protected void InvokePersistent(params object[] args)
@@ -39,12 +51,8 @@ namespace UnityEngine.Events
             foreach (PersistentCall call in persistentCalls.ToArray())
             {
                 if (call.target == null) continue;
-                object[] callArgs = call.argument != null ? new[] { call.argument } : args;
-                MethodInfo m = call.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .Where(x => x.Name == call.methodName).OrderByDescending(x => x.GetParameters().Length)
-                    .FirstOrDefault(x => x.GetParameters().Length == 0 || x.GetParameters().Length == callArgs.Length);
-                if (m == null) throw new MissingMethodException(call.target.GetType().Name, call.methodName);
-                try { m.Invoke(call.target, m.GetParameters().Length == 0 ? null : callArgs); }
+                object[] callArgs = call.method.GetParameters().Length == 0 ? null : call.argument != null ? new[] { call.argument } : args;
+                try { call.method.Invoke(call.target, callArgs); }
                 catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
             }
         }
