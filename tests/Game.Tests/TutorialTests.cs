@@ -81,14 +81,24 @@ public class TutorialTests
         return new[] { items.girlRectTr.gameObject, items.handRectTr.gameObject, items.skipButton.gameObject, items.speechBubble.speechBubble }.Select(o => o.activeInHierarchy).ToArray();
     }
 
+    /// <summary>
+    /// Loads Home with that page saved. The old Home's tour runs in the frame the load is asked in and may save its own
+    /// page then, so the page is saved once the new scene is built, before its Start reads it.
+    /// </summary>
+    static TutorialHandlers LoadHomeAt(TutorialPageEventType page)
+    {
+        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
+        Engine.Frames(1);
+        PlayerPrefs.SetInt("Tutorial Page Type", (int)page);
+        Engine.Frames(1);
+        return Object.FindObjectOfType<TutorialHandlers>();
+    }
+
     [Fact]
     public void TheHomeTourResumesAtTheSavedPageMovesOnAfterEachSpeechSkipHidesItForGoodAndTheLastPageShowsNothing()
     {
         Engine.Boot();
-        PlayerPrefs.SetInt("Tutorial Page Type", (int)TutorialPageEventType.INVITE_FRIEND);
-        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
-        Engine.Frames(2);
-        TutorialHandlers items = Object.FindObjectOfType<TutorialHandlers>();
+        TutorialHandlers items = LoadHomeAt(TutorialPageEventType.INVITE_FRIEND);
         Assert.Equal("Invite your friends to play with you.", items.speechBubble.speechBubbleText.text);
         Assert.Equal("INVITE_FRIEND", items.handRectTr.parent.parent.name);
 
@@ -106,10 +116,7 @@ public class TutorialTests
         Engine.Frames(70);
         Assert.Equal(new bool[4], OnScreen(items));
 
-        PlayerPrefs.SetInt("Tutorial Page Type", (int)TutorialPageEventType.QUICKPLAY_CASH);
-        SceneManager.LoadScene(SceneConstants.HOME_SCENE);
-        Engine.Frames(2);
-        items = Object.FindObjectOfType<TutorialHandlers>();
+        items = LoadHomeAt(TutorialPageEventType.QUICKPLAY_CASH);
         Assert.Equal(new[] { true, true, true, true }, OnScreen(items));
         Engine.Frames(70);
         Assert.Equal(TutorialPageEventType.TUTORIAL_DONE, Object.FindObjectOfType<HomeTutorialModeHandler>().previousPageType);
