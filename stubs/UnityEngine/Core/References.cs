@@ -113,10 +113,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The owner itself, its object's or a parent's component of that type, else (for a scene object) the loaded scene's.</summary>
+        /// <summary>The owner itself, else the component of that type that Nearest finds.</summary>
         static Component Lookup(Component owner, Type t)
         {
-            Component found = t.IsInstanceOfType(owner) ? owner : InParents(owner, t) ?? (owner.gameObject.isAsset ? null : FindLoaded(t, owner));
+            Component found = t.IsInstanceOfType(owner) ? owner : Nearest(owner, t);
             if (found == null) throw new ArgumentException("no " + t.Name + " for " + owner.GetType().Name);
             return found;
         }
@@ -162,7 +162,7 @@ namespace UnityEngine
                 // prefab holds no scene object: only a scene object's field gets the scene's object of that type.
                 if (!IsEngineType(t) && carried == null)
                 {
-                    Component existing = InParents(owner, t) ?? (owner.gameObject.isAsset ? null : FindLoaded(t, owner));
+                    Component existing = Nearest(owner, t);
                     if (existing != null) return existing;
                 }
                 if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
@@ -215,6 +215,12 @@ namespace UnityEngine
             }
             if (t == typeof(GameObject)) return go;
             return go.GetComponent(t);
+        }
+
+        /// <summary>The owner's object's or a parent's component of that type, else (for a scene object) the loaded scene's.</summary>
+        static Component Nearest(Component owner, Type t)
+        {
+            return InParents(owner, t) ?? (owner.gameObject.isAsset ? null : FindLoaded(t, owner));
         }
 
         static Component InParents(Component owner, Type t)
