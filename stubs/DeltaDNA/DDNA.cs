@@ -93,6 +93,12 @@ namespace DeltaDNA
         public event Action<string> OnDidRegisterForPushNotifications;
         public event Action<string> OnDidFailToRegisterForPushNotifications;
 
+        /// <summary>Test hook: the next registration (that one only) succeeds with this token.</summary>
+        public void AnswerNextRegistration(string token)
+        {
+            nextToken = token;
+        }
+
         public void RegisterForPushNotifications()
         {
             string token = nextToken;

@@ -97,6 +97,15 @@ namespace DeltaDNA
             Debug.Log("[DeltaDNA stand-in] image message shown for " + engagement.DecisionPoint);
         }
 
+        /// <summary>What the player's tap outside the message's buttons does.</summary>
+        public void Dismiss()
+        {
+            if (!IsShowing) return;
+            IsShowing = false;
+            Showing = null;
+            if (OnDismiss != null) OnDismiss(new EventArgs("background", "dismiss", null));
+        }
+
         /// <summary>What the player's tap on a button with an action does.</summary>
         public void Act(string id, string actionValue)
         {

@@ -56,14 +56,21 @@ public class AnalyticsTests
         Assert.Equal("com.telvaria.google.offer_500k", sent["productID"]);
     }
 
-    [Fact]
-    public void AnImageMessageFromEngageIsShownOnHomeAndItsRateActionOpensTheStore()
+    /// <summary>Home loaded again with an Engage image message on screen.</summary>
+    static ImageMessage ShowImageMessage()
     {
         Dictionary<string, object> imageMessage = Parameters(new Dictionary<string, object> { { "inGameActionType", "IMAGE_MESSAGE" } });
         imageMessage["image"] = new Dictionary<string, object>();
         LoadHome(MarketingAutomationDecisionPoint.lobbyDecisionPoint, imageMessage);
         Assert.True(Engine.Until(() => ImageMessage.Showing != null));
         DDNA.Instance.engagementAnswersForTests.Clear();
+        return ImageMessage.Showing;
+    }
+
+    [Fact]
+    public void AnImageMessageFromEngageIsShownOnHomeAndItsRateActionOpensTheStore()
+    {
+        ShowImageMessage();
         int rated = Recorded(MarketingAutomationEventName.rateUsClicked).Count;
 
         TextWriter console = Console.Out;
@@ -77,6 +84,36 @@ public class AnalyticsTests
 
         LoadHome(null, null);
         Engine.Frames(10);
+        Assert.Null(ImageMessage.Showing);
+    }
+
+    [Fact]
+    public void AnImageMessagesPushActionRegistersOnceThenSendsTheSavedToken()
+    {
+        int sent = Recorded("notificationServices").Count;
+        DDNA.Instance.AndroidNotifications.AnswerNextRegistration("push-token-1");
+        ShowImageMessage().Act("push", InAppMessageAction.enablePushNotificationAction);
+
+        Assert.True(Engine.Until(() => Recorded("notificationServices").Count == sent + 1));
+        Assert.Equal("push-token-1", PersistantPlayerPref.instance.getPushNotificationValue());
+        Assert.Equal("push-token-1", ((Dictionary<string, object>)Recorded("notificationServices").Last()["eventParams"])["pushNotificationToken"]);
+
+        // No token is answered now: a new registration would fail and send nothing.
+        ShowImageMessage().Act("push", InAppMessageAction.enablePushNotificationAction);
+
+        Assert.True(Engine.Until(() => Recorded("notificationServices").Count == sent + 2));
+        Assert.Equal("push-token-1", ((Dictionary<string, object>)Recorded("notificationServices").Last()["eventParams"])["pushNotificationToken"]);
+    }
+
+    [Fact]
+    public void ADismissedImageMessageTurnsHomesInputBackOn()
+    {
+        ImageMessage message = ShowImageMessage();
+        Assert.Null(GameObject.FindGameObjectWithTag("EventSystem"));
+
+        message.Dismiss();
+
+        Assert.NotNull(GameObject.FindGameObjectWithTag("EventSystem"));
         Assert.Null(ImageMessage.Showing);
     }
 }
