@@ -36,15 +36,15 @@ public class GameplayTests
         return start;
     }
 
-    /// <summary>Seated at cash table r1 (the best sub-room of room r1) with the hand's actions offered.</summary>
-    static PossibleActionsView SeatedWithActions()
+    /// <summary>Seated at the cash table (r1, the best sub-room of room r1, unless a test picked another) with the hand's actions offered.</summary>
+    internal static PossibleActionsView SeatedWithActions()
     {
         PossibleActionsView actions = UnityEngine.Object.FindObjectOfType<PossibleActionsView>();
         Assert.True(Engine.Until(() => actions.fold.gameObject.activeSelf && !actions.check.gameObject.activeSelf));
         return actions;
     }
 
-    static void ExitToLobby()
+    internal static void ExitToLobby()
     {
         ExitButtonView exit = UnityEngine.Object.FindObjectOfType<ExitButtonView>();
         exit.exitButton.onClick.Invoke();

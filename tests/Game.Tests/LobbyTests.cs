@@ -28,6 +28,16 @@ public class LobbyTests
         Object.FindObjectOfType<LobbySelectedRoomInfoView>().roomButton.onClick.Invoke();
     }
 
+    /// <summary>
+    /// Leaves the cash table as a player does, by its exit to the lobby, once it has taken its join (the hand's actions
+    /// show): a table left by a bare scene load stays joined, and its frames would still reach the next table.
+    /// </summary>
+    static void LeaveTheTable()
+    {
+        GameplayTests.SeatedWithActions();
+        GameplayTests.ExitToLobby();
+    }
+
     static void BackToHome()
     {
         LobbyViewPanelController left = Object.FindObjectOfType<LobbyViewPanelController>();
@@ -53,7 +63,7 @@ public class LobbyTests
         Assert.Equal(6, room.getMaxPlayerCount());
         Assert.Equal(20000L, room.getMinBuyIn());
         Assert.Equal(SelectedRoomType.CASH_GAME, room.getRoomType());
-        BackToHome();
+        LeaveTheTable();
     }
 
     [Fact]
@@ -89,7 +99,7 @@ public class LobbyTests
         SelectedRoomModel room = MainUpdates.instance.mainModel.selectedRoomModel;
         Assert.Equal("r1", room.getRoomId());
         Assert.Equal(SelectedRoomType.CASH_GAME, room.getRoomType());
-        BackToHome();
+        LeaveTheTable();
 
         Object.FindObjectOfType<LobbyTournamentsButtonListener>().TournamentQuickGameButton.onClick.Invoke();
 
@@ -98,6 +108,8 @@ public class LobbyTests
         Assert.Equal("tr2", room.getRoomId());
         Assert.Equal(5000L, room.getMinBuyIn());
         Assert.Equal(SelectedRoomType.TOURNAMENT, room.getRoomType());
-        BackToHome();
+        // The quick tournament is over as it is joined: the player's win shows.
+        Assert.True(Engine.Until(() => Object.FindObjectOfType<UserGameWonPanelView>() != null));
+        GameplayTests.ExitToLobby();
     }
 }
