@@ -7,8 +7,6 @@ namespace DeltaDNA
 {
     public class Engagement<T> where T : Engagement<T>
     {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-
         public Engagement(string decisionPoint)
         {
             DecisionPoint = decisionPoint;

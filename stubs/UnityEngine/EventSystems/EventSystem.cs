@@ -6,21 +6,9 @@ namespace UnityEngine.EventSystems
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
+    /// <summary>A scene's input switch: a scene object that a script may turn off and on. No input arrives here.</summary>
     public class EventSystem : UIBehaviour
     {
-        static EventSystem s_Current;
-        GameObject m_CurrentSelected;
-
-        public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
-
-        public void SetSelectedGameObject(GameObject selected) { m_CurrentSelected = selected; }
-
-        void OnEnable() { s_Current = this; }
-
-        void OnDisable()
-        {
-            if (s_Current == this) s_Current = null;
-        }
     }
 
     public abstract class AbstractEventData
@@ -29,13 +17,8 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData : AbstractEventData
     {
-        readonly EventSystem m_EventSystem;
-
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-            set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value); }
-        }
+        /// <summary>Nothing is selected here unless a caller sets it.</summary>
+        public GameObject selectedObject { get; set; }
     }
 
     public class PointerEventData : BaseEventData
