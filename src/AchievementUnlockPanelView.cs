@@ -50,7 +50,7 @@ public class AchievementUnlockPanelView : MonoBehaviour
     void RenderUnlockedAchievement()
     {
         // The image stays hidden until its sprite arrives; without an unlock image URL, the
-        // animation never starts.
+        // animation never starts and the panel hides at once.
         achievementImage.enabled = false;
         RenderTextView(achivementNameText, achievementUnlockModel.name);
         if(achievementUnlockModel.unlockedSmallImageURL != null)
@@ -64,6 +64,7 @@ public class AchievementUnlockPanelView : MonoBehaviour
         else 
         {
             RenderImageView(achievementImage, null, true);
+            onHideAchievementUnlockPanel();
         }
     }
 
