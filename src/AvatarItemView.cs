@@ -63,13 +63,20 @@ public class AvatarItemView : ButtonEffectBehaviour
 
 	private void onLoadComplete(Sprite sprite)
 	{
-		// A null sprite from cache or download retries the URL and repeats with no limit while it
-		// keeps failing.
+		// A null sprite from cache or download retries the URL once.
 		if (sprite == null) {
-			StartCoroutine (SpriteDownloader.instance.LoadSpriteFromURL (avatar.avatarURL, onLoadComplete));
+			StartCoroutine (SpriteDownloader.instance.LoadSpriteFromURL (avatar.avatarURL, onRetryComplete));
 		} else {
 			RendeImageView (avatarItemImage, sprite);
 			setCurrentAvatarInMainModel (sprite);	
+		}
+	}
+
+	private void onRetryComplete(Sprite sprite)
+	{
+		if (sprite != null) {
+			RendeImageView (avatarItemImage, sprite);
+			setCurrentAvatarInMainModel (sprite);
 		}
 	}
 
@@ -122,7 +129,7 @@ public class AvatarItemView : ButtonEffectBehaviour
 		var avatars = MainUpdates.instance.mainModel.avatarsModel.avatars;
 		for (int i = 0;i < avatars.Count; i++) {
 			// Marks every model with this id as downloaded so rebuilt views reuse the sprite.
-			if (avatars[i].avatarID == avatar.avatarID) {
+			if (avatars[i] == avatar || (!string.IsNullOrEmpty(avatar.avatarID) && avatars[i].avatarID == avatar.avatarID)) {
 				avatars[i].avatarSprite = sprite;
 				avatars[i].isDownloaded = true;
 			}
