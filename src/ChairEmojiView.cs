@@ -97,7 +97,8 @@ public class ChairEmojiView : MonoBehaviour
 
                     try
                     {
-                        StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emoji.emojiURL, _localPath, onLoadComplete));
+                        string requestedID = emoji.emojiId;
+                        StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emoji.emojiURL, _localPath, s => onLoadCompleteFor(requestedID, s)));
                     }
                     catch (Exception e)
                     {
@@ -116,9 +117,10 @@ public class ChairEmojiView : MonoBehaviour
             string _localPath = Application.persistentDataPath;
 
             _localPath = _localPath + "/emojiItemImage_" + emojiModel.emojiId + ".png";
+            string retryID = emojiModel.emojiId;
             try
             {
-                StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emojiModel.emojiURL, _localPath, onLoadComplete));
+                StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emojiModel.emojiURL, _localPath, s => onLoadCompleteFor(retryID, s)));
             }
             catch (Exception e)
             {
@@ -134,6 +136,14 @@ public class ChairEmojiView : MonoBehaviour
             // Stores the sprite in the shared model so later showings of this emoji skip the
             // download.
             setCurrentEmojiInMainModel(sprite);
+        }
+    }
+
+    void onLoadCompleteFor(string emojiID, Sprite sprite)
+    {
+        if (emojiModel.emojiId == emojiID)
+        {
+            onLoadComplete(sprite);
         }
     }
 
