@@ -54,8 +54,8 @@ public class ChairGiftRecievedView : MonoBehaviour
             // Hidden until the sprite finishes downloading; onLoadComplete turns it back on.
             giftItemImage.enabled = false;
             GiftRecievedMessage giftMessage = giftMessageQueue.Dequeue();
-            getCurrentGiftFromQueue(giftMessage);
             canRenderGift = false;
+            getCurrentGiftFromQueue(giftMessage);
         }
     }
 
@@ -94,14 +94,17 @@ public class ChairGiftRecievedView : MonoBehaviour
             giftMessage.giftChairIndex,
             giftMessage.totalChairs).Value;
 
-        // A gift with no URL never starts an animation, so canRenderGift stays false and the queue
-        // stops.
+        // A gift with no URL never starts an animation, so it is reset at once and the queue moves on.
         if (!string.IsNullOrEmpty(giftMessage.giftURL))
         {
             StartCoroutine(SpriteDownloader.instance.LoadSpriteFromURL(giftMessage.giftURL, onLoadComplete));
             // The flight starts at once and does not wait for the download; the image stays hidden
             // until the sprite arrives.
             sendGiftWithAnimation();
+        }
+        else
+        {
+            ResetGift();
         }
     }
     void onLoadComplete(Sprite sprite)

@@ -243,6 +243,13 @@ public class GameplayTests
         Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"event\":\"action:send_gift\"") && l.Contains("\"chair_index\":null"))));
         Assert.True(Engine.Until(() => chairs.chairViewList.Take(2).All(c => c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite != null)));
         Assert.All(chairs.chairViewList.Skip(2), c => Assert.Null(c.GetComponent<ChairGiftRecievedView>().giftItemImage.sprite));
+
+        // A gift with no picture doesn't hold back the next gift to that chair.
+        string sent = ServerLinesSince(start).First(l => l.Contains("\"event\":\"action:send_gift\""));
+        JToken picture = JObject.Parse(sent.Substring(sent.IndexOf('{')))["payload"]["request"]["img_url"];
+        foreach (JToken url in new[] { (JToken)"", picture })
+            Engine.Server.Push(Table, "gameplay:gift_player", new JObject { { "success", true }, { "response", new JObject { { "gift_id", "g1" }, { "img_url", url }, { "to_chair_index", 2 }, { "from_chair_index", 0 } } } });
+        Assert.True(Engine.Until(() => chairs.chairViewList[2].GetComponent<ChairGiftRecievedView>().giftItemImage.sprite != null));
         ExitToLobby();
         // The gift's reply took its price off the balance that the other tests expect.
         BonusGamesTests.RestoreLobbyBalance();
