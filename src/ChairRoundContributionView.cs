@@ -121,9 +121,13 @@ public class ChairRoundContributionView : MonoBehaviour {
     }
 
     /// <summary>
-    /// The label is drawn only after the chip animation completes.
+    /// The label is drawn only after the chip animation completes, unless a showdown has dropped
+    /// the stored state meanwhile.
     /// </summary>
     void onAnimationDone () {
+        if (currentChairRenderingData == null) {
+            return;
+        }
         chairRoundContributionImageView.renderView (currentChairRenderingData, lastRoundContribution);
     }
 }
