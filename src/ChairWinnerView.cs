@@ -28,19 +28,19 @@ public class ChairWinnerView : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only a null list clears the effects. isWinner is cleared in either case.
+    /// Only a null list clears the effects. isWinner is cleared with them.
     /// </summary>
     public void onWinnersList (List<WinnerChairModel> winners) {
         if (isWinner) {
             if (winners == null) {
                 reset ();
+                isWinner = false;
             }
-            isWinner = false;
         }
     }
 
     public void onWinnerChairReceived (WinnerChairModel winnerChairModel) {
-        var chairIndex = winnerChairModel.chairIndex;
+        var chairIndex = winnerChairModel?.chairIndex;
         // Wins for other chairs, and wins while this chair is hidden, are ignored.
         if (gameObject.activeInHierarchy && winnerChairModel != null && chairIndex.HasValue && chairIndex.Value == chairIndexController.chairIndex) {
             winnerChipsView.renderView (winnerChairModel.winningValue);
