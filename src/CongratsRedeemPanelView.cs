@@ -17,9 +17,9 @@ public class CongratsRedeemPanelView : MonoBehaviour {
 
 		string displayMsg;
 
-		// The chips part is true whenever chips is not null, so the branches really depend on
-		// golds and on chips being null.
-		if((redeemBonusModel.chips != null || redeemBonusModel.chips > 0) && redeemBonusModel.golds != null && redeemBonusModel.golds > 0)
+		// In the chips-only branch the chips part is true whenever chips is not null, so that branch
+		// really depends on golds and on chips being null.
+		if((redeemBonusModel.chips != null && redeemBonusModel.chips > 0) && redeemBonusModel.golds != null && redeemBonusModel.golds > 0)
 		{
 			displayMsg = "You have received "+ "<color=yellow><size=40>  " + redeemBonusModel.chips + "</size></color>" +"   chips + "+ "<color=yellow><size=40>" + redeemBonusModel.golds + "</size></color>" +"   golds";
 			glowImage.color = ChipsAndGoldsBg;
