@@ -20,7 +20,7 @@ public class CreatePrivateTableButtonView : MonoBehaviour
 
     public void onDisable()
     {
-        this.gameObject.SetActive(true);
+        this.gameObject.SetActive(false);
     }
 
     public void onSetSiblingAsLast()
