@@ -61,9 +61,8 @@ public class CreatePrivateTableView : MonoBehaviour
         {
             onUpdateBuyInValue();
         });
-        // The shown range is always start to twice start (10000 to 20000), whatever the slider
-        // position.
-        privateRoomSliderCurrentBuyInValue.renderView(minBuyInStartValue.Value, minBuyInStartValue.Value * 2, false);
+        // The shown range is the slider step's minimum and twice that minimum.
+        privateRoomSliderCurrentBuyInValue.renderView(getSelectedMinBuyIn(), getSelectedMinBuyIn() * 2, false);
         foreach (PrivateRoomBuyInSliderValue buyInSliderValue in privateRoomBuyInSliderValue)
         {
             buyInSliderValue.renderView(minBuyInStartValue.Value, minBuyInEndValue.Value);
@@ -77,7 +76,7 @@ public class CreatePrivateTableView : MonoBehaviour
         int buyInLimit = Mathf.Max(0, ((int)(minBuyInEndValue.Value / minBuyInStartValue.Value)) / 20);
         // Example: a slider at 0.47 gives 0.47 * 5 = 2.35, which rounds to step 2, capped at 5.
         int  updatedValue = Mathf.Min(Mathf.RoundToInt(value * buyInLimit), buyInLimit);
-        privateRoomSliderCurrentBuyInValue.renderView(minBuyInStartValue.Value, minBuyInStartValue.Value * 2, false);
+        privateRoomSliderCurrentBuyInValue.renderView(getSelectedMinBuyIn(), getSelectedMinBuyIn() * 2, false);
         // Snaps the slider to a step: 2 / 5 = 0.4. Setting the value fires this handler again, but
         // a snapped value rounds to itself.
         buyInSlider.value = (updatedValue * 0.1f) / ((float)(buyInLimit) * 0.1f);
@@ -85,9 +84,9 @@ public class CreatePrivateTableView : MonoBehaviour
 
     private void onCreateButtonClicked()
     {
-        // The buy-in sent is start and twice start (10000 and 20000), independent of the slider.
-        int minBuyInValue = (int)(minBuyInStartValue.Value);
-        int maxBuyInValue = (int)(minBuyInStartValue.Value * 2);
+        // The buy-in sent is the slider step's minimum and twice that minimum.
+        int minBuyInValue = (int)(getSelectedMinBuyIn());
+        int maxBuyInValue = (int)(getSelectedMinBuyIn() * 2);
         new CreatePrivateCashGameRoomAPI().createPrivateCashGameRoom(PrivateRoomsChannel.createPrivateCashGameRoom(
             editPrivateRoomName.updatedPrivateTableName,
             getMaxPlayerCount(),
@@ -138,5 +137,12 @@ public class CreatePrivateTableView : MonoBehaviour
     private void onDisablePanel()
     {
         this.gameObject.SetActive(false);
+    }
+
+    private long getSelectedMinBuyIn()
+    {
+        int buyInLimit = Mathf.Max(1, ((int)(minBuyInEndValue.Value / minBuyInStartValue.Value)) / 20);
+        int step = Mathf.Min(Mathf.RoundToInt(buyInSlider.value * buyInLimit), buyInLimit);
+        return minBuyInStartValue.Value * Mathf.Max(1, step * 20);
     }
 }

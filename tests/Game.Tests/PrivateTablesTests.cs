@@ -17,6 +17,7 @@ public class PrivateTablesTests
     public void CreatingAPrivateTableSendsTheChosenNameSeatsBuyInsAndSpeed()
     {
         Engine.Boot();
+        string leave = "\"topic\":\"v1_0:private_rooms:channel\",\"event\":\"phx_leave\"";
         Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.gamesModel.cashGames != null));
         int listRequests = ServerLines("\"event\":\"get:private_cash_game_rooms\"").Length;
         Object.FindObjectOfType<LobbyCashGamesButtonListener>().lobbyCashGamesButton.onClick.Invoke();
@@ -35,6 +36,7 @@ public class PrivateTablesTests
         Assert.True(Engine.Until(() => form.playerCountSliderView.toggleSlider.value == 0f));
         form.createButton.onClick.Invoke();
 
+        int leaves = ServerLines(leave).Length;
         Assert.True(Engine.Until(() => ServerLines("create_private_cash_game_room:reply").Length > 0));
         string sent = ServerLines("\"event\":\"create:private_cash_game_room\"").Last();
         JObject request = (JObject)JObject.Parse(sent.Substring(sent.IndexOf('{')))["payload"]["request"];
@@ -43,6 +45,17 @@ public class PrivateTablesTests
         Assert.Equal(10000, (int)request["min_buy_in"]);
         Assert.Equal(20000, (int)request["max_buy_in"]);
         Assert.Equal("Fast", (string)request["table_speed"]);
+
+        // A buy-in step picked on the slider is the one shown and sent (once the first request's channel is left).
+        Assert.True(Engine.Until(() => ServerLines(leave).Length > leaves));
+        int replies = ServerLines("create_private_cash_game_room:reply").Length;
+        form.buyInSlider.value = 0.4f;
+        Assert.Equal("$400K / 800K", form.privateRoomSliderCurrentBuyInValue.currentBuyInText.text);
+        form.createButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => ServerLines("create_private_cash_game_room:reply").Length > replies));
+        sent = ServerLines("\"event\":\"create:private_cash_game_room\"").Last();
+        request = (JObject)JObject.Parse(sent.Substring(sent.IndexOf('{')))["payload"]["request"];
+        Assert.Equal(new[] { 400000, 800000 }, new[] { (int)request["min_buy_in"], (int)request["max_buy_in"] });
 
         SceneManager.LoadScene(SceneConstants.HOME_SCENE);
         Assert.True(Engine.Until(() => Object.FindObjectOfType<PrivateRoomsPanelView>() != panel && Object.FindObjectOfType<LobbyViewPanelController>() != null));
