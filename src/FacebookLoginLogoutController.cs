@@ -101,11 +101,13 @@ public class FacebookLoginLogoutController: MonoBehaviour
 	}
 
 	public void onFBLoginError(ChannelResponse response){
+		ProgressLoadingUpdates.BroadcastHideMessage ();
 		Debug.LogError ("FB Login Error: " + response.data.ToString ());
 		fbLoginError = true;
 	}
 	
 	public void onFBLoginTimeout(ChannelResponse response){
+		ProgressLoadingUpdates.BroadcastHideMessage ();
 		Debug.Log ("FB Login Timeout: " + response.data.ToString ());
 		fbLoginError = true;
 	}
