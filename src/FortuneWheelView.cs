@@ -100,7 +100,10 @@ public class FortuneWheelView : MonoBehaviour
         {
             fortuneWheelPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<FortuneWheelPanelView>("FortuneWheelPanelView", transform) as FortuneWheelPanelView;
             // userProfile may still be null here if no profile update has arrived yet.
-            fortuneWheelPanelView.onUserProfileUpdate(userProfile);
+            if (userProfile != null)
+            {
+                fortuneWheelPanelView.onUserProfileUpdate(userProfile);
+            }
         }
         fortuneWheelPanelView.enablePanel();
     }
