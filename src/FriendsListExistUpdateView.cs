@@ -10,8 +10,8 @@ using System;
 public class FriendsListExistUpdateView : UnityEngine.MonoBehaviour
 {
     /// <summary>
-    /// One entry per page, indexed by the panel's pageIndex. It stays null until a non-empty list
-    /// arrives.
+    /// One entry per page, indexed by the panel's pageIndex. It is null until a non-empty list
+    /// arrives, and again after an empty one.
     /// </summary>
     public List<FriendsListModel> friendsListModel;
     private FriendsListPanelView friendsListPanelView;
@@ -36,6 +36,7 @@ public class FriendsListExistUpdateView : UnityEngine.MonoBehaviour
         }
         else
         {
+            friendsListScrollView.makePoolParent();
             // The empty state offers a search action that opens the search field.
             friendsListPanelView.friendsListMessageView.onRenderMessageView(false, () => checkFriendsAvailable());
         }
@@ -141,12 +142,16 @@ public class FriendsListExistUpdateView : UnityEngine.MonoBehaviour
     private void updateFriendsList(string response)
     {
         FriendsListModel friendsListModel = JsonConvert.DeserializeObject<FriendsListModel>(response);
-        // An empty list leaves the previous pages in place rather than clearing them, and a
-        // missing "friends_list" throws into the caller's catch.
+        // An empty list clears the previous pages, and a missing "friends_list" throws into the
+        // caller's catch.
         if (friendsListModel.friendList.Count > 0)
         {
             this.friendsListModel = new List<FriendsListModel>();
             SplitList(friendsListModel);
+        }
+        else
+        {
+            this.friendsListModel = null;
         }
         friendsListPanelView.isGetFriendsSuccess = true;
     }
