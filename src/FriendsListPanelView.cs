@@ -40,6 +40,9 @@ public class FriendsListPanelView : MonoBehaviour {
 		if (isSearchingSuccess) {
 			friendsListSearchUpdateView.renderSearchList (friendsListScrollView);
 			if (friendsListSearchUpdateView.friendsSearchListModel != null && friendsListSearchUpdateView.friendsSearchListModel.Count > 0) {
+				if (this.pageIndex >= friendsListSearchUpdateView.friendsSearchListModel.Count) {
+					this.pageIndex = friendsListSearchUpdateView.friendsSearchListModel.Count - 1;
+				}
 				// The next button needs a full page of 20 and an index below the page count.
 				onCheckPageButtons (this.pageIndex, friendsListSearchUpdateView.friendsSearchListModel.Count, friendsListSearchUpdateView.friendsSearchListModel [this.pageIndex].friendList.Count);
 				friendsListScrollView.onResetScroll ();
@@ -49,6 +52,9 @@ public class FriendsListPanelView : MonoBehaviour {
 		if (isGetFriendsSuccess) {
 			friendsListExistUpdateView.renderFriendsList (friendsListScrollView);
 			if (friendsListExistUpdateView.friendsListModel != null && friendsListExistUpdateView.friendsListModel.Count > 0) {
+				if (this.pageIndex >= friendsListExistUpdateView.friendsListModel.Count) {
+					this.pageIndex = friendsListExistUpdateView.friendsListModel.Count - 1;
+				}
 				onCheckPageButtons (this.pageIndex, friendsListExistUpdateView.friendsListModel.Count, friendsListExistUpdateView.friendsListModel [this.pageIndex].friendList.Count);
 				friendsListScrollView.onResetScroll ();
 				// For the friends list the loader is hidden only when pages exist; an empty result
