@@ -43,8 +43,8 @@ public class FriendsListPanelView : MonoBehaviour {
 				if (this.pageIndex >= friendsListSearchUpdateView.friendsSearchListModel.Count) {
 					this.pageIndex = friendsListSearchUpdateView.friendsSearchListModel.Count - 1;
 				}
-				// The next button needs a full page of 20 and an index below the page count.
-				onCheckPageButtons (this.pageIndex, friendsListSearchUpdateView.friendsSearchListModel.Count, friendsListSearchUpdateView.friendsSearchListModel [this.pageIndex].friendList.Count);
+				// The next button needs a later cached page or a full last fetch.
+				onCheckPageButtons (this.pageIndex, friendsListSearchUpdateView.friendsSearchListModel.Count, (this.pageIndex < friendsListSearchUpdateView.friendsSearchListModel.Count - 1 || friendsListSearchUpdateView.isNextPageAvailable) ? 20 : 0);
 				friendsListScrollView.onResetScroll ();
 			}
 			isSearchingSuccess = false;

@@ -12,7 +12,8 @@ public class FriendsListSearchUpdateView : MonoBehaviour {
 	public List<FriendsListModel> friendsSearchListModel;
 	private int limitPerPage = 20;
 	private int listOffset;
-	private bool isNextPageAvailable = false;
+	[HideInInspector]
+	public bool isNextPageAvailable = false;
 	[HideInInspector]
 	public bool isSearchOpened = false;
 	[HideInInspector]
@@ -91,15 +92,16 @@ public class FriendsListSearchUpdateView : MonoBehaviour {
 
 	void updateSearchList(string response) {
 		FriendsListModel friendsListModel = JsonConvert.DeserializeObject<FriendsListModel> (response);
+		int receivedCount = friendsListModel.friendList.Count;
 		if (friendsListModel.friendList.Count > 0) {
 			this.checkIfCurrentUserExitsInSearchList (friendsListModel);
 		}
 		this.friendsListPanelView.isSearchingSuccess = true;
 		// Only a full page moves the offset on; a short page resets it to 0, so the next fetch
 		// starts from the first page.
-		if (friendsListModel.friendList.Count > 0 && friendsListModel.friendList.Count == this.limitPerPage) {
+		if (receivedCount > 0 && receivedCount == this.limitPerPage) {
 			this.isNextPageAvailable = true;
-			this.listOffset = this.listOffset + friendsListModel.friendList.Count;
+			this.listOffset = this.listOffset + receivedCount;
 		} else {
 			this.isNextPageAvailable = false;
 			this.listOffset = 0;
