@@ -18,6 +18,7 @@ public class GamePlayFrdsListScrollView : MonoBehaviour
     public void renderFriendsListView(List<FriendListModel> friendList, SelectedRoomModel selectedRoomModel)
     {
         // Every rebuild destroys the old items first, so a null list leaves the panel empty.
+        setActiveUserStats(false);
         clearAll();
         if (friendList == null)
         {
