@@ -98,15 +98,15 @@ public class GameplayProfileStatsInfo : MonoBehaviour
         // A null or empty list shows the default card in every slot.
         if (bestCards != null && bestCards.Count > 0)
         {
-            // Loops over image slots, not cards; a list shorter than the slots throws
-            // ArgumentOutOfRangeException, which is not caught here.
+            // Loops over image slots, not cards; slots beyond the end of a shorter list
+            // show the default card.
             for (int i = 0; i < images.Count; i++)
             {
                 try
                 {
                     // A card lookup failing with NullImageViewException falls back to the default
                     // sprite for that slot only.
-                    RenderImageView(image: images[i], sprite: CardPoolManager.GetCard(bestCards[i]), disable: false);
+                    RenderImageView(image: images[i], sprite: i < bestCards.Count ? CardPoolManager.GetCard(bestCards[i]) : defaultCardSprite, disable: false);
                 }
                 catch (NullImageViewException)
                 {
