@@ -82,8 +82,8 @@ public class HomeUserProfileView : MonoBehaviour
         else
             RenderTextView(levelText, null);
 
-        // userLevel is not null-checked here, unlike the level text above.
-        if (userStats.userLevel.currentLevelPercentage != null)
+        // userLevel is null-checked here, as for the level text above.
+        if (userStats.userLevel != null && userStats.userLevel.currentLevelPercentage != null)
         {
             progressSlider.gameObject.SetActive(true);
             // A small fixed amount of 0.06 is added so that the bar is never shown fully empty.

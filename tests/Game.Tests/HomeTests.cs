@@ -1,3 +1,4 @@
+using System.IO;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -28,6 +29,15 @@ public class HomeTests
 
         Assert.True(Engine.Until(() => profileView.virtualChipsText.text == "$1.2M"));
         Assert.Equal("12", profileView.goldsText.text);
+
+        // Stats with no level hide the level bar; the lobby's stats show it again.
+        JObject stats = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "replies.json")))["v4:get:lobby_info"][0]["payload"]["response"]["user_stats"];
+        JObject noLevel = (JObject)stats.DeepClone();
+        noLevel.Remove("exp_level");
+        Engine.Server.Push(Topic.userUpdatesChannel, "update:user_stats", new JObject { { "success", true }, { "response", new JObject { { "user_stats", noLevel } } } });
+        Assert.True(Engine.Until(() => !profileView.progressSlider.gameObject.activeSelf));
+        Engine.Server.Push(Topic.userUpdatesChannel, "update:user_stats", new JObject { { "success", true }, { "response", new JObject { { "user_stats", stats } } } });
+        Assert.True(Engine.Until(() => profileView.progressSlider.gameObject.activeSelf));
 
         PopUpUpdates.BroadcastShowRateUsView();
         Assert.True(Engine.Until(() => Object.FindObjectOfType<RateUsPopPanelView>() != null));
