@@ -207,9 +207,13 @@ public class LeaderboardPanelView : MonoBehaviour {
 	{
 		EffectsUpdates.BroadcastButtonClickSound ();
 
+		if (leaderModel == null) {
+			return;
+		}
+
 		if (leaderboardToggleSwitch.regionalToggleItem.toggleButton.isOn) {
-			// Reads leaderModel directly and is not guarded against null before the first
-			// successful fetch.
+			// Reads leaderModel directly; the null case before the first successful fetch
+			// returns above.
 			rankListView.RenderList (leaderModel.countryUserRankList);
         }
         else if (leaderboardToggleSwitch.worldWideToggleItem.toggleButton.isOn) {
