@@ -125,16 +125,15 @@ public class LeaderboardProfileStatsInfo : MonoBehaviour {
     /// <param name="bestCards">Best cards.</param>
     void RenderBestHandsCards(List<Image> images, List<string> bestCards)
     {
-        // Iterates over the image slots, not over the cards, so a shorter bestCards list throws on
-        // a missing index; only NullImageViewException is caught, so that error is not caught
-        // here.
+        // Iterates over the image slots, not over the cards, so slots beyond a shorter bestCards
+        // list show the default card sprite.
         if (bestCards != null && bestCards.Count > 0)
         {
             for (int i = 0; i < images.Count; i++)
             {
                 try
                 {
-                    RenderImageView(images[i], CardPoolManager.GetCard(bestCards[i]), false);
+                    RenderImageView(images[i], i < bestCards.Count ? CardPoolManager.GetCard(bestCards[i]) : defaultCardSprite, false);
                 }
                 catch (NullImageViewException)
                 {
