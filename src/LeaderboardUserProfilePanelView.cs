@@ -42,6 +42,11 @@ public class LeaderboardUserProfilePanelView : MonoBehaviour {
     /// The last user profile.
     /// </summary>
     GameplayProfile lastUserProfile;
+
+    /// <summary>
+    /// Set when a profile reply could not be shown, so the loader is hidden on the main thread.
+    /// </summary>
+    bool profileFailed;
         
     /// <summary>
     /// The seq.
@@ -91,6 +96,10 @@ public class LeaderboardUserProfilePanelView : MonoBehaviour {
             onRenderPanelView(lastUserProfile);
             lastUserProfile = null;
         }
+        if (profileFailed) {
+            profileFailed = false;
+            loadingPanel.SetActive(false);
+        }
     }
 
     #region LeaderboardPlayerStatsView
@@ -133,7 +142,7 @@ public class LeaderboardUserProfilePanelView : MonoBehaviour {
     /// </summary>
     void OnProfileClicked()
     {
-        // Shows the loader right away; it stays up until the profile reply is rendered.
+        // Shows the loader right away; it stays up until the profile reply is rendered or fails.
         loadingPanel.SetActive(true);
     }
 
@@ -159,7 +168,10 @@ public class LeaderboardUserProfilePanelView : MonoBehaviour {
                     
 			}catch(System.Exception e){
 				Debug.LogError("Invalid Leaderboard User Profile JSON: " + e.Message);
+				profileFailed = true;
 			}
+		}else{
+			profileFailed = true;
 		}
 	}
 
