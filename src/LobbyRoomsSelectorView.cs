@@ -132,8 +132,7 @@ public class LobbyRoomsSelectorView : MonoBehaviour
             bool isTableSpeedFast = isTableSpeedFastSet();
             float sliderValue = lobbyRoomSelectorSliderView.value;
 
-            // One room gives a span of 0, the snap then divides 0 by 0, and setting the slider to
-            // NaN keeps that path from being well defined.
+            // One room gives a span of 0, so the snap goes to 0 instead of dividing 0 by 0.
             int totalRoomsForSpeed = Mathf.Max(0, tournamentGameModel.getTotalRooms(isTableSpeedFast) - 1);
             int totalRoomIndex = Mathf.Min((int)Mathf.Round((sliderValue) * totalRoomsForSpeed), totalRoomsForSpeed);
 
@@ -141,7 +140,7 @@ public class LobbyRoomsSelectorView : MonoBehaviour
             lobbyRoomsSelectorCurrentBuyInValueView.renderView(tournamentRoomModel.buyIn, tournamentRoomModel.goldsRequired, true);
             // Setting the value fires onValueChanged again, which recomputes the same index and
             // stops once the value is unchanged.
-            lobbyRoomSelectorSliderView.value = totalRoomIndex * 0.1f / (totalRoomsForSpeed * 0.1f);
+            lobbyRoomSelectorSliderView.value = totalRoomsForSpeed > 0 ? totalRoomIndex * 0.1f / (totalRoomsForSpeed * 0.1f) : 0f;
             lobbyRoomDetailView.renderTournamentRoomView(tournamentRoomModel);
         }
         catch { }
@@ -210,7 +209,7 @@ public class LobbyRoomsSelectorView : MonoBehaviour
 
             CashGameRoomModel cashGameRoomModel = cashGameModel.roomClosetToPoint(totalRoomIndex, isTableSpeedFast);
             lobbyRoomsSelectorCurrentBuyInValueView.renderView(cashGameRoomModel.minBuyIn, cashGameRoomModel.maxBuyIn, false);
-            lobbyRoomSelectorSliderView.value = totalRoomIndex * 0.1f / (totalRoomsForSpeed * 0.1f);
+            lobbyRoomSelectorSliderView.value = totalRoomsForSpeed > 0 ? totalRoomIndex * 0.1f / (totalRoomsForSpeed * 0.1f) : 0f;
             lobbyRoomDetailView.renderCashGameRoomView(cashGameRoomModel);
         }
         catch { }
@@ -224,7 +223,7 @@ public class LobbyRoomsSelectorView : MonoBehaviour
     private bool isTableSpeedFastSet()
     {
         float tableSpeedSliderValue = tableSpeedSlider.value;
-        return tableSpeedSliderValue >= 0.5f;
+        return tableSpeedSliderValue < 0.5f;
     }
 
     /// <summary>

@@ -13,8 +13,8 @@ public class LobbyTests
         Assert.True(Engine.Until(() => model.iapsModel != null && model.gamesModel.cashGames != null && model.userProfile.chips != null));
         Object.FindObjectOfType<LobbyCashGamesButtonListener>().lobbyCashGamesButton.onClick.Invoke();
         LobbyRoomsSelectorView selector = Object.FindObjectOfType<LobbyRoomsSelectorView>();
-        // The speed toggle settles at 1, the fast tables, once its tween is over.
-        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 1f && RoomName() == "BEGINNER FAST"));
+        // The speed toggle settles at 1, the normal tables, once its tween is over.
+        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 1f && RoomName() == "BEGINNER"));
         return selector;
     }
 
@@ -51,7 +51,9 @@ public class LobbyTests
         LobbyRoomsSelectorView selector = OpenCashGames();
 
         selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
-        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 0f && RoomName() == "BEGINNER"));
+        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 0f && RoomName() == "BEGINNER FAST"));
+        selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
+        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 1f && RoomName() == "BEGINNER"));
         selector.lobbyRoomSelectorSliderView.value = 1f;
         Assert.Equal("PRO", RoomName());
         Play();
@@ -72,6 +74,8 @@ public class LobbyTests
         LobbyRoomsSelectorView selector = OpenCashGames();
         SelectedRoomModel before = MainUpdates.instance.mainModel.selectedRoomModel;
 
+        selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
+        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 0f && RoomName() == "BEGINNER FAST"));
         selector.lobbyRoomSelectorSliderView.value = 1f;
         Assert.Equal("VIP FAST", RoomName());
         Play();
