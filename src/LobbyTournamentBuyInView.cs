@@ -12,6 +12,10 @@ public class LobbyTournamentBuyInView : MonoBehaviour
     public void renderView(long? buyIn)
     {
         gameObject.SetActive(true);
+        if (buyInText != null)
+        {
+            buyInText.gameObject.SetActive(true);
+        }
         if (buyIn != null)
         {
             string buyInString = string.Format("<color=#FFF89CFF><size=40>Buy in</size></color><color=white><size=45> : ${0}</size></color>", NumberWithSuffix.Format(buyIn.Value));
