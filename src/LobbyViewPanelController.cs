@@ -99,7 +99,7 @@ public class LobbyViewPanelController : MonoBehaviour {
     }
     
 	public void onGamesUpdate(GamesModel gamesModel) {
-		if (gamesModel == null) {
+		if (gamesModel == null || (gamesModel.tournaments == null && gamesModel.cashGames == null)) {
 			return;
 		}
         // A click kept from before the games list arrived is replayed once games exist, then
@@ -122,6 +122,12 @@ public class LobbyViewPanelController : MonoBehaviour {
 	public void onLobbyItemClicked(LobbyViewItemClickModel lobbyItemClickModel){
         if (lobbyItemClickModel == null)
         {
+            return;
+        }
+        GamesModel games = MainUpdates.instance.mainModel.gamesModel;
+        if ((games == null || (games.tournaments == null && games.cashGames == null)) && lobbyItemClickModel.type != LobbyViewItemClickType.ROOMSBACKCLICKED)
+        {
+            lastLobbyItemClickModel = lobbyItemClickModel;
             return;
         }
 
