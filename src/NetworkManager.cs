@@ -44,7 +44,6 @@ public class NetworkManager : MonoBehaviour {
 			// counter is reset for the next round.
 			if (numTries >= maxNumTries) {
 				Debug.Log ("Enabling Retry PopUp");
-				NetworkConnectionUpdates.BroadcastConnected ();
 				ConnectionRetryView.instance.enableRetryView ();
 				isDisconnected = true;
 				numTries = 0;
