@@ -24,7 +24,7 @@ public class NotEnoughAmountToJoinRoomViewPanel : MonoBehaviour {
     public NotEnoughAmountToJoinRoomViewWindow notEnoughChipsToJoinRoomViewWindow;
 
     /// <summary>
-    /// Calls alternate between showing and hiding; a rebuy screen is rendered again rather than
+    /// A call while the panel is shown hides it, and a close readies the next call to show it; a rebuy screen is rendered again rather than
     /// closed, so a repeated rebuy request keeps it up.
     /// </summary>
     public void enable(NotEnoughsAmountToJoinRoom notEnoughChipsToJoinRoom) {
@@ -82,6 +82,7 @@ public class NotEnoughAmountToJoinRoomViewPanel : MonoBehaviour {
     public void disable() {
         notEnoughChipsToJoinRoomViewWindow.disableAllIAPItemButtons(true); 
         gameObject.SetActive(false);
+        isScreenEnabled = true;
         if (TableUpdates.instance != null)
             TableUpdates.instance.isInPurchase = false;
     }

@@ -86,6 +86,11 @@ public class LobbyTests
         string[] offered = panel.notEnoughChipsToJoinRoomViewWindow.notEnoughChipsToJoinRoomIAPItemsView
             .Where(item => item.gameObject.activeSelf).Select(item => item.chipsorGoldCountText.text).ToArray();
         Assert.Contains("$5,000,000", offered);
+        // Closed, the panel comes again with the next try.
+        panel.closeButton.closeButton.onClick.Invoke();
+        Assert.True(Engine.Until(() => !panel.gameObject.activeSelf));
+        Play();
+        Assert.True(Engine.Until(() => panel.gameObject.activeSelf));
         Engine.Frames(30);
         Assert.Equal(SceneConstants.HOME_SCENE, SceneManager.GetActiveScene().name);
         Assert.Same(before, MainUpdates.instance.mainModel.selectedRoomModel);
