@@ -14,6 +14,7 @@ public class PhoenixSocketGuestUserCreator : MonoBehaviour {
 
     private AuthToken authToken;
     private bool guestUserCreationSuccess;
+    private bool guestUserCreationFailed;
 
     void Update() {
         if (guestUserCreationSuccess) {
@@ -24,6 +25,12 @@ public class PhoenixSocketGuestUserCreator : MonoBehaviour {
                 onGuestUserCreationSuccess.Invoke ();
             }
             guestUserCreationSuccess = false;
+        }
+        // A refused request is asked again after a pause, so a server that keeps refusing is not
+        // flooded.
+        if (guestUserCreationFailed) {
+            guestUserCreationFailed = false;
+            Invoke ("retryCreateGuestUser", 3f);
         }
     }
 
@@ -45,10 +52,17 @@ public class PhoenixSocketGuestUserCreator : MonoBehaviour {
             guestUserCreationSuccess = true;
         } else {
             Debug.LogError ("Guest Creation Failed: " + resp.data.ToString ());
+            guestUserCreationFailed = true;
         }
     }
 
     private void onGuestChannelError (ChannelResponse resp) {
+        Debug.LogError ("Guest Channel Error: " + (resp != null && resp.data != null ? resp.data.ToString () : ""));
+        guestUserCreationFailed = true;
+    }
+
+    private void retryCreateGuestUser () {
+        CreateGuestUser (deviceDetails, onGuestUserCreationSuccess);
     }
 
     /// <summary>
