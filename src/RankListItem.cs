@@ -159,11 +159,13 @@ public class RankListItem : MonoBehaviour
         if (string.IsNullOrEmpty(www.error))
         {
             // Pivot at the bottom-left corner, covering the whole downloaded texture.
-            profile_pic.sprite = Sprite.Create(www.texture, new Rect(0.0f, 0.0f, www.texture.width, www.texture.height), new Vector2(0, 0));
+            Texture2D tex = www.texture;
+            profile_pic.sprite = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0, 0));
         }
         else {
             profile_pic.sprite = defaultAvatar;
         }
+        www.Dispose();
     }
      
     /// <summary>
