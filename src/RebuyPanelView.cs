@@ -26,6 +26,7 @@ public class RebuyPanelView : MonoBehaviour
         else if (rebuyModel.userChips == rebuyModel.minByIn)
         {
             rebuyChipsValue = rebuyModel.userChips;
+            renderPanel(rebuyModel.userChips, rebuyModel.userChips);
         }
         else
         {

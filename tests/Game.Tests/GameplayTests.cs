@@ -169,6 +169,14 @@ public class GameplayTests
 
         Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"join:sub_room\",\"payload\":{\"request\":{\"chips\":3500}"))));
         Assert.False(panel.gameObject.activeSelf);
+
+        // Chips just at the minimum still offer the rebuy, of those chips.
+        rebuy["data"]["user_chips"] = 2000;
+        Engine.Server.Push(Table, "sub_room_rebuy:chips", new JObject { { "success", true }, { "response", rebuy } });
+        Assert.True(Engine.Until(() => panel.gameObject.activeSelf));
+        Assert.Equal("$2K", panel.rebuyChipsValueText.text);
+        panel.rebuyChips.onClick.Invoke();
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"topic\":\"" + Table + "\",\"event\":\"join:sub_room\",\"payload\":{\"request\":{\"chips\":2000}"))));
         ExitToLobby();
     }
 
