@@ -21,6 +21,7 @@ public class RequestSentListView : MonoBehaviour {
     public float scrollBarValue;
 
     public void renderSentListView(List<RequestSentListModel> requestSentListModel) {
+        onSetScrollRectListener();
         clearAll();
         if (requestSentListModel == null) return;
         originalPosition = sentListItemParent.position;
@@ -34,8 +35,7 @@ public class RequestSentListView : MonoBehaviour {
     }
 
     /// <summary>
-    /// Nothing shown here calls this, so scrollBarValue stays at its default unless another caller
-    /// wires it up.
+    /// Called on each render so scrollBarValue follows the current scroll position.
     /// </summary>
     void onSetScrollRectListener() {
         scrollRect.onValueChanged.RemoveAllListeners();
