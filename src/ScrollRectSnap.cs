@@ -121,7 +121,7 @@ public class ScrollRectSnap : MonoBehaviour,IBeginDragHandler, IDragHandler, IEn
 		float newX = Mathf.Lerp(scrollContent.anchoredPosition.x,position, Time.deltaTime*lerpSpeed);
 
 		// Compares magnitudes within 1 unit, so the page event fires once per snap; isItemLerped
-		// blocks repeats until the next drag resets it.
+		// blocks repeats until the next drag or GotoItem resets it.
 		if(Mathf.Abs(newX)>= Mathf.Abs(position)-1 && Mathf.Abs (newX) <= Mathf.Abs (position) +1 && !isItemLerped) {
             if (onPageChange != null)
             {
@@ -153,6 +153,7 @@ public class ScrollRectSnap : MonoBehaviour,IBeginDragHandler, IDragHandler, IEn
 
     public void GotoItem(int itemIndex){
         targetNearestItem = false;
+        isItemLerped = false;
 		// itemIndex is 1-based like startButton; Update stops picking the nearest item until the
 		// next drag.
 		minItemNumber = itemIndex-1;
