@@ -45,7 +45,7 @@ public class SelectedRoomDetailView : MonoBehaviour {
 		}
         RenderTextView(roomSpeedText, "Table Speed : " + cashGameRoomModel.tableSpeed);
 
-		// Rows hidden here are not re-shown by the tournament render, which only hides rows.
+		// Rows hidden here are re-shown by the tournament render for positive prizes.
 		for (int i = 0; i < priceSet.Length; i++) {
 			priceSet [i].SetActive (false);
 		}
@@ -97,6 +97,7 @@ public class SelectedRoomDetailView : MonoBehaviour {
 		}
 		for (int i = 0; i < tournamentRoomModel.winnersValues.Count; i++) {
 			if (tournamentRoomModel.winnersValues [i] > 0) {
+				priceSet [i].SetActive (true);
 				RenderTextView(priceChipsValue [i], "$" + NumberWithComma.Format(tournamentRoomModel.winnersValues [i]));
 			} else {
 				priceSet [i].SetActive (false);
