@@ -50,8 +50,8 @@ public class SendGift : MonoBehaviour
 		
 		giftPlaceHolder.transform.DOScale(Vector3.one, 0.5F).SetEase(Ease.OutElastic);
 		
-		// giftPlaceHolder is made opaque here.
-		transform.localScale = Vector3.one;
+		// The flyer goes back to its start spot for the next send.
+		resetGift();
 		
 		this.giftImage.enabled = false;
 	}
