@@ -108,7 +108,7 @@ public class SlotMachineBetView : MonoBehaviour
         // If the bet value is gretaer than chips count, make bet value as chips count
         if (this.appliedBetValue > this.userProfileView.currentChipsCount)
         {
-            if (this.appliedBetValue < maxBetValue)
+            if (this.appliedBetValue < maxBetValue || userProfile.chips.Value < maxBetValue)
             {
                 // Clamps to the profile's chip count, not the view's current count used in the
                 // check above.

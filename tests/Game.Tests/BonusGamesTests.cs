@@ -183,5 +183,16 @@ public class BonusGamesTests
         Assert.True(PlusUntilThePacksShow(wheel.fortuneWheelManager.betView.increaseBetValueButton, 15));
         Assert.Equal(10, wheel.fortuneWheelManager.betView.appliedBetValue);
         BackHome(wheel.exitToLobbyButton);
+
+        // Below the 1M top, a doubled bet past both stops at the balance.
+        JObject chips = new JObject { { "user_chips", new JObject { { "chips", 900000 }, { "golds", 10 } } } };
+        Engine.Server.Push(Topic.userUpdatesChannel, "update:user_chips_golds", new JObject { { "success", true }, { "response", chips } });
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.userProfile.chips == 900000));
+        bet = OpenSlotMachine().betView;
+        bet.toggleBetSlider.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
+        Engine.Frames(10);
+        Assert.True(PlusUntilThePacksShow(bet.increaseBetValueButton, 15));
+        Assert.Equal(900000, bet.appliedBetValue);
+        BackHome(Object.FindObjectOfType<SlotMachinePanelView>().exitToLobbyButton);
     }
 }
