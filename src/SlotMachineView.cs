@@ -81,7 +81,10 @@ public class SlotMachineView : MonoBehaviour
     if (slotMachinePanelView == null)
     {
       slotMachinePanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<SlotMachinePanelView>("SlotMachinePanelView", transform) as SlotMachinePanelView;
-      slotMachinePanelView.onUserProfileUpdate(userProfile);
+      if (userProfile != null)
+      {
+        slotMachinePanelView.onUserProfileUpdate(userProfile);
+      }
     }
     slotMachinePanelView.enablePanel();
   }
