@@ -28,6 +28,11 @@ public class TournamentOverPanelView : MonoBehaviour
 
     void renderRanks(TournamentOverMessageModel tournamentOverMessageModel)
     {
+        foreach (Transform child in tournamentWinnersViewParent)
+        {
+            Destroy(child.gameObject);
+        }
+
         if (tournamentOverMessageModel == null || tournamentOverMessageModel.tournamentRanks == null)
         {
             return;
@@ -57,8 +62,7 @@ public class TournamentOverPanelView : MonoBehaviour
                 foreach (TournamentOverPlayerModel model in modelList)
                 {
                     var instance = Object.Instantiate(tournamentWinnerViewPrefab);
-                    // Views are appended each time, so rendering the panel twice shows the winners
-                    // twice.
+                    // Views are appended under the parent, which is emptied before each render.
                     instance.transform.SetParent(tournamentWinnersViewParent);
                     instance.transform.localScale = Vector3.one;
                     TournamentWinnersView tournamentWinnerView = instance.GetComponent<TournamentWinnersView>();
