@@ -59,6 +59,7 @@ public class TournamentSelectedRoomDetailView : MonoBehaviour {
 		}
 		for (int i = 0; i < tournamentRoomModel.winnersValues.Count; i++) {
 			if (tournamentRoomModel.winnersValues [i] > 0) {
+				priceSet [i].SetActive (true);
 				// Uses NumberWithSuffix here, not NumberWithComma as in SelectedRoomDetailView.
 				RenderTextView(priceChipsValue [i], "$" + NumberWithSuffix.Format(tournamentRoomModel.winnersValues [i]));
 			} else {
