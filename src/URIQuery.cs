@@ -26,7 +26,7 @@ public class URIQuery : MonoBehaviour {
 			if (keyValuePairs.Length > 1)
 			{
 				// trp off ? and " " (mobile post fix ?)
-				string keyString = keyValuePairs [0].Trim (new char[]{ '?',' '});  
+				string keyString = keyValuePairs [0].Substring (keyValuePairs [0].LastIndexOf ('?') + 1).Trim (new char[]{ '?',' '});  
 				// trp space
 				string valueString = keyValuePairs [1].Trim ();
 
