@@ -49,7 +49,7 @@ public class UserAchievementInfoView : MonoBehaviour {
 		MainModel mainModel = MainUpdates.instance.mainModel;
 		if (!mainModel.hasFullAchievements) {
 			progressLoaderObject.SetActive (true);
-			// The same handler is passed for error and timeout, so both retry.
+			// The same handler is passed for error and timeout, so both end the fetch; the next enable asks again.
 			new LobbyGetAchievementsDetails().getLobbyAchievementsDetails(onAchievementsDetailsFetched, onAchievementsDetailsFetchError, onAchievementsDetailsFetchError);
 		}
 	}
@@ -83,9 +83,8 @@ public class UserAchievementInfoView : MonoBehaviour {
 	/// <param name="resp">Resp.</param>
 	private void onAchievementsDetailsFetchError(ChannelResponse resp) 
 	{
-		// Retries with no limit or delay, so a server that keeps failing is asked again without
-		// end and the loader stays visible.
-		new LobbyGetAchievementsDetails().getLobbyAchievementsDetails(onAchievementsDetailsFetched, onAchievementsDetailsFetchError, onAchievementsDetailsFetchError);
+		// Ends this fetch and lets Update hide the loader; OnEnable asks again next time.
+		hasFullAchievements = true;
 	}
 
 	/// <summary>
