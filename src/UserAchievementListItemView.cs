@@ -81,6 +81,9 @@ public class UserAchievementListItemView : MonoBehaviour
 		if (isLocked) {
 			
 			setLockedMedalSprite (achievement);
+			achievementItemBGImage.sprite = achievementLockedSprite;
+			achievementAchievedTickObject.SetActive (false);
+			chipsAndGoldObject.SetActive (true);
 
 		} else {
 
