@@ -176,6 +176,7 @@ public class UserGameWonPanelView : MonoBehaviour
         EffectsUpdates.BroadcastButtonClickSound();
         hasRendered = false;
         branchURL = null;
+        uploadedImageURL = null;
         TournamentOverView.instance.isTournamentWonorOverPanel = false;
         TableUpdates.instance.exitToLobby();
     }
@@ -185,6 +186,7 @@ public class UserGameWonPanelView : MonoBehaviour
         EffectsUpdates.BroadcastButtonClickSound();
         hasRendered = false;
         branchURL = null;
+        uploadedImageURL = null;
         TournamentOverView.instance.isTournamentWonorOverPanel = false;
         DisablePanel();
         TableUpdates.instance.playAgainClicked();
