@@ -37,9 +37,9 @@ public class UserProfileUpdates {
       long? chips = (long?) response.data ["response"] ["user_chips"] ["chips"];
       long? golds = (long?) response.data ["response"] ["user_chips"] ["golds"];
 
-      // Absent values overwrite the stored amounts with null.
-      mainModel.userProfile.chips = chips;
-      mainModel.userProfile.golds = golds;
+      // Absent values keep the stored amounts.
+      if (chips.HasValue) mainModel.userProfile.chips = chips;
+      if (golds.HasValue) mainModel.userProfile.golds = golds;
 
       UserProfileMAEvents.BroadcastUserChipsGoldsUpdatedMAEvent(chips, golds);
     }
