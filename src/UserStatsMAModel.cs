@@ -10,9 +10,11 @@ public class UserStatsMAModel {
   /// </summary>
   public UserStatsMAModel (UserStatsModel userStatsModel, TournamentStatsModel tournamentStatsModel) {
     gameEvent = new GameEvent ("userStatsUpdated");
-    addUserWinsToParams (userStatsModel.userWins);
-    addUserLevelToParams (userStatsModel.userLevel);
-    addUserBestHandToParams (userStatsModel.userBestHand);
+    if (userStatsModel != null) {
+      addUserWinsToParams (userStatsModel.userWins);
+      addUserLevelToParams (userStatsModel.userLevel);
+      addUserBestHandToParams (userStatsModel.userBestHand);
+    }
     addUserTournamentsToParams (tournamentStatsModel);
   }
 
