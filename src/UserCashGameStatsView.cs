@@ -94,11 +94,11 @@ public class UserCashGameStatsView : MonoBehaviour {
 	{
 		//Render the cards out of the won hands.
 		if (bestCards != null && bestCards.Count > 0) {
-			// Loops over the image slots, not the cards, so fewer cards than images throws for the
-			// extra slots; that exception is not the caught type and escapes the loop.
+			// Loops over the image slots, not the cards; slots beyond the end of a shorter list show
+			// the default card.
 			for (int counter = 0; counter < images.Count; counter++) {
 				try {
-					RenderImageView (images[counter], CardPoolManager.GetCard (bestCards [counter]));
+					RenderImageView (images[counter], counter < bestCards.Count ? CardPoolManager.GetCard (bestCards [counter]) : defaultCardSprite);
 				} catch (NullImageViewException) {
 					RenderImageView (images[counter], defaultCardSprite);
 				}
