@@ -206,7 +206,7 @@ public class GameplayTutorialHandler : MonoBehaviour
 				{
 					subRoomState.chairs[subRoomState.myChairIndex.Value].chairInfo.aliasName = userProfile.alias;
 					subRoomState.chairs[subRoomState.myChairIndex.Value].chairInfo.profilePicURL = userProfile.profilePictureURL;
-					subRoomState.chairs[subRoomState.myChairIndex.Value].chairInfo.currentLevel = userLevel.currentLevel;
+					subRoomState.chairs[subRoomState.myChairIndex.Value].chairInfo.currentLevel = userLevel == null ? null : userLevel.currentLevel;
 				}
 			}	
 		}
