@@ -132,7 +132,7 @@ public class LeaderboardRankSharePanelView : MonoBehaviour
             RenderImageView(profilePicImage,userProfile.profilePicSprite,false);
         }
 
-        if (userLevelModel.currentLevel != null)
+        if (userLevelModel != null && userLevelModel.currentLevel != null)
         {
             RenderTextView(levelValueText, userLevelModel.currentLevel.Value.ToString());
             levelViewObj.SetActive(true);
