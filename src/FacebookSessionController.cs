@@ -145,7 +145,8 @@ public class FacebookSessionController : MonoBehaviour {
 		// delegates compare by target and method.
 		NetworkManager.instance.onConnectionDone -= new NetworkManager.ConnectionDone (onConnectionDone);
 		ProgressLoadingUpdates.BroadcastShowMessage ();
-		// Error and timeout both go to the same handler, which sends the request again.
+		// Error and timeout both go to the same handler, which goes on as a success does; the
+		// achievements screen asks again when it opens.
 		new LobbyGetAchievementsDetails ().getLobbyAchievementsDetails (onAchievementsDetailsFetched, onAchievementsDetailsFetchError, onAchievementsDetailsFetchError);
 	}
 
@@ -169,16 +170,18 @@ public class FacebookSessionController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sends the avatar fetch again; the loader shown earlier stays up until a fetch succeeds.
+	/// Ends the chain as a fetch does, with the avatars left unfetched, so the avatar screen asks
+	/// again when it opens.
 	/// </summary>
 	private void onAvatarsFetchError(ChannelResponse resp) {
 		MainModel mainModel = MainUpdates.instance.mainModel;
 		mainModel.hasFetchedAvatars = false;
-		new FetchAvatarsApi().getAllAvatars(null, onAvatarsFetched, onAvatarsFetchError, onAvatarsFetchError);
+		ProgressLoadingUpdates.BroadcastHideMessage ();
+		checkForWelcomeBonus ();
 	}
 
 	private void onAchievementsDetailsFetchError(ChannelResponse resp) {
-		new LobbyGetAchievementsDetails ().getLobbyAchievementsDetails (onAchievementsDetailsFetched, onAchievementsDetailsFetchError, onAchievementsDetailsFetchError);
+		onAchievementsDetailsFetched (resp);
 	}
 
 	private void checkForWelcomeBonus() {
