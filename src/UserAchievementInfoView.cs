@@ -168,9 +168,7 @@ public class UserAchievementInfoView : MonoBehaviour {
 			userAchievementItemView.transform.SetParent (achievementItemContentTransform, false);
 			userAchievementItemView.transform.localScale = Vector3.one;
 			bool isAcheivementLocked = achievementLocked (achievement, userAchievements);
-			// achievementToBeClaimed returns false when the uid is in the to-be-claimed list, so
-			// isClaimed is true only when the achievement is absent from that list.
-			bool isAchievementClaimed = achievementToBeClaimed (achievement, achievementsToBeClaimed);
+			bool isAchievementClaimed = achievementClaimed (achievement, achievementsToBeClaimed);
 			UserAchievementItemModel userAchievementItemModel = new UserAchievementItemModel ();
 			userAchievementItemModel.achievement = achievement;
 			userAchievementItemModel.userAchievementsStatus = getUserAchievementStatusWithRespectToAchivement (achievement, userAchievementsStatus);
@@ -223,10 +221,10 @@ public class UserAchievementInfoView : MonoBehaviour {
 	/// <summary>
 	/// Checks if particular claim achievement.
 	/// </summary>
-	/// <returns><c>true</c>, if to be claimed achievement was achievemented, <c>false</c> otherwise.</returns>
+	/// <returns><c>true</c> if the achievement is absent from the to-be-claimed list, <c>false</c> otherwise.</returns>
 	/// <param name="achievement">Achievement.</param>
 	/// <param name="userAchievements">Achievement to be claimed.</param>
-	private bool achievementToBeClaimed(Achievement achievement, List<UserAchievementToBeClaimed> userAchievements)
+	private bool achievementClaimed(Achievement achievement, List<UserAchievementToBeClaimed> userAchievements)
 	{
 		foreach (UserAchievementToBeClaimed userAchievement in userAchievements) {
 			if (achievement.uid == userAchievement.uid) {
