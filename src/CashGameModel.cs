@@ -70,17 +70,17 @@ public class CashGameModel {
 	}
 
 	/// <summary>
-	/// The point is an index into the speed-filtered rooms sorted by ascending minimum buy-in. An
-	/// index out of range returns null.
+	/// The index is into the speed-filtered rooms sorted by ascending minimum buy-in. An index out
+	/// of range returns null.
 	/// </summary>
-	public CashGameRoomModel roomClosetToPoint (int point, bool fastSpeed)
+	public CashGameRoomModel roomAtIndex (int index, bool fastSpeed)
 	{
 		try { 
 			List<CashGameRoomModel> cashGameRoomsList = cashGamesRooms.Values.ToList ();
 
 			List<CashGameRoomModel> roomList = getFilteredRooms (cashGameRoomsList, fastSpeed);
 
-			return roomList [point];
+			return roomList [index];
 
 		} catch {
 
@@ -121,7 +121,7 @@ public class CashGameModel {
 
 
 		// Sorting by minimum buy-in gives index 0 the cheapest room. firstRoom and
-		// roomClosetToPoint rely on this order.
+		// roomAtIndex rely on this order.
 		List<CashGameRoomModel> roomList = filteredList.OrderBy (o => o.minBuyIn.Value).ToList ();
 
 

@@ -133,14 +133,14 @@ public class LobbyRoomsSelectorView : MonoBehaviour
             float sliderValue = lobbyRoomSelectorSliderView.value;
 
             // One room gives a span of 0, so the snap goes to 0 instead of dividing 0 by 0.
-            int totalRoomsForSpeed = Mathf.Max(0, tournamentGameModel.getTotalRooms(isTableSpeedFast) - 1);
-            int totalRoomIndex = Mathf.Min((int)Mathf.Round((sliderValue) * totalRoomsForSpeed), totalRoomsForSpeed);
+            int lastRoomIndex = Mathf.Max(0, tournamentGameModel.getTotalRooms(isTableSpeedFast) - 1);
+            int roomIndex = Mathf.Min((int)Mathf.Round((sliderValue) * lastRoomIndex), lastRoomIndex);
 
-            TournamentRoomModel tournamentRoomModel = tournamentGameModel.roomClosetToPoint(totalRoomIndex, isTableSpeedFast);
+            TournamentRoomModel tournamentRoomModel = tournamentGameModel.roomAtIndex(roomIndex, isTableSpeedFast);
             lobbyRoomsSelectorCurrentBuyInValueView.renderView(tournamentRoomModel.buyIn, tournamentRoomModel.goldsRequired, true);
             // Setting the value fires onValueChanged again, which recomputes the same index and
             // stops once the value is unchanged.
-            lobbyRoomSelectorSliderView.value = totalRoomsForSpeed > 0 ? totalRoomIndex * 0.1f / (totalRoomsForSpeed * 0.1f) : 0f;
+            lobbyRoomSelectorSliderView.value = lastRoomIndex > 0 ? roomIndex * 0.1f / (lastRoomIndex * 0.1f) : 0f;
             lobbyRoomDetailView.renderTournamentRoomView(tournamentRoomModel);
         }
         catch { }
@@ -204,12 +204,12 @@ public class LobbyRoomsSelectorView : MonoBehaviour
             bool isTableSpeedFast = isTableSpeedFastSet();
             float sliderValue = lobbyRoomSelectorSliderView.value;
 
-            int totalRoomsForSpeed = Mathf.Max(0, cashGameModel.getTotalRooms(isTableSpeedFast) - 1); //-1 to prevent normalization making slider snap to top. WIth this the snap is to bottom
-            int totalRoomIndex = Mathf.Min((int)Mathf.Round((sliderValue) * totalRoomsForSpeed), totalRoomsForSpeed);
+            int lastRoomIndex = Mathf.Max(0, cashGameModel.getTotalRooms(isTableSpeedFast) - 1); //-1 to prevent normalization making slider snap to top. WIth this the snap is to bottom
+            int roomIndex = Mathf.Min((int)Mathf.Round((sliderValue) * lastRoomIndex), lastRoomIndex);
 
-            CashGameRoomModel cashGameRoomModel = cashGameModel.roomClosetToPoint(totalRoomIndex, isTableSpeedFast);
+            CashGameRoomModel cashGameRoomModel = cashGameModel.roomAtIndex(roomIndex, isTableSpeedFast);
             lobbyRoomsSelectorCurrentBuyInValueView.renderView(cashGameRoomModel.minBuyIn, cashGameRoomModel.maxBuyIn, false);
-            lobbyRoomSelectorSliderView.value = totalRoomsForSpeed > 0 ? totalRoomIndex * 0.1f / (totalRoomsForSpeed * 0.1f) : 0f;
+            lobbyRoomSelectorSliderView.value = lastRoomIndex > 0 ? roomIndex * 0.1f / (lastRoomIndex * 0.1f) : 0f;
             lobbyRoomDetailView.renderCashGameRoomView(cashGameRoomModel);
         }
         catch { }

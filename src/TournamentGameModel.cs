@@ -80,10 +80,10 @@ public class TournamentGameModel
     }
 
     /// <summary>
-    /// Despite the name, point is a plain index into the buy-in-sorted list. With buy-ins 100, 500
-    /// and 1000, point 1 gives the 500 room; an out-of-range index returns null.
+    /// The index is into the buy-in-sorted list. With buy-ins 100, 500 and 1000, index 1 gives the
+    /// 500 room; an out-of-range index returns null.
     /// </summary>
-    public TournamentRoomModel roomClosetToPoint(int point, bool fastSpeed)
+    public TournamentRoomModel roomAtIndex(int index, bool fastSpeed)
     {
         try
         {
@@ -91,7 +91,7 @@ public class TournamentGameModel
 
             List<TournamentRoomModel> filteredRooms = getFilteredRooms(tournamentRoomsList, fastSpeed);
 
-            return filteredRooms[point];
+            return filteredRooms[index];
         }
         catch
         {
