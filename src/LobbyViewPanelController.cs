@@ -285,7 +285,7 @@ public class LobbyViewPanelController : MonoBehaviour {
     {
         try {
             MainModel mainModel = MainUpdates.instance.mainModel;
-            return mainModel.userProfile.isGoldsGreaterThanRequiredValue(goldsRequired);
+            return mainModel.userProfile.hasEnoughGolds(goldsRequired);
         } 
         catch
         {
@@ -298,7 +298,7 @@ public class LobbyViewPanelController : MonoBehaviour {
         try
         {
             MainModel mainModel = MainUpdates.instance.mainModel;
-            return mainModel.userProfile.isChipsGreaterThanRequiredValue(chipsRequired);
+            return mainModel.userProfile.hasEnoughChips(chipsRequired);
         }
         catch {
             return false;

@@ -27,10 +27,9 @@ public class UserProfile
     public string currentProfilePictureURL;
 
     /// <summary>
-    /// A null requirement always passes; an unknown balance always fails. Equal amounts pass,
-    /// despite the method name.
+    /// A null requirement always passes; an unknown balance always fails. Equal amounts pass.
     /// </summary>
-    public bool isGoldsGreaterThanRequiredValue(long? goldsRequired){
+    public bool hasEnoughGolds(long? goldsRequired){
         if(!goldsRequired.HasValue){
             return true;
         }
@@ -47,7 +46,7 @@ public class UserProfile
     /// Same rules as the golds check: a null requirement passes, a null chips balance fails, and
     /// equality passes.
     /// </summary>
-    public bool isChipsGreaterThanRequiredValue(long? chipsRequired){
+    public bool hasEnoughChips(long? chipsRequired){
         if(!chipsRequired.HasValue){
             return true;
         }
