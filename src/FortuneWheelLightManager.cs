@@ -49,11 +49,11 @@ public class FortuneWheelLightManager : MonoBehaviour
 		setAllLights(index);
 	}
 
-	private void setAlternateLights(int index, bool istrue)
+	private void setAlternateLights(int index, bool isEnabled)
 	{
 		for (int i = index; i < lightsArray.Length; i += 2)
 		{
-			lightsArray[i].enabled = istrue;
+			lightsArray[i].enabled = isEnabled;
 		}
 	}
 

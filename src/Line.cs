@@ -11,20 +11,20 @@ public class Line : MonoBehaviour {
     /// </summary>
     public void RollCells(bool isLinear)
     {
-        List<Tile> itemss = new List<Tile>();
+        List<Tile> rotated = new List<Tile>();
         int bottomIdx = 0;
         int topIdx = items.Length;
         int num = 10;
         for (int i = 1; i < items.Length; i++)
         {
-            itemss.Add(items[i]);
+            rotated.Add(items[i]);
             items[i].idx = bottomIdx++;
         }
       
 
         for (int i = 0; i < 1; i++)
         {
-            itemss.Add(items[i]);
+            rotated.Add(items[i]);
             items[i].idx = bottomIdx++;
             // Moves the wrapped tile to just past the last slot before the tween brings it back
             // into view.
@@ -38,11 +38,11 @@ public class Line : MonoBehaviour {
             items[i].SetTileType(UnityEngine.Random.Range(0, number) % number);
         }
 
-        items = itemss.ToArray();
+        items = rotated.ToArray();
 
         for (int i = 0; i < items.Length; i++)
         {
-            items[i].TweenMoveTo((int)i, isLinear);
+            items[i].TweenMoveTo(i, isLinear);
         }
 
     }
