@@ -87,7 +87,7 @@ public class ChatView : MonoBehaviour
             if (chatPanelView == null)
             {
                 // The panel is created on first open and reused afterwards.
-                chatPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<ChatPanelView>("ChatPanelView", transform) as ChatPanelView;
+                chatPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<ChatPanelView>("ChatPanelView", transform);
             }
             chatPanelView.onEnableChatPanelView(chatPopUpModel.subRoomId, chatPopUpModel.roomType, chatPopUpModel.myChairIndex, chatCaptions, emojis);
         }

@@ -37,7 +37,7 @@ public class CongratsRedeemView : MonoBehaviour {
 	public void enableContratsPanel(RedeemBonusModel mergeUserModel) {
 		// The panel is made on first use under this transform, then reused.
 		if (congratsRedeemPanelView == null) {
-			congratsRedeemPanelView = (object)RuntimeObjectGenetor.GenerateAndAssignComponent<CongratsRedeemPanelView> ("CongratsRedeemPanelView", this.transform) as CongratsRedeemPanelView;
+			congratsRedeemPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<CongratsRedeemPanelView> ("CongratsRedeemPanelView", this.transform);
 		} 
 
 		congratsRedeemPanelView.enable (mergeUserModel);

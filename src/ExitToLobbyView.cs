@@ -40,7 +40,7 @@ public class ExitToLobbyView : MonoBehaviour
         // Created only once; later requests reuse the same instance under this transform.
         if(exitToLobbyPanelView == null)
         {
-            exitToLobbyPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<ExitToLobbyPanelView>(name: "ExitToLobbyPanelView", transform) as ExitToLobbyPanelView;
+            exitToLobbyPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<ExitToLobbyPanelView>(name: "ExitToLobbyPanelView", transform);
         }
         exitToLobbyPanelView.onShowExitToLobbyPanel();
     }

@@ -98,7 +98,7 @@ public class FortuneWheelView : MonoBehaviour
     {
         if (fortuneWheelPanelView == null)
         {
-            fortuneWheelPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<FortuneWheelPanelView>("FortuneWheelPanelView", transform) as FortuneWheelPanelView;
+            fortuneWheelPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<FortuneWheelPanelView>("FortuneWheelPanelView", transform);
             // userProfile may still be null here if no profile update has arrived yet.
             if (userProfile != null)
             {

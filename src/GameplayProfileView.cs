@@ -57,7 +57,7 @@ public class GameplayProfileView : MonoBehaviour
         {
             if (gameplayUserProfileView == null)
             {
-                gameplayUserProfileView = RuntimeObjectGenetor.GenerateAndAssignComponent<GameplayUserProfileView>(name: "GameplayUserProfilePanelView", transform) as GameplayUserProfileView;
+                gameplayUserProfileView = RuntimeObjectGenetor.GenerateAndAssignComponent<GameplayUserProfileView>(name: "GameplayUserProfilePanelView", transform);
             }
             gameplayUserProfileView.onEnablePanel(lastGameplayProfile);
             // Cleared after use, so each reply opens the panel once.

@@ -42,7 +42,7 @@ public class GameplaySettingsView : MonoBehaviour
         EffectsUpdates.BroadcastButtonClickSound();
         if (gameplaySettingsPanelView == null)
         {
-            gameplaySettingsPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<GameplaySettingsPanelView>(name: "GameplaySettingPanelView", transform) as GameplaySettingsPanelView;
+            gameplaySettingsPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<GameplaySettingsPanelView>(name: "GameplaySettingPanelView", transform);
         }
         gameplaySettingsPanelView.onShowSettingsPanel();
     }

@@ -62,7 +62,7 @@ public class GiftsView : MonoBehaviour
 		
 		if (giftsPanelView == null) 
 		{
-			giftsPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<GiftsPanelView>("GiftsPanelView", this.transform) as GiftsPanelView;
+			giftsPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<GiftsPanelView>("GiftsPanelView", this.transform);
 		}
 		
 		giftsPanelView.onShowGiftsPanel (subRoomId, chairIndex, roomType);

@@ -134,7 +134,7 @@ public class IAPDiscountedOfferView : MonoBehaviour
             // below throws.
             if (SceneManager.GetActiveScene().name == "Home")
             {
-                iAPDiscountedOfferPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<IAPDiscountedOfferPanelView>("IAPDiscountedOfferPanelView", this.transform) as IAPDiscountedOfferPanelView;
+                iAPDiscountedOfferPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<IAPDiscountedOfferPanelView>("IAPDiscountedOfferPanelView", this.transform);
             }
         }
 

@@ -44,7 +44,7 @@ public class MergeUserOptionView : MonoBehaviour
 	{
 		if (mergeUserOptionPanelView == null) {
 			// The panel is created on first use and reused afterwards.
-			mergeUserOptionPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<MergeUserOptionPanelView> ("MergeUserOptionPanelView", transform) as MergeUserOptionPanelView;
+			mergeUserOptionPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<MergeUserOptionPanelView> ("MergeUserOptionPanelView", transform);
 		}
 
 		mergeUserOptionPanelView.enable (mergeUserModel);

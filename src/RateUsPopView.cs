@@ -42,7 +42,7 @@ public class RateUsPopView : MonoBehaviour
 	public void enableRateUsPanel ()
 	{
 		if (rateUsPopPanelView == null) {
-			rateUsPopPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<RateUsPopPanelView> ("RateUsPopPanelView", transform) as RateUsPopPanelView;
+			rateUsPopPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<RateUsPopPanelView> ("RateUsPopPanelView", transform);
 		}
 		rateUsPopPanelView.onEnablePanel ();
 	}

@@ -39,7 +39,7 @@ public  class RebuyView : MonoBehaviour
                 if (rebuyPanelView == null)
                 {
                     // The panel is created lazily on the first request that should show it.
-                    rebuyPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<RebuyPanelView>("RebuyViewPanel", this.transform) as RebuyPanelView;
+                    rebuyPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<RebuyPanelView>("RebuyViewPanel", this.transform);
                 }
                 rebuyPanelView.renderPanelView(rebuyModel);
             }

@@ -35,7 +35,7 @@ public class ReferralWelcomeBonusView : MonoBehaviour
 			
 			// A new panel is created for every request, unlike the other lobby popups, which reuse
 			// theirs.
-			referralWelcomeBonusPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<ReferralWelcomeBonusPanelView> ("Referral&WelcomeBonusPanelView", transform) as ReferralWelcomeBonusPanelView;
+			referralWelcomeBonusPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<ReferralWelcomeBonusPanelView> ("Referral&WelcomeBonusPanelView", transform);
 
 			enableWelcomeBonusPanel (lastWelcomeBonusModel);
 			lastWelcomeBonusModel = null;

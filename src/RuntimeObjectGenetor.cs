@@ -22,7 +22,7 @@ public class RuntimeObjectGenetor
 		// The null check comes after the transform is already used, so a failed load throws before
 		// it is reached.
 		if(gameObject!=null){
-			return gameObject.GetComponent<T>() as T;
+			return gameObject.GetComponent<T>();
 		}
 		return null;
 	}
@@ -36,7 +36,7 @@ public class RuntimeObjectGenetor
 		gameObject.transform.localPosition = Vector3.zero;
 		gameObject.transform.localScale = Vector3.one;
 		if(gameObject!=null){
-			return gameObject.GetComponent<T>() as T;
+			return gameObject.GetComponent<T>();
 		}
 		return null;
 	}

@@ -80,7 +80,7 @@ public class SlotMachineView : MonoBehaviour
   {
     if (slotMachinePanelView == null)
     {
-      slotMachinePanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<SlotMachinePanelView>("SlotMachinePanelView", transform) as SlotMachinePanelView;
+      slotMachinePanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<SlotMachinePanelView>("SlotMachinePanelView", transform);
       if (userProfile != null)
       {
         slotMachinePanelView.onUserProfileUpdate(userProfile);

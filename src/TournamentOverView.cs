@@ -60,7 +60,7 @@ public class TournamentOverView : MonoBehaviour
                 }
 
                 if (tournamentDoesnotExitsView == null) {
-                    tournamentDoesnotExitsView = RuntimeObjectGenetor.GenerateAndAssignComponent<TournamentDoesnotExistsView>("TournamentDoesnotExistsView", transform) as TournamentDoesnotExistsView;
+                    tournamentDoesnotExitsView = RuntimeObjectGenetor.GenerateAndAssignComponent<TournamentDoesnotExistsView>("TournamentDoesnotExistsView", transform);
                 }
                 isTournamentWonorOverPanel = true;
                 tournamentDoesnotExitsView.renderPanelView(popUpModel);
@@ -69,7 +69,7 @@ public class TournamentOverView : MonoBehaviour
             {
                 if (userGameWonPanelView == null)
                 {
-                    userGameWonPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<UserGameWonPanelView>("UserGameWinPanelView", transform) as UserGameWonPanelView;
+                    userGameWonPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<UserGameWonPanelView>("UserGameWinPanelView", transform);
                 }
                 userGameWonPanelView.renderPanelView(popUpModel);
                 isTournamentWonorOverPanel = true;
@@ -78,7 +78,7 @@ public class TournamentOverView : MonoBehaviour
             {
                 if (userGameLostPanelView == null)
                 {
-                    userGameLostPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<UserGameLostPanelView>("UserGameLostPanelView", transform) as UserGameLostPanelView;
+                    userGameLostPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<UserGameLostPanelView>("UserGameLostPanelView", transform);
                 }
                 userGameLostPanelView.renderPanelView(popUpModel);
                 // The lost panel sets its own flag and does not block the tournament-over or
@@ -93,7 +93,7 @@ public class TournamentOverView : MonoBehaviour
                 }
                 if (tournamentOverPanelView == null)
                 {
-                    tournamentOverPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<TournamentOverPanelView>("TournamentEndViewPanel", transform) as TournamentOverPanelView;
+                    tournamentOverPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<TournamentOverPanelView>("TournamentEndViewPanel", transform);
                 }
                 tournamentOverPanelView.renderPanelView(popUpModel);
                 isTournamentWonorOverPanel = true;

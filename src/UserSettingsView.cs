@@ -43,7 +43,7 @@ public class UserSettingsView : MonoBehaviour
 		// The panel prefab is instantiated once, on first request, under this transform and then
 		// reused.
 		if (userSettingAndFeedbackPanelView == null) {
-			userSettingAndFeedbackPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<UserSettingAndFeedbackPanelView> ("UserSettingsAndFeedbackPanel", transform) as UserSettingAndFeedbackPanelView;
+			userSettingAndFeedbackPanelView = RuntimeObjectGenetor.GenerateAndAssignComponent<UserSettingAndFeedbackPanelView> ("UserSettingsAndFeedbackPanel", transform);
 		}
 		userSettingAndFeedbackPanelView.enablePanel ();
 	}
