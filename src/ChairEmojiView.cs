@@ -97,8 +97,7 @@ public class ChairEmojiView : MonoBehaviour
 
                     try
                     {
-                        string requestedID = emoji.emojiId;
-                        StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emoji.emojiURL, _localPath, s => onLoadCompleteFor(requestedID, s)));
+                        StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emoji.emojiURL, _localPath, s => onLoadCompleteFor(emojiID, s)));
                     }
                     catch (Exception e)
                     {
