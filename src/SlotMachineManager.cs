@@ -153,7 +153,7 @@ public class SlotMachineManager : MonoBehaviour
     for (int i = 0; i < totalLine; i++)
     {
       Line line = slotArray[i].GetComponent<Line>();
-      StartCoroutine(RepeatAction(0.05f, 80 + (i * 3),
+      StartCoroutine(RepeatAction(Tile.rollStepDuration, 80 + (i * 3),
       () => { line.RollCells(true); },
       () => { },
       () => { line.RollCells(false); }));

@@ -22,7 +22,7 @@ public class Tile : MonoBehaviour
     /// A rolling step lasts as long as the reel waits between steps; the last step settles with a
     /// bounce.
     /// </summary>
-    private const float rollStepDuration = 0.05f;
+    internal const float rollStepDuration = 0.05f;
     private const float stopDuration = 0.4f;
 
     private int tileType;
