@@ -239,8 +239,7 @@ namespace UnityEngine.UI
             set
             {
                 if (m_Text == value) return;
-                string v = (value ?? "").Replace("\0", string.Empty);
-                m_Text = v;
+                m_Text = (value ?? "").Replace("\0", string.Empty);
                 if (m_TextComponent != null) m_TextComponent.text = m_Text;
                 m_OnValueChanged.Invoke(m_Text);
             }
