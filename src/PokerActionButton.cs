@@ -49,7 +49,7 @@ public abstract class PokerActionButton : MonoBehaviour, PokerAction
         });
         button.onClick.AddListener(action);
 
-        if (SceneManager.GetActiveScene().name == "GameplayTutorial")
+        if (SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_TUTORIAL_SCENE)
         {
             button.interactable = isRequiredAt(GameplayTutorialTableUpdates.instance.getCurrentTutorialEntity());
         }
@@ -57,12 +57,12 @@ public abstract class PokerActionButton : MonoBehaviour, PokerAction
 
     private void onClicked(long? chips)
     {
-        if (SceneManager.GetActiveScene().name == "Gameplay")
+        if (SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_SCENE)
         {
             broadcastEffect();
             send(chips);
         }
-        else if (SceneManager.GetActiveScene().name == "GameplayTutorial")
+        else if (SceneManager.GetActiveScene().name == SceneConstants.GAMEPLAY_TUTORIAL_SCENE)
         {
             if (isRequiredAt(GameplayTutorialTableUpdates.instance.getCurrentTutorialEntity()))
             {

@@ -48,7 +48,7 @@ public class BonusGamesTests
 
     static SlotMachineManager OpenSlotMachine()
     {
-        Open(() => Object.FindObjectOfType<HomeSlotMachineButtonView>().slotMachineButton.onClick.Invoke(), "SlotMachine");
+        Open(() => Object.FindObjectOfType<HomeSlotMachineButtonView>().slotMachineButton.onClick.Invoke(), SceneConstants.SLOT_MACHINE_SCENE);
         return Object.FindObjectOfType<SlotMachineManager>();
     }
 
@@ -130,7 +130,7 @@ public class BonusGamesTests
     [Fact]
     public void FortuneWheelSpinClaimsTheValueItLandsOnAndShowsIt()
     {
-        Open(() => Object.FindObjectOfType<HomeFortuneWheelButtonView>().fortuneWheelButton.onClick.Invoke(), "FortuneWheel");
+        Open(() => Object.FindObjectOfType<HomeFortuneWheelButtonView>().fortuneWheelButton.onClick.Invoke(), SceneConstants.FORTUNE_WHEEL_SCENE);
         FortuneWheelPanelView wheel = Object.FindObjectOfType<FortuneWheelPanelView>();
         FortuneWheelManager manager = wheel.fortuneWheelManager;
         Assert.Equal(new long[] { 1000, 2000, 5000, 10000, 20000, 50000 }, manager.bonusValuesArray);
@@ -178,7 +178,7 @@ public class BonusGamesTests
         Assert.Equal(50000, bet.appliedBetValue);
         BackHome(Object.FindObjectOfType<SlotMachinePanelView>().exitToLobbyButton);
 
-        Open(() => Object.FindObjectOfType<HomeFortuneWheelButtonView>().fortuneWheelButton.onClick.Invoke(), "FortuneWheel");
+        Open(() => Object.FindObjectOfType<HomeFortuneWheelButtonView>().fortuneWheelButton.onClick.Invoke(), SceneConstants.FORTUNE_WHEEL_SCENE);
         FortuneWheelPanelView wheel = Object.FindObjectOfType<FortuneWheelPanelView>();
         Assert.True(PlusUntilThePacksShow(wheel.fortuneWheelManager.betView.increaseBetValueButton, 15));
         Assert.Equal(10, wheel.fortuneWheelManager.betView.appliedBetValue);

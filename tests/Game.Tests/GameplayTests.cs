@@ -10,7 +10,7 @@ using Xunit;
 
 public class GameplayTests
 {
-    const string Table = "v1_3_11:sub_room:channel:r1";
+    const string Table = Topic.subRoomChannel + "r1";
 
     static string[] ServerLinesSince(int start)
     {
@@ -113,7 +113,7 @@ public class GameplayTests
         Assert.True(Engine.Until(() => TableUpdates.instance.isInPurchase));
         // The offer waits for the store to be set up, as it is again for each new catalogue.
         JObject catalogue = (JObject)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["v3_0:get:iaps"][0]["payload"];
-        Engine.Server.Push("v2_0:iap:channel", "iaps:reply", catalogue);
+        Engine.Server.Push(Topic.iapChannel, "iaps:reply", catalogue);
         Assert.True(Engine.Until(() => UnityEngine.Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>() != null));
         NotEnoughAmountToJoinRoomViewPanel offer = UnityEngine.Object.FindObjectOfType<NotEnoughAmountToJoinRoomViewPanel>();
         Assert.Equal("OUT OF CHIPS?", offer.headerText.text);
@@ -140,7 +140,7 @@ public class GameplayTests
         Assert.Equal("$20,000", won.winningChipsValue.text);
 
         JObject otherWin = new JObject { { "user_id", "u2" }, { "sub_room_id", "tr1" }, { "chair_index", 1 }, { "chair_rank", 2 }, { "winning_value", 10000 }, { "user_alias", "Bot" } };
-        Engine.Server.Push("v1_3_11:tournament_sub_room:channel:tr1", "gameplay:user_won", new JObject { { "success", true }, { "response", otherWin } });
+        Engine.Server.Push(Topic.tournamentSubRoomChannel + "tr1", "gameplay:user_won", new JObject { { "success", true }, { "response", otherWin } });
         Assert.True(Engine.Until(() => ServerLinesSince(start).Any(l => l.Contains("\"user_id\":\"u2\",\"sub_room_id\""))));
         Engine.Frames(10);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<UserGameWonPanelView>());

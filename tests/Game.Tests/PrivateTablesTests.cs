@@ -17,7 +17,7 @@ public class PrivateTablesTests
     public void CreatingAPrivateTableSendsTheChosenNameSeatsBuyInsAndSpeed()
     {
         Engine.Boot();
-        string leave = "\"topic\":\"v1_0:private_rooms:channel\",\"event\":\"phx_leave\"";
+        string leave = "\"topic\":\"" + Topic.privateRoomsChannel + "\",\"event\":\"phx_leave\"";
         Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.gamesModel.cashGames != null));
         int listRequests = ServerLines("\"event\":\"get:private_cash_game_rooms\"").Length;
         Object.FindObjectOfType<LobbyCashGamesButtonListener>().lobbyCashGamesButton.onClick.Invoke();
