@@ -85,6 +85,19 @@ public class RewardsTests
 
         Assert.Equal("a1", (string)BonusGamesTests.Sent(mark, "achievement:claim")["request"]["uid"]);
         Assert.True(Engine.Until(() => button.notificationCountText.text == "0"));
+
+        // A medal with no unlocked image leaves at once, and the next reward follows it.
+        JObject catalogue = JObject.FromObject(MainUpdates.instance.mainModel.achievementsModel);
+        JObject noImage = (JObject)catalogue.DeepClone();
+        noImage["achievements"][0]["unlocked_small_image_url"] = null;
+        Push("achievements:reply", noImage);
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.achievementsModel.achievements[0].unlockedSmallImageURL == null));
+        Push("user_achievement:new_unlocked", new JObject { { "achievement", new JObject { { "uid", "a1" } } } });
+        JObject claims = new JObject { { "levels_to_claim", 1 }, { "golds_to_claim", 1 }, { "chips_to_claim", 10000 }, { "current_level", 2 } };
+        Push("level:up", new JObject { { "level_update", new JObject { { "user_id", "u1" }, { "current_level", 2 }, { "previous_level", 1 }, { "levelup_claims", claims } } } });
+        Claim("$10,000 Chips & 1 Gold");
+        Push("achievements:reply", catalogue);
+        BonusGamesTests.RestoreLobbyBalance();
     }
 
     [Fact]
