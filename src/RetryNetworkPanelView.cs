@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// enable and disable only set a flag; Update applies it to the GameObject's active state.
+/// disable only sets a flag that Update applies to the GameObject's active state; enable also activates it directly.
 /// </summary>
 public class RetryNetworkPanelView : MonoBehaviour {
 
@@ -20,6 +20,7 @@ public class RetryNetworkPanelView : MonoBehaviour {
 
 	public void enable() {
 		this.doEnable = true;
+		this.gameObject.SetActive (true);
 	}
 
 	public void disable() {
