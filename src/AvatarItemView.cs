@@ -75,8 +75,7 @@ public class AvatarItemView : ButtonEffectBehaviour
 	private void onRetryComplete(Sprite sprite)
 	{
 		if (sprite != null) {
-			RendeImageView (avatarItemImage, sprite);
-			setCurrentAvatarInMainModel (sprite);
+			onLoadComplete (sprite);
 		}
 	}
 

@@ -62,7 +62,8 @@ public class CreatePrivateTableView : MonoBehaviour
             onUpdateBuyInValue();
         });
         // The shown range is the slider step's minimum and twice that minimum.
-        privateRoomSliderCurrentBuyInValue.renderView(getSelectedMinBuyIn(), getSelectedMinBuyIn() * 2, false);
+        long selectedMinBuyIn = getSelectedMinBuyIn();
+        privateRoomSliderCurrentBuyInValue.renderView(selectedMinBuyIn, selectedMinBuyIn * 2, false);
         foreach (PrivateRoomBuyInSliderValue buyInSliderValue in privateRoomBuyInSliderValue)
         {
             buyInSliderValue.renderView(minBuyInStartValue.Value, minBuyInEndValue.Value);
@@ -76,7 +77,8 @@ public class CreatePrivateTableView : MonoBehaviour
         int buyInLimit = Mathf.Max(0, ((int)(minBuyInEndValue.Value / minBuyInStartValue.Value)) / 20);
         // Example: a slider at 0.47 gives 0.47 * 5 = 2.35, which rounds to step 2, capped at 5.
         int  updatedValue = Mathf.Min(Mathf.RoundToInt(value * buyInLimit), buyInLimit);
-        privateRoomSliderCurrentBuyInValue.renderView(getSelectedMinBuyIn(), getSelectedMinBuyIn() * 2, false);
+        long selectedMinBuyIn = getSelectedMinBuyIn();
+        privateRoomSliderCurrentBuyInValue.renderView(selectedMinBuyIn, selectedMinBuyIn * 2, false);
         // Snaps the slider to a step: 2 / 5 = 0.4. Setting the value fires this handler again, but
         // a snapped value rounds to itself.
         buyInSlider.value = (updatedValue * 0.1f) / ((float)(buyInLimit) * 0.1f);
@@ -86,7 +88,7 @@ public class CreatePrivateTableView : MonoBehaviour
     {
         // The buy-in sent is the slider step's minimum and twice that minimum.
         int minBuyInValue = (int)(getSelectedMinBuyIn());
-        int maxBuyInValue = (int)(getSelectedMinBuyIn() * 2);
+        int maxBuyInValue = minBuyInValue * 2;
         new CreatePrivateCashGameRoomAPI().createPrivateCashGameRoom(PrivateRoomsChannel.createPrivateCashGameRoom(
             editPrivateRoomName.updatedPrivateTableName,
             getMaxPlayerCount(),

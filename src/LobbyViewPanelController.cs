@@ -99,7 +99,7 @@ public class LobbyViewPanelController : MonoBehaviour {
     }
     
 	public void onGamesUpdate(GamesModel gamesModel) {
-		if (gamesModel == null || (gamesModel.tournaments == null && gamesModel.cashGames == null)) {
+		if (!hasGames(gamesModel)) {
 			return;
 		}
         // A click kept from before the games list arrived is replayed once games exist, then
@@ -124,8 +124,7 @@ public class LobbyViewPanelController : MonoBehaviour {
         {
             return;
         }
-        GamesModel games = MainUpdates.instance.mainModel.gamesModel;
-        if ((games == null || (games.tournaments == null && games.cashGames == null)) && lobbyItemClickModel.type != LobbyViewItemClickType.ROOMSBACKCLICKED)
+        if (!hasGames(MainUpdates.instance.mainModel.gamesModel) && lobbyItemClickModel.type != LobbyViewItemClickType.ROOMSBACKCLICKED)
         {
             lastLobbyItemClickModel = lobbyItemClickModel;
             return;
@@ -148,6 +147,13 @@ public class LobbyViewPanelController : MonoBehaviour {
             break;
         }
 	}
+
+    /// <summary>
+    /// The model starts empty (both parts null) until the games list arrives.
+    /// </summary>
+    static bool hasGames(GamesModel gamesModel) {
+        return gamesModel != null && (gamesModel.tournaments != null || gamesModel.cashGames != null);
+    }
 
     void onBackClicked() {
         lobbyPanelAnimator.onBackAnimateGamesRoomView();
