@@ -185,9 +185,7 @@ public class BonusGamesTests
         BackHome(wheel.exitToLobbyButton);
 
         // Below the 1M top, a doubled bet past both stops at the balance.
-        JObject chips = new JObject { { "user_chips", new JObject { { "chips", 900000 }, { "golds", 10 } } } };
-        Engine.Server.Push(Topic.userUpdatesChannel, "update:user_chips_golds", new JObject { { "success", true }, { "response", chips } });
-        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.userProfile.chips == 900000));
+        FriendsTests.PushChips(900000, 10);
         bet = OpenSlotMachine().betView;
         bet.toggleBetSlider.GetComponent<UnityEngine.EventSystems.EventTrigger>().OnPointerClick(null);
         Engine.Frames(10);

@@ -46,7 +46,7 @@ public class FriendsTests
         });
     }
 
-    static void PushChips(long chips, long golds)
+    internal static void PushChips(long chips, long golds)
     {
         JObject response = new JObject { { "user_chips", new JObject { { "chips", chips }, { "golds", golds } } } };
         Engine.Server.Push(Topic.userUpdatesChannel, "update:user_chips_golds", new JObject { { "success", true }, { "response", response } });

@@ -18,6 +18,13 @@ public class LobbyTests
         return selector;
     }
 
+    /// <summary>Taps the speed toggle and waits until it settles at the value, showing that room first.</summary>
+    static void ToggleSpeed(LobbyRoomsSelectorView selector, float value, string room)
+    {
+        selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
+        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == value && RoomName() == room));
+    }
+
     static string RoomName()
     {
         return Object.FindObjectOfType<LobbySelectedRoomInfoView>().roomNameText.text;
@@ -50,10 +57,8 @@ public class LobbyTests
     {
         LobbyRoomsSelectorView selector = OpenCashGames();
 
-        selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
-        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 0f && RoomName() == "BEGINNER FAST"));
-        selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
-        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 1f && RoomName() == "BEGINNER"));
+        ToggleSpeed(selector, 0f, "BEGINNER FAST");
+        ToggleSpeed(selector, 1f, "BEGINNER");
         selector.lobbyRoomSelectorSliderView.value = 1f;
         Assert.Equal("PRO", RoomName());
         Play();
@@ -74,8 +79,7 @@ public class LobbyTests
         LobbyRoomsSelectorView selector = OpenCashGames();
         SelectedRoomModel before = MainUpdates.instance.mainModel.selectedRoomModel;
 
-        selector.tableSpeedSlider.GetComponent<EventTrigger>().OnPointerClick(null);
-        Assert.True(Engine.Until(() => selector.tableSpeedSlider.value == 0f && RoomName() == "BEGINNER FAST"));
+        ToggleSpeed(selector, 0f, "BEGINNER FAST");
         selector.lobbyRoomSelectorSliderView.value = 1f;
         Assert.Equal("VIP FAST", RoomName());
         Play();

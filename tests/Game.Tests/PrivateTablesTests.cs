@@ -13,6 +13,13 @@ public class PrivateTablesTests
         lock (GameServer.lines) return GameServer.lines.Where(l => l.Contains(text)).ToArray();
     }
 
+    /// <summary>The request of the last room creation the server got.</summary>
+    static JObject LastCreateRequest()
+    {
+        string sent = ServerLines("\"event\":\"create:private_cash_game_room\"").Last();
+        return (JObject)JObject.Parse(sent.Substring(sent.IndexOf('{')))["payload"]["request"];
+    }
+
     [Fact]
     public void CreatingAPrivateTableSendsTheChosenNameSeatsBuyInsAndSpeed()
     {
@@ -38,8 +45,7 @@ public class PrivateTablesTests
 
         int leaves = ServerLines(leave).Length;
         Assert.True(Engine.Until(() => ServerLines("create_private_cash_game_room:reply").Length > 0));
-        string sent = ServerLines("\"event\":\"create:private_cash_game_room\"").Last();
-        JObject request = (JObject)JObject.Parse(sent.Substring(sent.IndexOf('{')))["payload"]["request"];
+        JObject request = LastCreateRequest();
         Assert.Equal("Friday Game", (string)request["table_name"]);
         Assert.Equal(9, (int)request["players_count"]);
         Assert.Equal(10000, (int)request["min_buy_in"]);
@@ -53,8 +59,7 @@ public class PrivateTablesTests
         Assert.Equal("$400K / 800K", form.privateRoomSliderCurrentBuyInValue.currentBuyInText.text);
         form.createButton.onClick.Invoke();
         Assert.True(Engine.Until(() => ServerLines("create_private_cash_game_room:reply").Length > replies));
-        sent = ServerLines("\"event\":\"create:private_cash_game_room\"").Last();
-        request = (JObject)JObject.Parse(sent.Substring(sent.IndexOf('{')))["payload"]["request"];
+        request = LastCreateRequest();
         Assert.Equal(new[] { 400000, 800000 }, new[] { (int)request["min_buy_in"], (int)request["max_buy_in"] });
 
         SceneManager.LoadScene(SceneConstants.HOME_SCENE);

@@ -11,6 +11,13 @@ public class RewardsTests
         Engine.Server.Push(Topic.userUpdatesChannel, eventName, new JObject { { "success", true }, { "response", response } });
     }
 
+    /// <summary>The player reaches level 2, with 10,000 chips and 1 gold to claim.</summary>
+    static void PushLevelUp()
+    {
+        JObject claims = new JObject { { "levels_to_claim", 1 }, { "golds_to_claim", 1 }, { "chips_to_claim", 10000 }, { "current_level", 2 } };
+        Push("level:up", new JObject { { "level_update", new JObject { { "user_id", "u1" }, { "current_level", 2 }, { "previous_level", 1 }, { "levelup_claims", claims } } } });
+    }
+
     /// <summary>Waits for the reward-claim panel, checks what it offers, claims, and waits for it to close.</summary>
     internal static void Claim(string offered)
     {
@@ -48,8 +55,7 @@ public class RewardsTests
     {
         BonusGamesTests.AtHome();
         int mark = BonusGamesTests.Mark();
-        JObject claims = new JObject { { "levels_to_claim", 1 }, { "golds_to_claim", 1 }, { "chips_to_claim", 10000 }, { "current_level", 2 } };
-        Push("level:up", new JObject { { "level_update", new JObject { { "user_id", "u1" }, { "current_level", 2 }, { "previous_level", 1 }, { "levelup_claims", claims } } } });
+        PushLevelUp();
 
         Claim("$10,000 Chips & 1 Gold");
 
@@ -93,8 +99,7 @@ public class RewardsTests
         Push("achievements:reply", noImage);
         Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.achievementsModel.achievements[0].unlockedSmallImageURL == null));
         Push("user_achievement:new_unlocked", new JObject { { "achievement", new JObject { { "uid", "a1" } } } });
-        JObject claims = new JObject { { "levels_to_claim", 1 }, { "golds_to_claim", 1 }, { "chips_to_claim", 10000 }, { "current_level", 2 } };
-        Push("level:up", new JObject { { "level_update", new JObject { { "user_id", "u1" }, { "current_level", 2 }, { "previous_level", 1 }, { "levelup_claims", claims } } } });
+        PushLevelUp();
         Claim("$10,000 Chips & 1 Gold");
         Push("achievements:reply", catalogue);
         BonusGamesTests.RestoreLobbyBalance();

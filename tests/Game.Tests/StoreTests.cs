@@ -31,14 +31,6 @@ public class StoreTests
         return offerView;
     }
 
-    /// <summary>Gives the player the lobby's balance back, as the other tests expect it.</summary>
-    static void RestoreBalance()
-    {
-        JObject chips = new JObject { { "user_chips", new JObject { { "chips", 50000 }, { "golds", 10 } } } };
-        Engine.Server.Push(Topic.userUpdatesChannel, "update:user_chips_golds", new JObject { { "success", true }, { "response", chips } });
-        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.userProfile.chips == 50000));
-    }
-
     internal static List<string> SnackbarsDuring(System.Func<bool> until)
     {
         List<string> shown = new List<string>();
@@ -85,7 +77,7 @@ public class StoreTests
         lock (GameServer.lines) sent = GameServer.lines.Last(l => l.Contains("\"event\":\"purchase:iap\""));
         Assert.Contains("\"iap_id\":\"com.telvaria.google.offer_500k\"", sent);
         Assert.Contains("stand-in receipt for com.telvaria.google.offer_500k", sent);
-        RestoreBalance();
+        BonusGamesTests.RestoreLobbyBalance();
     }
 
     [Fact]
@@ -104,6 +96,6 @@ public class StoreTests
 
         Assert.Equal(1, ServerLinesWith("\"event\":\"video_watch:success\",\"payload\":{\"request\":{\"video_id\":\"rewardedVideo\"}"));
         Assert.Contains(SnackbarMessages.getBonusMessage(BonusSnackbarType.VIDEO_WATCH), shown);
-        RestoreBalance();
+        BonusGamesTests.RestoreLobbyBalance();
     }
 }
