@@ -67,6 +67,7 @@ public class AvatarsPanel : MonoBehaviour
 			GameObject avatarObject = avatarItemView.gameObject;
 			avatarObject.transform.SetParent (scrollRect, false);
 			avatarObject.transform.localScale = new Vector3 (1, 1, 1);
+			avatarItemView.renderAvatarItemView (avatar, null);
 		}
 		catch (Exception e)
 		{

@@ -55,8 +55,8 @@ public class EmojiItem : MonoBehaviour {
 	}
 
 	void onLoadComplete(Sprite sprite){
-		// A null sprite starts the cache-or-download load again, using the model kept from the
-		// last render.
+		// A null sprite starts the cache-or-download load once more, using the model kept from the
+		// last render; a second null leaves the image hidden.
 		if (sprite == null) {
 
 			string filePathEmoji = Application.persistentDataPath;
@@ -64,7 +64,7 @@ public class EmojiItem : MonoBehaviour {
 
 			try
 			{
-				StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emojiModel.emojiURL, filePathEmoji, onLoadComplete));
+				StartCoroutine(SpriteDownloader.instance.LoadSpriteFromCacheOrDownloadFromURL(emojiModel.emojiURL, filePathEmoji, retried => { if (retried != null) onLoadComplete(retried); }));
 			}
 			catch (Exception err)
 			{

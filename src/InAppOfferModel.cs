@@ -1,5 +1,7 @@
+using System.Runtime.Serialization;
 using UnityEngine;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 
 //     "offerData": {
 //         "id": "1",
@@ -25,4 +27,14 @@ public class InAppOfferModel
 
 	[JsonProperty("inGameOfferType")]
 	public InAppOfferType inGameOfferType;
+
+	/// <summary>
+	/// An offer type that names no member of InAppOfferType (such as the sample's IN_APP_PURCHASE)
+	/// is skipped, so the offer is still read and its type stays FREE.
+	/// </summary>
+	[OnError]
+	internal void onError(StreamingContext context, ErrorContext errorContext)
+	{
+		errorContext.Handled = "inGameOfferType".Equals(errorContext.Member);
+	}
 }

@@ -64,13 +64,13 @@ public class SnackbarView : MonoBehaviour {
 			return;
 		}
 		try{
-		// currentUserID only changes when messages are waiting, so a switch with an empty queue
-		// leaves it unchanged; pending banners of the earlier user are dropped.
+		// currentUserID follows every profile; on a switch, pending banners of the earlier user are
+		// dropped.
 		if (currentUserID != profile.userId){
 			if(snackbarMessageQueue.Count >0){
-			currentUserID = profile.userId;
 			snackbarMessageQueue = new Queue<SnackbarMessageModel>();
 			}
+			currentUserID = profile.userId;
 		}
 	}catch{
 	}	

@@ -45,15 +45,15 @@ public class TableUpdates : MonoBehaviour {
 
 		tableChannelUpdates = new TableChannelUpdates (this);
 		serverChannelEventDelegate = new ServerChannelEventDelegate (tableChannelUpdates.onUpdate);
-		PubSub.Subscribe(PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
 
 
 		tableChannelIAPUpdates = new TableChannelIAPUpdates (this);
 		iapServerPurchaseDelegate = new IAPServerPurchaseDelegate (tableChannelIAPUpdates.onIAPServerPurchase);
-		PubSub.Subscribe (PubSubSubscriptionsType.IAP_PURCHASE_SERVER_EVENT, iapServerPurchaseDelegate);
 	}
 
 	void OnEnable(){
+		PubSub.Subscribe(PubSubSubscriptionsType.SERVER_CHANNEL_EVENT, serverChannelEventDelegate);
+		PubSub.Subscribe (PubSubSubscriptionsType.IAP_PURCHASE_SERVER_EVENT, iapServerPurchaseDelegate);
 		UnityIAPManager.onIAPInitializationComplete += onIAPInitializationComplete;
 		UnityIAPManager.onIAPInitializationFailed += onIAPInitializationFailed;
 

@@ -56,6 +56,25 @@ public class AnalyticsTests
         Assert.Equal("com.telvaria.google.offer_500k", sent["productID"]);
     }
 
+    [Fact]
+    public void AnOfferOfATypeTheGameDoesNotNameIsStillRead()
+    {
+        Engine.Boot();
+        List<InAppOfferModel> offers = new List<InAppOfferModel>();
+        PopUpDelegate onPopUp = popUp => { if (popUp.popUpType == PopUpType.IN_APP_OFFER) offers.Add((InAppOfferModel)popUp.data); };
+        PubSub.Subscribe(PubSubSubscriptionsType.POP_UP, onPopUp);
+        Dictionary<string, object> offer = new Dictionary<string, object> { { "productID", "offer_500k" }, { "inGameOfferType", "IN_APP_PURCHASE" } };
+        LoadHome(MarketingAutomationDecisionPoint.lobbyDecisionPoint,
+            Parameters(new Dictionary<string, object> { { "inGameActionType", "GAME_PARAMETERS" }, { "offerData", offer } }));
+        bool read = Engine.Until(() => offers.Count > 0);
+        PubSub.Unsubscribe(PubSubSubscriptionsType.POP_UP, onPopUp);
+        DDNA.Instance.engagementAnswersForTests.Clear();
+
+        Assert.True(read);
+        Assert.Equal("offer_500k", offers[0].productID);
+        Assert.Equal(InAppOfferType.FREE, offers[0].inGameOfferType);
+    }
+
     /// <summary>Home loaded again with an Engage image message on screen.</summary>
     static ImageMessage ShowImageMessage()
     {

@@ -205,6 +205,37 @@ public class GameplayTests
         return UnityEngine.Object.FindObjectOfType<ChatPanelView>();
     }
 
+    /// <summary>The server's plain HTTP address of that path.</summary>
+    static string ServerAddress(string path)
+    {
+        return Engine.SocketURL.Replace("ws://", "http://").Replace("/socket", path);
+    }
+
+    /// <summary>The server's emoji list at sign-in, with the given emojis after it.</summary>
+    static JObject Emojis(params JObject[] added)
+    {
+        JObject emojis = JObject.Parse(JoinReply("emoji:reply").ToString().Replace("$http", ServerAddress("")));
+        foreach (JObject emoji in added) ((JArray)emojis["response"]["emojis"]).Add(emoji);
+        return emojis;
+    }
+
+    [Fact]
+    public void AnEmojiWhosePictureCantBeHadIsAskedForOnceMoreOnly()
+    {
+        Engine.Boot();
+        Engine.Server.Push(Topic.userUpdatesChannel, "emoji:reply", Emojis(new JObject { { "id", "e3" }, { "name", "Lost" }, { "img", ServerAddress("/emojis/lost") } }));
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.emojisModel.emojis.Count == 3));
+        int start = PlayCashRoom();
+        SeatedWithActions();
+        OpenChat();
+
+        Assert.True(Engine.Until(() => ServerLinesSince(start).Count(l => l == "HTTP GET /emojis/lost") == 2));
+        Assert.False(Engine.Until(() => ServerLinesSince(start).Count(l => l == "HTTP GET /emojis/lost") > 2, 3f));
+        Engine.Server.Push(Topic.userUpdatesChannel, "emoji:reply", Emojis());
+        Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.emojisModel.emojis.Count == 2));
+        ExitToLobby();
+    }
+
     [Fact]
     public void ATypedChatMessageIsSentFromTheKeyboard()
     {
@@ -281,11 +312,17 @@ public class GameplayTests
         ExitToLobby();
     }
 
+    /// <summary>The payload of the reply that the server pushes by that name when the user updates channel is joined.</summary>
+    static JObject JoinReply(string eventName)
+    {
+        JArray joined = (JArray)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["phx_join:" + Topic.userUpdatesChannel];
+        return (JObject)joined.First(f => (string)f["event"] == eventName)["payload"];
+    }
+
     /// <summary>The server's bonus reply at sign-in, or a copy without the referral bonus (a player with no referral offer).</summary>
     static JObject Bonus(bool withReferral)
     {
-        JArray joined = (JArray)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")))["phx_join:" + Topic.userUpdatesChannel];
-        JObject bonus = (JObject)joined.First(f => (string)f["event"] == "bonus:reply")["payload"];
+        JObject bonus = JoinReply("bonus:reply");
         if (!withReferral) ((JObject)bonus["response"]).Remove("referral_bonus");
         return bonus;
     }

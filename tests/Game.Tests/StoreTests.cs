@@ -89,6 +89,8 @@ public class StoreTests
         Assert.True(Engine.Until(() => Object.FindObjectOfType<HomeVideoWatchButtonView>() != null));
         HomeVideoWatchButtonView videoButton = Object.FindObjectOfType<HomeVideoWatchButtonView>();
         Assert.True(Engine.Until(() => videoButton.chipsCountText.text == "$ 10,000"));
+        // A first try finds no ad ready: its error banner is waiting or on screen while the reward comes.
+        videoButton.videWatchButton.onClick.Invoke();
         AdsStandIn.AnswerNextShow(ShowResult.Finished);
 
         videoButton.videWatchButton.onClick.Invoke();
@@ -96,6 +98,8 @@ public class StoreTests
 
         Assert.Equal(1, ServerLinesWith("\"event\":\"video_watch:success\",\"payload\":{\"request\":{\"video_id\":\"rewardedVideo\"}"));
         Assert.Contains(SnackbarMessages.getBonusMessage(BonusSnackbarType.VIDEO_WATCH), shown);
+        // The reward's banner, still queued when the new balance came in, follows the others.
+        Assert.True(Engine.Until(() => SnackbarView.instance.snackbarPanelView.defaultMessage.text == SnackbarMessages.getBonusMessage(BonusSnackbarType.VIDEO_WATCH), 60f));
         BonusGamesTests.RestoreLobbyBalance();
     }
 }
