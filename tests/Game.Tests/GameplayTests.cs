@@ -228,9 +228,10 @@ public class GameplayTests
         int start = PlayCashRoom();
         SeatedWithActions();
         OpenChat();
+        Func<int> lostPictureGets = () => ServerLinesSince(start).Count(l => l == "HTTP GET /emojis/lost");
 
-        Assert.True(Engine.Until(() => ServerLinesSince(start).Count(l => l == "HTTP GET /emojis/lost") == 2));
-        Assert.False(Engine.Until(() => ServerLinesSince(start).Count(l => l == "HTTP GET /emojis/lost") > 2, 3f));
+        Assert.True(Engine.Until(() => lostPictureGets() == 2));
+        Assert.False(Engine.Until(() => lostPictureGets() > 2, 3f));
         Engine.Server.Push(Topic.userUpdatesChannel, "emoji:reply", Emojis());
         Assert.True(Engine.Until(() => MainUpdates.instance.mainModel.emojisModel.emojis.Count == 2));
         ExitToLobby();
